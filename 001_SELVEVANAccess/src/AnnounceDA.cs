@@ -15,7 +15,7 @@ namespace SELVEVAN.Access
 	/// </summary>
 	public class AnnounceDA
 	{
-		private Database db = DataManager.CreateDB(DataManager.Account.AnnounceAccount, ConfigurationManager.AppSettings["ProviderSettings"]);
+		private Database db = DataManager.CreateDB("SELVEVAN");
 
         /// <summary>
         /// 得到最大编号
@@ -171,7 +171,7 @@ namespace SELVEVAN.Access
             int count = db.GetInt(cmdText);
             ArrayList nList = new ArrayList();
             cmdText = PageHelper.Paging(PageSize, CurrentPageIndex, count,
-                 "*", "tb_Announce", "ID", "DESC",
+                 "tb_Announce", "*", "ID", "ID",
                 false, sWhere);
 
             //得到数据

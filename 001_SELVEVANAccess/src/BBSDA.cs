@@ -13,7 +13,7 @@ namespace SELVEVAN.Access
 	/// </summary>
 	public class BBSDA
 	{
-		private Database db = DataManager.CreateDB("ConnectionString", ConfigurationManager.AppSettings["Provider"]);
+		private Database db = DataManager.CreateDB("SELVEVAN");
 
 		public BBSDA()
 		{			
@@ -53,8 +53,8 @@ namespace SELVEVAN.Access
 			if(!ValidateHelper.IsBlank(sWhere))sSQL += " WHERE " +sWhere;
 			int Count = db.GetInt(sSQL);
 			ArrayList al = new ArrayList();
-			sSQL = PageHelper.Paging(PageSize, CurrentPageIndex, Count, "a.*",
-				"BBS", "a.ID", "desc", false, sWhere);
+			sSQL = PageHelper.Paging(PageSize, CurrentPageIndex, Count, "BBS",
+				"*", "ID", "ID", false, sWhere);
 			DataTable dt = db.DataTable(sSQL);
 			foreach(DataRow dr in dt.Rows)
 			{

@@ -9,7 +9,7 @@ namespace SELVEVAN.Access
 {
 	public class ClassDA
 	{
-        private Database dbMS = DataManager.CreateDB("SELVEVAN", ConfigurationManager.AppSettings["DbType"]);
+        private Database dbMS = DataManager.CreateDB("SELVEVAN");
 
         private static string SqlText(string value)
         {
@@ -201,7 +201,7 @@ namespace SELVEVAN.Access
             {
                 dbMS.ExecuteNonQuery("update AY_Class set PrevID=" + PrevID + " where ClassID=" + NextID);
             }
-            dbMS.ExecuteNonQuery("delete from AY_Contents where ClassID=" + ClassID.ToString());
+            dbMS.ExecuteNonQuery("delete from Article where ClassID=" + ClassID.ToString());
         }
 
         public DataView ddlBind(int TypeID)
@@ -311,7 +311,7 @@ namespace SELVEVAN.Access
                     + "MetaDescript,ClassNav,ClassTemplate,FileTemplate ";
             if (TypeID == 0)
             {
-                cmdText += "from Ay_Class ";
+                cmdText += "from AY_Class ";
             }
             else
             {
@@ -501,7 +501,7 @@ namespace SELVEVAN.Access
         public int ClassCount(string ClassID)
         {
             int counter = 0;
-            string sql = "select count(*) from Ay_Contents";
+            string sql = "select count(*) from Article";
 
             if (ClassID != null)
             {
@@ -615,27 +615,27 @@ namespace SELVEVAN.Access
             iClassID = Convert.ToInt32(ht["ClassID"]);
             strMove = Convert.ToString(ht["Move"]);
 
-            DataRow dr = dbMS.DataRow("select * from Ay_Class where ClassID=" + iClassID);
+            DataRow dr = dbMS.DataRow("select * from AY_Class where ClassID=" + iClassID);
             iParentID = Convert.ToInt32(dr["ParentID"]);
             iRootID = Convert.ToInt32(dr["RootID"]);
             iPrevID = Convert.ToInt32(dr["PrevID"]);
             iNextID = Convert.ToInt32(dr["NextID"]);
-            iMinRootID = dbMS.GetInt("select min(RootID) from Ay_Class where ParentID=" + iListParentID);
-            iMaxRootID = dbMS.GetInt("select max(RootID) from Ay_Class where ParentID=" + iListParentID);
+            iMinRootID = dbMS.GetInt("select min(RootID) from AY_Class where ParentID=" + iListParentID);
+            iMaxRootID = dbMS.GetInt("select max(RootID) from AY_Class where ParentID=" + iListParentID);
 
             if (strMove == "up" && iParentID == 0 && iMinRootID != iRootID)
             {
                 if (iPrevID > 0)
                 {
-                    dbMS.ExecuteNonQuery("update Ay_Class set NextID=" + iNextID + " where ClassID=" + iPrevID);
+                    dbMS.ExecuteNonQuery("update AY_Class set NextID=" + iNextID + " where ClassID=" + iPrevID);
                 }
                 if (iNextID > 0)
                 {
-                    dbMS.ExecuteNonQuery("update Ay_Class set PrevID=" + iPrevID + " where ClassID=" + iNextID);
+                    dbMS.ExecuteNonQuery("update AY_Class set PrevID=" + iPrevID + " where ClassID=" + iNextID);
                 }
                 iMaxRootID++;
-                dbMS.ExecuteNonQuery("update Ay_Class set RootID=" + iMaxRootID + " where RootID=" + iRootID);
-                dt = dbMS.DataTable("select top 1 * from Ay_Class where ParentID=0 and RootID<" + iRootID + " order by RootID desc");
+                dbMS.ExecuteNonQuery("update AY_Class set RootID=" + iMaxRootID + " where RootID=" + iRootID);
+                dt = dbMS.DataTable("select top 1 * from AY_Class where ParentID=0 and RootID<" + iRootID + " order by RootID desc");
 
                 if (dt.Rows.Count > 0)
                 {
@@ -643,12 +643,12 @@ namespace SELVEVAN.Access
                     {
                         iBotRootID = Convert.ToInt32(drDataRow["RootID"]);
                         iBotID = Convert.ToInt32(drDataRow["ClassID"]);
-                        dbMS.ExecuteNonQuery("update Ay_Class set RootID=RootID+1 where RootID=" + iBotRootID);
-                        dbMS.ExecuteNonQuery("update Ay_Class set PrevID=" + iClassID + " where ClassID=" + iBotID);
-                        dbMS.ExecuteNonQuery("update Ay_Class set NextID=" + iBotID + " where ClassID=" + iClassID);
+                        dbMS.ExecuteNonQuery("update AY_Class set RootID=RootID+1 where RootID=" + iBotRootID);
+                        dbMS.ExecuteNonQuery("update AY_Class set PrevID=" + iClassID + " where ClassID=" + iBotID);
+                        dbMS.ExecuteNonQuery("update AY_Class set NextID=" + iBotID + " where ClassID=" + iClassID);
                     }
-                    dbMS.ExecuteNonQuery("update Ay_Class set PrevID=0 where ClassID=" + iClassID);
-                    dbMS.ExecuteNonQuery("update Ay_Class set RootID=" + iBotRootID + " where RootID=" + iMaxRootID);
+                    dbMS.ExecuteNonQuery("update AY_Class set PrevID=0 where ClassID=" + iClassID);
+                    dbMS.ExecuteNonQuery("update AY_Class set RootID=" + iBotRootID + " where RootID=" + iMaxRootID);
                 }
             }
 
@@ -656,15 +656,15 @@ namespace SELVEVAN.Access
             {
                 if (iPrevID > 0)
                 {
-                    dbMS.ExecuteNonQuery("update Ay_Class set NextID=" + iNextID + " where ClassID=" + iPrevID);
+                    dbMS.ExecuteNonQuery("update AY_Class set NextID=" + iNextID + " where ClassID=" + iPrevID);
                 }
                 if (iNextID > 0)
                 {
-                    dbMS.ExecuteNonQuery("update Ay_Class set PrevID=" + iPrevID + " where ClassID=" + iNextID);
+                    dbMS.ExecuteNonQuery("update AY_Class set PrevID=" + iPrevID + " where ClassID=" + iNextID);
                 }
                 iMaxRootID++;
-                dbMS.ExecuteNonQuery("update Ay_Class set RootID=" + iMaxRootID + " where RootID=" + iRootID);
-                dt = dbMS.DataTable("select top 1 * from Ay_Class where ParentID=0 and RootID>" + iRootID + " order by RootID");
+                dbMS.ExecuteNonQuery("update AY_Class set RootID=" + iMaxRootID + " where RootID=" + iRootID);
+                dt = dbMS.DataTable("select top 1 * from AY_Class where ParentID=0 and RootID>" + iRootID + " order by RootID");
 
                 if (dt.Rows.Count > 0)
                 {
@@ -672,12 +672,12 @@ namespace SELVEVAN.Access
                     {
                         iBotRootID = Convert.ToInt32(drDataRow["RootID"]);
                         iBotID = Convert.ToInt32(drDataRow["ClassID"]);
-                        dbMS.ExecuteNonQuery("update Ay_Class set RootID=RootID-1 where RootID=" + iBotRootID);
-                        dbMS.ExecuteNonQuery("update Ay_Class set NextID=" + iClassID + " where ClassID=" + iBotID);
-                        dbMS.ExecuteNonQuery("update Ay_Class set PrevID=" + iBotID + " where ClassID=" + iClassID);
+                        dbMS.ExecuteNonQuery("update AY_Class set RootID=RootID-1 where RootID=" + iBotRootID);
+                        dbMS.ExecuteNonQuery("update AY_Class set NextID=" + iClassID + " where ClassID=" + iBotID);
+                        dbMS.ExecuteNonQuery("update AY_Class set PrevID=" + iBotID + " where ClassID=" + iClassID);
                     }
-                    dbMS.ExecuteNonQuery("update Ay_Class set NextID=0 where ClassID=" + iClassID);
-                    dbMS.ExecuteNonQuery("update Ay_Class set RootID=" + iBotRootID + " where RootID=" + iMaxRootID);
+                    dbMS.ExecuteNonQuery("update AY_Class set NextID=0 where ClassID=" + iClassID);
+                    dbMS.ExecuteNonQuery("update AY_Class set RootID=" + iBotRootID + " where RootID=" + iMaxRootID);
                 }
             }
         }
@@ -685,7 +685,7 @@ namespace SELVEVAN.Access
         public bool HaveChild(int ClassID)
         {
             bool HaveChild;
-            string strChild = "select Child from Ay_Class where ClassID=" + ClassID.ToString();
+            string strChild = "select Child from AY_Class where ClassID=" + ClassID.ToString();
             if (dbMS.GetInt(strChild) > 0)
             {
                 HaveChild = true;

@@ -37,7 +37,7 @@ namespace SELVEVAN.Access
         public object[] GetList(string sWhere, int CurrentPageIndex, int PageSize)
         {
 
-            string sqlStr = "select * from [ay_Comment] ";
+            string sqlStr = "select count(*) from [ay_Comment] ";
             int total = 0;
             ArrayList list = new ArrayList();
 
@@ -49,7 +49,7 @@ namespace SELVEVAN.Access
 
             total = DB.GetInt(sqlStr);
 
-            sqlStr = PageHelper.Paging(PageSize, CurrentPageIndex, total, "ay_Comment", "ID", "*", "ID", false, sWhere);
+            sqlStr = PageHelper.Paging(PageSize, CurrentPageIndex, total, "ay_Comment", "*", "ID", "ID", false, sWhere);
 
             DataTable dt = DB.DataTable(sqlStr);
 
@@ -137,7 +137,7 @@ namespace SELVEVAN.Access
 
         }
 
-        Database DB = DataManager.CreateDB("cms", ConfigurationManager.AppSettings["DataBaseType"]);
+        Database DB = DataManager.CreateDB("SELVEVAN");
 
 	}
 }

@@ -10,7 +10,7 @@ namespace SELVEVAN.Access
 {
 	public class LinkDA
 	{
-		Database db = DataManager.CreateDB("client", ConfigurationManager.AppSettings["CmsVersion"]);
+		Database db = DataManager.CreateDB("SELVEVAN");
 		
 		#region 数据插入
 		public void Insert(LinkModel model)  
@@ -21,8 +21,8 @@ namespace SELVEVAN.Access
 			db.AddPara("LinkType", model.LinkType);
 			db.AddPara("IsPass", model.IsPass);
 			
-			string cmdText = "INSERT INTO {databaseOwner}Cms_Link";
-			cmdText += "([Name],[Url],[Logo],[LinkType],[IsPass]) VALUES ([Name],[Url],[Logo],[LinkType],[IsPass])";
+			string cmdText = "INSERT INTO Cms_Link";
+			cmdText += "([Name],[Url],[Logo],[LinkType],[IsPass]) VALUES (@Name,@Url,@Logo,@LinkType,@IsPass)";
 			db.ExecuteNonQuery(cmdText); 
 		}
 		#endregion
@@ -30,7 +30,7 @@ namespace SELVEVAN.Access
         #region 获取详细资料
         public LinkModel GetDetail(int ID)
         {		
-			DataRow dr = db.DataRow("SELECT * FROM {databaseOwner}Cms_Link WHERE ID=" + ID);		
+			DataRow dr = db.DataRow("SELECT * FROM Cms_Link WHERE ID=" + ID);		
             return Popuplate(dr);
         }
         #endregion
@@ -45,8 +45,8 @@ namespace SELVEVAN.Access
 			db.AddPara("IsPass", model.IsPass);
 			db.AddPara("ID", model.ID);
 			
-			string cmdText = "UPDATE {databaseOwner}Cms_Link SET ";
-			cmdText += "[Name] = [Name], [Url] = [Url], [Logo] = [Logo], [LinkType] = [LinkType], [IsPass] = [IsPass] WHERE ID = [ID]";
+			string cmdText = "UPDATE Cms_Link SET ";
+			cmdText += "[Name] = @Name, [Url] = @Url, [Logo] = @Logo, [LinkType] = @LinkType, [IsPass] = @IsPass WHERE ID = @ID";
 			db.ExecuteNonQuery(cmdText);  
 		}
 		#endregion
@@ -56,7 +56,7 @@ namespace SELVEVAN.Access
 		public void Del(int ID)
 		{
 			db.AddPara("ID", ID);
-			db.ExecuteNonQuery("DELETE {databaseOwner}Cms_Link WHERE ID=[ID]");
+			db.ExecuteNonQuery("DELETE Cms_Link WHERE ID=@ID");
 		}
 				
 
@@ -65,27 +65,27 @@ namespace SELVEVAN.Access
 			int id = ConvertHelper.ToInt(ID);
 			if(Action=="pass")
 			{
-				db.ExecuteNonQuery("UPDATE {databaseOwner}Cms_Link SET IsPass=1 WHERE ID=" + id + "");
+				db.ExecuteNonQuery("UPDATE Cms_Link SET IsPass=1 WHERE ID=" + id + "");
 			}
 			else if(Action=="Unpass")
 			{
-				db.ExecuteNonQuery("UPDATE {databaseOwner}Cms_Link SET IsPass=0 WHERE ID=" + id + "");
+				db.ExecuteNonQuery("UPDATE Cms_Link SET IsPass=0 WHERE ID=" + id + "");
 			}
 			else if(Action=="Top")
 			{
-				db.ExecuteNonQuery("UPDATE {databaseOwner}Cms_Link SET AddTime=Now() WHERE ID=" + id + "");
+				db.ExecuteNonQuery("UPDATE Cms_Link SET AddTime=Now() WHERE ID=" + id + "");
 			}
 			else if(Action=="Del")
 			{
-				db.ExecuteNonQuery("DELETE {databaseOwner}Cms_Link WHERE ID=" + id + "");
+				db.ExecuteNonQuery("DELETE Cms_Link WHERE ID=" + id + "");
 			}
 		   else if(Action=="UpdateHot")
 			{
-				db.ExecuteNonQuery("UPDATE {databaseOwner}Cms_Link SET [IsHot]=!IsHot WHERE ID=" + id + "");
+				db.ExecuteNonQuery("UPDATE Cms_Link SET [IsHot]=!IsHot WHERE ID=" + id + "");
 			}
 			else if(Action=="Refresh")
 			{
-				db.ExecuteNonQuery("UPDATE {databaseOwner}Cms_Link SET Sys_CreatePage = 0");
+				db.ExecuteNonQuery("UPDATE Cms_Link SET Sys_CreatePage = 0");
 			}
 			
 		}
@@ -95,7 +95,7 @@ namespace SELVEVAN.Access
         public object[] GetList(string sWhere, int StartIndex, int PageSize)
         {
             object[] obj = new object[2]; // 创建返回对象
-            string getTopIdSql = "{databaseOwner}Cms_Link";// 临时Sql变量
+            string getTopIdSql = "SELECT count(*) FROM Cms_Link";// 临时Sql变量
             int recordCount;// 记录总数
             if (!ValidateHelper.IsBlank(sWhere))
             {
@@ -104,7 +104,7 @@ namespace SELVEVAN.Access
             // 获取记录总数
             recordCount = db.GetInt(getTopIdSql);
 
-            getTopIdSql = PageHelper.Paging(PageSize, StartIndex, recordCount, "{databaseOwner}Cms_Link", "ID", "ID Desc", "*", false, sWhere);
+            getTopIdSql = PageHelper.Paging(PageSize, StartIndex, recordCount, "Cms_Link", "*", "ID", "ID", false, sWhere);
             ArrayList arr = new ArrayList();
             DataTable dt = db.DataTable(getTopIdSql);
             foreach (DataRow dr in dt.Rows)

@@ -8,7 +8,7 @@ namespace SELVEVAN.Access
 {
         public class ArticleDA
         {
-                private Database db = DataManager.CreateDB("Article", ConfigurationManager.AppSettings["SrvMsg"]);
+                private Database db = DataManager.CreateDB("SELVEVAN");
 
                 public bool IsExist(string Title)
                 {
@@ -119,7 +119,7 @@ namespace SELVEVAN.Access
 
                 public object[] GetList(string sWhere, int CurrentPageIndex, int PageSize)
                 {
-                        string strsql = "SELECT * FROM Article";
+                        string strsql = "SELECT count(*) FROM Article";
                         int count;
 
                         if (!ValidateHelper.IsBlank(sWhere))
@@ -127,7 +127,7 @@ namespace SELVEVAN.Access
                                 strsql = strsql + " WHERE " + sWhere;
                         }
                         count = db.GetInt(strsql);
-                        strsql = PageHelper.Paging(PageSize, CurrentPageIndex, count, "Article", "ID", "*", "AddTime", false, sWhere);
+                        strsql = PageHelper.Paging(PageSize, CurrentPageIndex, count, "Article", "*", "ID", "AddTime", false, sWhere);
                         ArrayList m = new ArrayList();
                         DataTable dt = db.DataTable(strsql);
 
@@ -157,7 +157,7 @@ namespace SELVEVAN.Access
                 public void Del(int ID)
                 {
                         db.ExecuteNonQuery("DELETE Article WHERE	ID=" + ID);
-                        db.ExecuteNonQuery("DELETE Comment WHERE	ParentID=" + ID + " AND CommentType=1");
+                        db.ExecuteNonQuery("DELETE ay_Comment WHERE	InfoID=" + ID + " AND CommentType=1");
                 }
 
                 public void Action(string Action, string ID, int ClassID)
@@ -177,7 +177,7 @@ namespace SELVEVAN.Access
                                         db.ExecuteNonQuery(sqlstr);
                                         sqlstr = "DELETE Article WHERE	ID=" + ID;
                                         db.ExecuteNonQuery(sqlstr);
-                                        sqlstr = "DELETE Comment WHERE	ParentID=" + ID + " AND CommentType=1";
+                                        sqlstr = "DELETE ay_Comment WHERE	InfoID=" + ID + " AND CommentType=1";
                                         db.ExecuteNonQuery(sqlstr);
                                         break;
                                 case "pass":	//通过
@@ -222,13 +222,13 @@ namespace SELVEVAN.Access
 
                 public DataSet MinMax(DateTime d1, DateTime d2)
                 {
-                        string sql = "select ID ,path,'Unit'=(datediff(day,'" + d1 + "',addtime)),'ItemCounter'=(datediff(day,addtime,'" + d2 + "'))from Article ";
+                        string sql = "select ID ,DatePath,'Unit'=(datediff(day,'" + d1 + "',addtime)),'ItemCounter'=(datediff(day,addtime,'" + d2 + "'))from Article ";
                         return db.ExecuteDataSet(sql);
                 }
 
                 public DataSet mdate_init()
                 {
-                        string cmdText = "select ID ,path,Hit from Article";
+                        string cmdText = "select ID ,DatePath,Hits from Article";
                         return db.ExecuteDataSet(cmdText);
 
                 }

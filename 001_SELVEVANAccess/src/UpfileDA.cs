@@ -21,7 +21,7 @@ namespace SELVEVAN.Access
 	/// </summary>
 	public class UpfileDA
 	{
-		private Database db = DataManager.CreateDB("SqlHelper", System.Configuration.ConfigurationManager.AppSettings["TablePrefix"]);
+		private Database db = DataManager.CreateDB("SELVEVAN");
 		
 		/// <summary>
 		/// 新增数据
@@ -77,7 +77,7 @@ namespace SELVEVAN.Access
 			DataTable dt;
 			if(InfoID>0)
 			{
-				string sqlStr="select * from upfile where infoID="+InfoID;
+				string sqlStr="select * from Upfile where infoID="+InfoID;
 				dt=db.DataTable(sqlStr);
 				foreach(DataRow dr in dt.Rows)
 				{
@@ -143,7 +143,7 @@ namespace SELVEVAN.Access
 			ArrayList list = new ArrayList();
 			
 			strSql.Remove(0,strSql.Length);
-			strSql.Append(PageHelper.Paging(PageSize,CurrentPageIndex,RecordCount,"FID","*","Upfile","0",false,sWhere));
+			strSql.Append(PageHelper.Paging(PageSize,CurrentPageIndex,RecordCount,"Upfile","*","FID","FID",false,sWhere));
 			
 			DataTable dt = db.DataTable(strSql.ToString());
 			foreach(DataRow dr in dt.Rows)

@@ -3,7 +3,6 @@ using System.Data;
 
 using Evratia.Common;
 using Evratia.Data;
-using Evratia.Framework;
 using SELVEVAN.Model;
 using System.Collections;
 
@@ -11,7 +10,7 @@ namespace SELVEVAN.Access
 {
 	public class VoteDA
 	{
-		private Database database = DataManager.CreateDB(Global.DAConnectionName,System.Configuration.ConfigurationManager.AppSettings[Global.DAConnectionName]);
+		private Database database = DataManager.CreateDB("SELVEVAN");
 
         /// <summary>
 		/// add new record

@@ -547,6 +547,22 @@ namespace Evratia.Common
                 return false;
         }
 
+        /// <summary>
+        /// 同CheckedAsInt
+        /// </summary>
+        public static int TF(System.Web.UI.Control ctl)
+        {
+            return CheckedAsInt(ctl);
+        }
+
+        /// <summary>
+        /// 同IsTrueString
+        /// </summary>
+        public static bool TF(string str)
+        {
+            return IsTrueString(str);
+        }
+
         public static bool IsChecked(System.Web.UI.Control ctl)
         {
             // As with CheckedAsInt, every control except HtmlInputCheckBox must be a CheckBox or

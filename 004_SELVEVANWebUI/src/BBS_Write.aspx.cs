@@ -34,20 +34,20 @@ namespace SELVEVAN.WebUI
             if (!IsPostBack)
             {
                 //头部  菜单选中
-                ((Literal)Master.FindControl(Utils.MenuThis)).Text = "<script type=\"text/javascript\">chkshow2('" + xml_WebSite_WebTitle + "')</script>";
+                ((Literal)Master.FindControl("HeadLiteral")).Text = "<script type=\"text/javascript\">chkshow2('" + xml_WebSite_WebTitle + "')</script>";
                 //网站地图/导航信息
-                ((Literal)Master.FindControl(Utils.Position)).Text = "<a href=\"../" + xml_Folder_Install + "\">首页</a>&nbsp;-&nbsp;<a href=\"../BBS_Article/BBS_Index.aspx\">" + xml_WebSite_WebTitle + "</a>&nbsp;-&nbsp;发表留言";
+                ((Literal)Master.FindControl("ltrPosition")).Text = "<a href=\"../" + xml_Folder_Install + "\">首页</a>&nbsp;-&nbsp;<a href=\"../BBS_Article/BBS_Index.aspx\">" + xml_WebSite_WebTitle + "</a>&nbsp;-&nbsp;发表留言";
 
                 //QQ表情 循环绑定
                 var di = new DirectoryInfo(Server.MapPath(AEnum.BBS.BBS_Face.ToString()));
                 rbl_Face.DataSource = di.GetFiles("*.gif");
                 rbl_Face.DataBind();
-                rbl_Face.SelectedIndex = rbl_Face.Items.IndexOf(rbl_Face.Items.FindByValue(xml_BBS_DefaultFace));
+                rbl_Face.SelectedIndex = 0;
                 //用户图像 循环绑定
                 di = new DirectoryInfo(Server.MapPath(AEnum.BBS.BBS_Pic.ToString()));
                 rbl_Pic.DataSource = di.GetFiles("*.*");
                 rbl_Pic.DataBind();
-                rbl_Pic.SelectedIndex = rbl_Pic.Items.IndexOf(rbl_Pic.Items.FindByValue(xml_BBS_DefaultPic));
+                rbl_Pic.SelectedIndex = 0;
             }
         }
 
@@ -123,13 +123,13 @@ namespace SELVEVAN.WebUI
             {
                 modTool.IsPass = 0;
                 xbllTools.Insert(modTool);
-                JsHelper.AlertUrl("留言成功，请等待管理员审核", AEnum.BBS.BBS_Index.ToString());
+                JsHelper.AlertUrl("留言成功，请等待管理员审核", "BBS.aspx");
             }
             else
             {
                 modTool.IsPass = 1;
                 xbllTools.Insert(modTool);
-                JsHelper.AlertUrl("留言成功", AEnum.BBS.BBS_Index.ToString());
+                JsHelper.AlertUrl("留言成功", "BBS.aspx");
             }
         }
 

@@ -141,6 +141,13 @@ namespace SELVEVAN.WebUI
 
         }
         /// <summary>
+        /// 判断用户对功能的浏览权限(view/details),有则返回1,否则返回0
+        /// </summary>
+        public int CheckAuth(string funcname, string action)
+        {
+            return CheckAuth(funcname) > 0 ? 1 : 0;
+        }
+        /// <summary>
         /// 当前用户验证
         /// </summary>
         public void CheckLogin()

@@ -8,8 +8,6 @@ using System.Web.UI.WebControls.WebParts;
 using SELVEVAN.Model;
 using Evratia.Common;
 using SELVEVAN.BLL;
-using SELVEVAN.Model.Flows;
-using SELVEVAN.BLL.Flows;
 using System.IO;
 using System.Data.SqlClient;
 using SELVEVAN.Model.Accounts;

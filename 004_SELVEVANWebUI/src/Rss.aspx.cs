@@ -44,7 +44,7 @@ namespace SELVEVAN.WebUI
             
                 string Title = xml_WebSite_WebTitle;
                 string Url = xml_WebSite_WebUrl;
-                string sql = "select top " + xml_RSS_ChannelNum + " * from Article Order By Art_DateTime Desc";
+                string sql = "select top " + xml_RSS_ChannelNum + " * from Article Order By AddTime Desc";
                 DataTable dt = articleBLL.Article(sql).Tables[0];
                 rss = "<?xml version=\"1.0\" encoding=\"" + xml_RSS_Code + "\"?>";
                 rss += "<rss xmlns:atom=\"http://www.w3.org/atom\" xmlns:media=\"http://search.yahoo.com/mrss/\" version=\"2.0\"><channel><title><![CDATA[" + Title + "]]></title><link>" + Url + "</link>";

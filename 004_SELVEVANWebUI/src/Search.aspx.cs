@@ -35,7 +35,7 @@ namespace SELVEVAN.WebUI
 			{
 				Init_Data();
 				//绑定类别树
-				CtrlHelper.SetCtrl(TabName.Table_Class,"ClassName","ClassID","parentid","IsParent",this.bll.ddlBind(0),ddlClassID);
+				CtrlHelper.SetCtrl("","ClassName","ClassID","ClassID","ClassName",this.bll.ddlBind(0),ddlClassID);
 			}
 		}
 
@@ -81,7 +81,7 @@ namespace SELVEVAN.WebUI
 				string strWhere="";
 				int classID=StrHelper.ToNum(ddlClassID.SelectedValue);
 				string childClass=bll.ClassIDByParentID(classID);
-				if (childClass!=TabName.Table_Class)
+				if (childClass!="")
 				{
 					strWhere+=" and ClassID in "+childClass;
 				}
@@ -108,13 +108,13 @@ namespace SELVEVAN.WebUI
 			switch(sort)
 			{
 				case 1:
-					sWhere=" and ArticleTitle like '%"+key+"%'";
+					sWhere=" and Title like '%"+key+"%'";
 					break;
 				case 2:
-					sWhere=" and ArticleContent like '%"+key+"%'";
+					sWhere=" and Content like '%"+key+"%'";
 					break;
 				case 3:
-					sWhere=" and PostDate>'"+key+"'";
+					sWhere=" and AddTime>'"+key+"'";
 					break;
 			}
 			return sWhere;			

@@ -34,7 +34,7 @@ namespace SELVEVAN.WebUI
                 }
                 ((Literal)Master.FindControl("Literal_Nav")).Text = "当前位置：<a href=\"" + xml_Folder_Install +"\">首页</a> &gt; " + xml_WebSite_WebTitle + "";
                 Literal LT = (Literal)Master.FindControl("PageBody");
-                LT.Text = "	<link href=\"/templates/"+ht_Templates+"/css/vote.css\" rel=\"stylesheet\" type=\"text/css\" />" + LT.Text;
+                LT.Text = "	<link href=\""+xml_Folder_Template+xml_Folder_SkinName+"css/vote.css\" rel=\"stylesheet\" type=\"text/css\" />" + LT.Text;
             }
         }
         #endregion

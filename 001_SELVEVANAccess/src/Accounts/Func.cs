@@ -10,7 +10,7 @@ namespace SELVEVAN.Access.Accounts
 	/// </summary>
 	public class Func
 	{
-		private Database db = DataManager.CreateDB("DBAYCMS", ConfigurationManager.AppSettings["ECMSType"]);
+		private Database db = DataManager.CreateDB("SELVEVAN");
 		/// <summary>
 		/// 添加一个功能点
 		/// </summary>

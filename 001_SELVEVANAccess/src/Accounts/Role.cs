@@ -10,7 +10,7 @@ namespace SELVEVAN.Access.Accounts
 	/// </summary>
 	public class Role
 	{
-		private Database oDatabase=DataManager.CreateDB("SELVEVAN", System.Configuration.ConfigurationManager.AppSettings["ConnectionString"]);
+		private Database oDatabase=DataManager.CreateDB("SELVEVAN");
 		public Role()
 		{
 		}

@@ -12,7 +12,7 @@ namespace SELVEVAN.Access.Accounts
     /// </summary>
     public class User
     {
-        private Database _db = DataManager.CreateDB("AccountsDB",ConfigurationManager.AppSettings["Provider"]);		
+        private Database _db = DataManager.CreateDB("SELVEVAN");		
         public User()
         {
         }
@@ -54,7 +54,7 @@ namespace SELVEVAN.Access.Accounts
         /// </summary>
         public SELVEVAN.Model.Accounts.User GetModel(int ID)
         {
-            string _select = "select AC_User.*,AC_Role.RoleName from AC_User left join AC_Role on AC_User.RoleID=AC_Role.RoleID where UserID = " + ID.ToString();
+            string _select = "select AC_User.*,Acc_Role.RoleName from AC_User left join Acc_Role on AC_User.RoleID=Acc_Role.RoleID where UserID = " + ID.ToString();
             System.Data.DataRow dr = this._db.DataRow(_select);
             return Popuplate(dr);
         }
@@ -88,7 +88,7 @@ namespace SELVEVAN.Access.Accounts
         {
             int recordCount;
             ArrayList modellist;
-            string strCount = "select count(*) from [AC_User] left join AC_Role on AC_User.RoleID=AC_Role.RoleID where (1=1) ";
+            string strCount = "select count(*) from [AC_User] left join Acc_Role on AC_User.RoleID=Acc_Role.RoleID where (1=1) ";
             if (!ValidateHelper.IsBlank(sWhere))
                 strCount+=" and "+sWhere;
             //输出:总数
@@ -96,8 +96,8 @@ namespace SELVEVAN.Access.Accounts
             modellist = new ArrayList();
 
             string _sql = Evratia.Common.PageHelper.Paging(PageSize, StartIndex, recordCount,
-                "AC_User.*,AC_Role.RoleName",
-                "[AC_User] left join AC_Role on AC_User.RoleID=AC_Role.RoleID",
+                "[AC_User] left join Acc_Role on AC_User.RoleID=Acc_Role.RoleID",
+                "AC_User.*,Acc_Role.RoleName",
                 "UserID",
                 "UserID",
                 false,
@@ -196,7 +196,7 @@ namespace SELVEVAN.Access.Accounts
         /// </summary>
         public int GetRightFlag(int UserID, string FuncName)
         {
-            string _strSQL = "select r.RightFlag from AC_UserRole u,AC_RoleFunc r where " +
+            string _strSQL = "select r.RightFlag from AC_UserRole u,AY_FUNCROLE r where " +
              "u.RoleID = r.RoleID    and  u.UserID=" + UserID + "    and r.FuncName=@FuncName";
 
             int chr;
@@ -218,7 +218,7 @@ namespace SELVEVAN.Access.Accounts
         /// </summary>
         public void UpdateFuncRoleRight(int FuncID, int RoleID, int RightFlag)
         {
-            this._db.ExecuteNonQuery("update AC_RoleRight set RightFlag="+RightFlag+" where FuncID="+FuncID+" and RoleID="+RoleID);
+            this._db.ExecuteNonQuery("update AY_FUNCROLE set RightFlag="+RightFlag+" where FuncID="+FuncID+" and RoleID="+RoleID);
         }
         
         /// <summary>

@@ -16,8 +16,6 @@ using System.Security.Cryptography;
 using SELVEVAN.BLL;
 using SELVEVAN.Model;
 using Evratia.Common;
-using Evratia.WebUI;
-using Evratia.WebUI.Controls;
 
 namespace SELVEVAN.WebUI.Admin
 {
@@ -68,7 +66,7 @@ namespace SELVEVAN.WebUI.Admin
                         Response.Cookies[xml_Admin_CookiesVar].Values["LoginTime"] = Encrypt(xml_Admin_CookiesVar);
                         Response.Cookies[xml_Admin_CookiesVar].Expires = DateTime.Now.AddMinutes(xml_Admin_CookiesTime);
                         init_Folder();
-                        Evratia.Common.JsHelper.Url("" + xml_Folder_Admin + "Main.aspx");
+                        Evratia.Common.JsHelper.Url("frame_index.aspx");
                         break;
                     default:
                         Response.Write("<script language=\"javascript\">");

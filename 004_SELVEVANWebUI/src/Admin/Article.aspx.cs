@@ -52,7 +52,7 @@ namespace SELVEVAN.WebUI.Admin
         }
         public void Init_Data()
         {
-            string sql = "Select * FROM [SELVEVAN_Article] Where ";
+            string sql = "Select * FROM [Article] Where ";
 
             if (queryId == null || queryId == "0" || queryId == "") sql += "  1=1 ";
             else sql += " Title = '" + Server.UrlDecode(queryId).Replace("'", "''") + "' ";
@@ -70,7 +70,7 @@ namespace SELVEVAN.WebUI.Admin
 
 
             if (StrHelper.GetNum((System.Web.UI.Page)this, "Top") != 0)
-                sql += " and Top=" + StrHelper.GetNum((System.Web.UI.Page)this, "Top");
+                sql += " and IsTop=" + StrHelper.GetNum((System.Web.UI.Page)this, "Top");
 
 
             if (StrHelper.GetNum((System.Web.UI.Page)this, "IsHit") != 0)
@@ -84,7 +84,7 @@ namespace SELVEVAN.WebUI.Admin
                 sql = sql + " and classid in (" + classIds + ")";
 
             Object[] list = articleBll.GetList(sql, Pager.CurrentPageIndex, Pager.PageSize);
-            CtrlHelper.BindCtrl(StrHelper.ToNum(list[1].ToString()), (IList)list[0], (Control)dgArticle, Pager);
+            CtrlHelper.BindCtrl(StrHelper.ToNum(list[1].ToString()), (IList)list[0], (System.Web.UI.Control)dgArticle, Pager);
         }
 
         private void search1_Click(Object Sender, System.EventArgs E)

@@ -27,7 +27,7 @@ namespace SELVEVAN.WebUI.Admin
             PageBegin("Admin/Article_SearchForm.aspx.cs");
             if (!this.Page.IsPostBack)
             {
-                CtrlHelper.SetCtrl("Set", "Article", "ddl", "关键字|标题|简介|内容|来源|作者", "Title", classBll.ddlBind(0), (Control)ddlClassID);
+                CtrlHelper.SetCtrl("Set", "Article", "ddl", "关键字|标题|简介|内容|来源|作者", "Title", classBll.ddlBind(0), (System.Web.UI.Control)ddlClassID);
             }
         }
         protected void Submit1_ServerClick(object sender, System.EventArgs e)

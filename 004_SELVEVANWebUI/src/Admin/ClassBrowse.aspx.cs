@@ -34,7 +34,7 @@ namespace SELVEVAN.WebUI.Admin
 		}
 
 		public DataTable GetTable() {
-			return (DataTable)GetCache(TabName.Table_Class);
+			return (DataTable)GetCache("Table_Class");
 		}	
 		
 		public DataTable LoadSiteMessage()

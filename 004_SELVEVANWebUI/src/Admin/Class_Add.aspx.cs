@@ -38,7 +38,7 @@ namespace SELVEVAN.WebUI.Admin
             ClassID = StrHelper.GetNum(this, "ClassID");
             if (!Page.IsPostBack)
             {
-                CtrlHelper.SetCtrl(this.PageType, "btnSave", "Admin_allowSave", PageValidate.SecretID, PageValidate.GetPValue, bll.ddlBind(0), ddlParentID);
+                CtrlHelper.SetCtrl(ClassID.ToString(), "btnSave", "Admin_allowSave", "ClassID", "ClassName", bll.ddlBind(0), ddlParentID);
                 this.init_Data();
                 if (ClassID == 0)
                 {

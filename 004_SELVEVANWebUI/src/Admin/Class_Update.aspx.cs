@@ -41,7 +41,7 @@ namespace SELVEVAN.WebUI.Admin
         
         protected void Page_Load(object sender, EventArgs e)
         {
-            PageBegin(Pages.ClassManage);
+            PageBegin("class");
             ClassID = StrHelper.GetNum(this, "ClassID");
             if (!IsPostBack)
             {
@@ -163,7 +163,7 @@ namespace SELVEVAN.WebUI.Admin
             li.Selected = true;
             ddlClassTemplate.Items.Insert(0, li);
 
-            ListItem li2 = new ListItem("无模板(直接生成文件)", xml_Folder_FileName);
+            ListItem li2 = new ListItem("无模板(直接生成文件)", "");
             ddlClassTemplate.Items.Insert(1, li2);
 
             ListItem li3 = new ListItem("根据栏目模板生成", "");

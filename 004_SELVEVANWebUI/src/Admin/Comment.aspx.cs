@@ -49,7 +49,7 @@ namespace SELVEVAN.WebUI.Admin
                         strWhere = " Where id=" + StrHelper.ToNum(keyword);
                         break;
                     case 3:
-                        strWhere = " Where Item_ID=" + StrHelper.ToNum(keyword);
+                        strWhere = " Where InfoID=" + StrHelper.ToNum(keyword);
                         break;
                 }
             }

@@ -69,7 +69,7 @@ namespace SELVEVAN.WebUI.Admin
         protected void btn_ShowAll_Click(object sender, EventArgs e)
         {
             JsHelper.PlasesWait(true, "");
-            SELVEVAN.Model.ArticleModel[] article = articleBLL.GetList("isHidden=0 order by ID desc,OrderID asc,AddDate desc");
+            SELVEVAN.Model.ArticleModel[] article = articleBLL.GetList("isHidden=0 order by ID desc,OrderID asc,AddTime desc");
             DataSet DsClassType = articleBLL.mdate_init();
             foreach (DataRow dr in DsClassType.Tables[0].Rows)
             {
@@ -151,7 +151,7 @@ namespace SELVEVAN.WebUI.Admin
         protected void btnAnnounce_Click(object sender, EventArgs e)
         {
             JsHelper.PlasesWait(true, "");
-            AnnounceModel[] announce = announceBLL.GetList("isPass=1 order by ID desc,OrderID asc,AddDate desc");
+            AnnounceModel[] announce = announceBLL.GetList("isPass=1 order by ID desc,OrderID asc,AddTime desc");
             for (int i = 0; i < announce.Length; i++)
             {
                 Response.Flush();

@@ -5,11 +5,9 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using Evratia.WebUI.Controls;
 using SELVEVAN.BLL;
 using SELVEVAN.Model;
 using Evratia.Common;
-using Evratia.WebUI;
 
 namespace SELVEVAN.WebUI.Admin
 {

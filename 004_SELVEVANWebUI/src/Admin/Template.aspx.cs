@@ -93,18 +93,18 @@ namespace SELVEVAN.WebUI.Admin
                 //修改
                 //修改网站模板名
                 XmlDocument xmlDoc = new XmlDocument();
-                xmlDoc.Load(HttpContext.Current.Server.MapPath(xml_Folder_SystemFile));
-                xmlDoc.GetElementsByTagName("SkinFolderName")[0].InnerText = SkinSpaceName + "/";
+                xmlDoc.Load(HttpContext.Current.Server.MapPath("/glb/FolderSetting.xml"));
+                xmlDoc.GetElementsByTagName("SkinName")[0].InnerText = SkinSpaceName + "/";
 
-                xmlDoc.Save(HttpContext.Current.Server.MapPath(xml_Folder_SystemFile));
+                xmlDoc.Save(HttpContext.Current.Server.MapPath("/glb/FolderSetting.xml"));
 
                 BaseGlobal.LoadSiteMessage(); //网站配置文件
 
-                JsHelper.AlertUrl("【" + SkinName + "】已成为当前网站模板", xml_Folder_admin + "Template.aspx");
+                JsHelper.AlertUrl("【" + SkinName + "】已成为当前网站模板", "Template.aspx");
             }
             catch (Exception ex)
             {
-                JsHelper.AlertUrl("【" + SkinName + "】成为当前网站模板失败：" + ex.Message, xml_Folder_admin + "Template.aspx");
+                JsHelper.AlertUrl("【" + SkinName + "】成为当前网站模板失败：" + ex.Message, "Template.aspx");
             }
         }
 
@@ -121,7 +121,7 @@ namespace SELVEVAN.WebUI.Admin
                 {
                     FsoHelper.DeleteChildFolder(xml_Folder_Template + skinName);
                     FsoHelper.DeleteChildFolder(xml_Folder_www + skinName);
-                    JsHelper.AlertUrl("模板【" + skinName + "】已经成功删除", xml_Folder_admin + "Template.aspx");
+                    JsHelper.AlertUrl("模板【" + skinName + "】已经成功删除", "Template.aspx");
                 }
                 else
                 {
@@ -130,7 +130,7 @@ namespace SELVEVAN.WebUI.Admin
             }
             catch (Exception ex)
             {
-                JsHelper.AlertUrl("模板【" + skinName + "】删除失败：" + ex.Message, xml_Folder_admin + "Template.aspx");
+                JsHelper.AlertUrl("模板【" + skinName + "】删除失败：" + ex.Message, "Template.aspx");
             }
 
         }

@@ -122,7 +122,7 @@ namespace SELVEVAN.WebUI.Admin
             bool b = bll.Insert(model);
             if (b)
             {
-                JsHelper.AlertUrl("添加成功", "Vote_List.aspx?" + BasePage.skey + "=" + BasePage.skey_ed);
+                JsHelper.AlertUrl("添加成功", "Vote.aspx");
                 return;
             }
             else

@@ -47,10 +47,10 @@ namespace SELVEVAN.WebUI.Admin
                 switch (sValue)
                 {
                     case 1:
-                        Keyword = "CONCAT(`T_Ip`)='" + SqlEscape(Str) + "'";
+                        Keyword = "CONCAT(`IP`)='" + SqlEscape(Str) + "'";
                         break;
                     case 2:
-                        Keyword = "username='" + SqlEscape(Str) + "'";
+                        Keyword = "NickName='" + SqlEscape(Str) + "'";
                         break;
                     case 3:
                         Keyword = "title='" + SqlEscape(Str) + "'";

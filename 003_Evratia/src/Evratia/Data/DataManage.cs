@@ -33,7 +33,16 @@ namespace Evratia.Data
 		{
 			// Branches are tried in order and the first match wins. The test is a case-insensitive
 			// substring match, so any provider name containing "SQL" takes the SqlClient branch
-			// before the ODBC or Oracle checks run.
+			// before the ODBC or Oracle checks run, unless it contains "SQLITE", which is tested first.
+			if (pn.ToUpper().Contains("SQLITE"))
+			{
+				// The stand-in over SQLite (stubs/DbStandIn). As in the next branch, the configured
+				// connection string is an application-relative file path mapped through Server.MapPath.
+				DbStandIn.StandInDataAdapter sqda = new DbStandIn.StandInDataAdapter();
+				sqda.SelectCommand = new DbStandIn.StandInCommand();
+				sqda.SelectCommand.Connection = new DbStandIn.StandInConnection(HttpContext.Current.Server.MapPath(cs));
+				return new Database(sqda);
+			}
 			if (pn.ToUpper().Contains(StringDecoder.DecodeString("keloeecpkdjpgdaabdha", 7400187)))
 			{
 				// In this branch the configured connection string is an application-relative file
@@ -468,8 +477,8 @@ namespace Evratia.Data
 		public System.Data.Common.DbParameter AddPara(string ParaName,object Value,DbType Type,int Size,System.Data.ParameterDirection Direction)
 		{
 			System.Data.Common.DbParameter Para = Cmd.CreateParameter();
-			// The "@" is always prepended, so pass names without it. "@id" would become "@@id".
-			Para.ParameterName = "@"+ParaName;
+			// The "@" is prepended unless the name already starts with it, so "id" and "@id" both give "@id".
+			Para.ParameterName = ParaName.StartsWith("@") ? ParaName : "@"+ParaName;
 			Para.Value=Value;
 			// The DbType is set after the value, so this explicit type replaces whatever the
 			// provider inferred from the value.

@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 using SELVEVAN.BLL;
 using SELVEVAN.Model;
 using Evratia.Common;
-using Evratia.WebUI;
 
 
 namespace SELVEVAN.WebUI.Admin.Accounts
@@ -61,17 +60,14 @@ namespace SELVEVAN.WebUI.Admin.Accounts
             int FRoleID = (int)dg_Role.DataKeys[e.Item.ItemIndex];
             if (e.CommandName == "EditPurview")
             {
-                Response.Redirect(xml_Folder_Admin + "Accounts/Edit_Purview.aspx?ID=" + FRoleID, true);
+                Response.Redirect("Role_Func.aspx?ID=" + FRoleID, true);
                 return;
             } 
             if (e.CommandName != "Del")
             {
                 return;
             }
-            if (!roleBll.Del(FRoleID, "&total=1"))
-            {
-                JsHelper.Alert("操作失败");
-            }
+            roleBll.Del(FRoleID, "&total=1");
             BindData();
             return;
 

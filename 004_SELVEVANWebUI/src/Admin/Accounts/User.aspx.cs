@@ -32,7 +32,7 @@ namespace SELVEVAN.WebUI.Admin.Accounts
         }
         public void Bindgrid()
         {
-            string sql = "select Accounts_User.ID,Accounts_User.UserRole,Accounts_User.UserName,Accounts_User.UserTrueName,Accounts_User.UserQQ,Accounts_User.UserMSN,Accounts_User.UserEmail,Accounts_User.Logins,Accounts_User.LastIP,Accounts_User.LastDate,RoleName from Accounts_User,Accounts_Role where Accounts_User.UserRole=Accounts_Role.ID";
+            string sql = "select AC_User.UserID,AC_User.RoleID,AC_User.UserName,AC_User.Nickname,AC_User.UserQQ,AC_User.UserMSN,AC_User.UserEmail,AC_User.Logins,AC_User.Last_LoginIP,AC_User.Last_LoginTime,RoleName from AC_User,Acc_Role where AC_User.RoleID=Acc_Role.RoleID";
             if (key.Text != "")
             {
                 string str = (string)key.Text;

@@ -20,7 +20,7 @@ namespace SELVEVAN.WebUI.Admin.Accounts
         protected TextBox tbx_Password2;
         protected HtmlInputSubmit btn_Password;
 
-        User userbll = new User();
+        SELVEVAN.BLL.Accounts.User userbll = new SELVEVAN.BLL.Accounts.User();
 
         protected void Page_Load(object sender, EventArgs e)
         {

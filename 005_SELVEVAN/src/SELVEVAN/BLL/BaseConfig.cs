@@ -10,217 +10,217 @@ namespace SELVEVAN.BLL
         /// <summary>
         /// 基本信息	
         /// </summary>
-        public string xml_WebSite_WebName = BaseGlobal.Setting().get_WebSite_WebName();
+        public string xml_WebSite_WebName = BaseGlobal.Setting().WebSite_WebName;
         /// <summary>
         /// 基本信息	
         /// </summary>
-        public string xml_WebSite_WebTitle = BaseGlobal.Setting().get_WebSite_WebTitle();
+        public string xml_WebSite_WebTitle = BaseGlobal.Setting().WebSite_WebTitle;
         /// <summary>
         /// 基本信息	
         /// </summary>
-        public string xml_WebSite_WebUrl = BaseGlobal.Setting().get_WebSite_WebUrl();
+        public string xml_WebSite_WebUrl = BaseGlobal.Setting().WebSite_WebUrl;
         /// <summary>
         /// 基本信息	
         /// </summary>
-        public string xml_WebSite_WebLogo = BaseGlobal.Setting().get_WebSite_WebLogo();
+        public string xml_WebSite_WebLogo = BaseGlobal.Setting().WebSite_WebLogo;
         /// <summary>
         /// 基本信息	
         /// </summary>
-        public string xml_WebSite_WebMaster = BaseGlobal.Setting().get_WebSite_WebMaster();
+        public string xml_WebSite_WebMaster = BaseGlobal.Setting().WebSite_WebMaster;
         /// <summary>
         /// 基本信息	
         /// </summary>
-        public string xml_WebSite_WebMasterEmail = BaseGlobal.Setting().get_WebSite_WebMasterEmail();
+        public string xml_WebSite_WebMasterEmail = BaseGlobal.Setting().WebSite_WebMasterEmail;
         /// <summary>
         /// 基本信息	
         /// </summary>
-        public string xml_WebSite_MailServer = BaseGlobal.Setting().get_WebSite_MailServer();
+        public string xml_WebSite_MailServer = BaseGlobal.Setting().WebSite_MailServer;
         /// <summary>
         /// 基本信息	
         /// </summary>
-        public string xml_WebSite_MailUserName = BaseGlobal.Setting().get_WebSite_MailUserName();
+        public string xml_WebSite_MailUserName = BaseGlobal.Setting().WebSite_MailUserName;
         /// <summary>
         /// 基本信息	
         /// </summary>
-        public string xml_WebSite_MailUserPass = BaseGlobal.Setting().get_WebSite_MailUserPass();
+        public string xml_WebSite_MailUserPass = BaseGlobal.Setting().WebSite_MailUserPass;
         /// <summary>
         /// 基本信息	
         /// </summary>
-        public string xml_WebSite_ICP = BaseGlobal.Setting().get_WebSite_ICP();
+        public string xml_WebSite_ICP = BaseGlobal.Setting().WebSite_ICP;
         /// <summary>
         /// 基本信息	
         /// </summary>
-        public string xml_WebSite_ICPUrl = BaseGlobal.Setting().get_WebSite_ICPUrl();
+        public string xml_WebSite_ICPUrl = BaseGlobal.Setting().WebSite_ICPUrl;
         /// <summary>
         /// 基本信息	
         /// </summary>
-        public string xml_WebSite_MetaKeyWords = BaseGlobal.Setting().get_WebSite_MetaKeyWords();
+        public string xml_WebSite_MetaKeyWords = BaseGlobal.Setting().WebSite_MetaKeyWords;
         /// <summary>
         /// 基本信息	
         /// </summary>
-        public string xml_WebSite_MetaDescription = BaseGlobal.Setting().get_WebSite_MetaDescription();
+        public string xml_WebSite_MetaDescription = BaseGlobal.Setting().WebSite_MetaDescription;
         /// <summary>
         /// 基本信息	
         /// </summary>
-        public string xml_WebSite_AYSN = BaseGlobal.Setting().get_WebSite_AYSN();
+        public string xml_WebSite_AYSN = BaseGlobal.Setting().WebSite_AYSN;
 
         /// <summary>
         /// 后台设置
         /// </summary>
-        public string xml_Admin_CookiesVar = BaseGlobal.Setting().get_Admin_CookiesVar();
+        public string xml_Admin_CookiesVar = BaseGlobal.Setting().Admin_CookiesVar;
         /// <summary>
         /// 后台设置
         /// </summary>
-        public int xml_Admin_CookiesTime = BaseGlobal.Setting().get_Admin_CookiesTime();
+        public int xml_Admin_CookiesTime = BaseGlobal.Setting().Admin_CookiesTime;
         /// <summary>
         /// 后台设置
         /// </summary>
-        public string xml_Admin_Theme = BaseGlobal.Setting().get_Admin_Theme();
+        public string xml_Admin_Theme = BaseGlobal.Setting().Admin_Theme;
 
         /// <summary>
         /// 文章中心
         /// </summary>
-        public int xml_BBS_PageSize = BaseGlobal.Setting().get_BBS_PageSize();
+        public int xml_BBS_PageSize = BaseGlobal.Setting().BBS_PageSize;
         /// <summary>
         /// 文章中心
         /// </summary>
-        public int xml_BBS_CheckTF = BaseGlobal.Setting().get_BBS_CheckTF();
+        public int xml_BBS_CheckTF = BaseGlobal.Setting().BBS_CheckTF;
         /// <summary>
         /// 文章中心
         /// </summary>
-        public int xml_BBS_VerificTF = BaseGlobal.Setting().get_BBS_VerificTF();
+        public int xml_BBS_VerificTF = BaseGlobal.Setting().BBS_VerificTF;
         /// <summary>
         /// 文章中心
         /// </summary>
-        public int xml_BBS_ContentLen = BaseGlobal.Setting().get_BBS_ContentLen();
+        public int xml_BBS_ContentLen = BaseGlobal.Setting().BBS_ContentLen;
         /// <summary>
         /// 文章中心
         /// </summary>
-        public string xml_BBS_BadWords = BaseGlobal.Setting().get_BBS_BadWords();
+        public string xml_BBS_BadWords = BaseGlobal.Setting().BBS_BadWords;
 
         /// <summary>
         /// 模板与生成
         /// </summary>
-        public string xml_Folder_Install = BaseGlobal.Setting().get_Folder_Install();
+        public string xml_Folder_Install = BaseGlobal.Setting().Folder_Install;
         /// <summary>
         /// 模板与生成
         /// </summary>
-        public string xml_Folder_Template = BaseGlobal.Setting().get_Folder_Template();
+        public string xml_Folder_Template = BaseGlobal.Setting().Folder_Template;
         /// <summary>
         /// 模板与生成
         /// </summary>
-        public string xml_Folder_www = BaseGlobal.Setting().get_Folder_www();
+        public string xml_Folder_www = BaseGlobal.Setting().Folder_www;
         /// <summary>
         /// 模板与生成
         /// </summary>
-        public string xml_Folder_html = BaseGlobal.Setting().get_Folder_html();
+        public string xml_Folder_html = BaseGlobal.Setting().Folder_html;
         /// <summary>
         /// 模板与生成
         /// </summary>
-        public string xml_Folder_Announce = BaseGlobal.Setting().get_Folder_Announce();
+        public string xml_Folder_Announce = BaseGlobal.Setting().Folder_Announce;
         /// <summary>
         /// 模板与生成
         /// </summary>
-        public string xml_Folder_SkinName = BaseGlobal.Setting().get_Folder_SkinName();
+        public string xml_Folder_SkinName = BaseGlobal.Setting().Folder_SkinName;
         /// <summary>
         /// 模板与生成
         /// </summary>
-        public string xml_Folder_WebControls = BaseGlobal.Setting().get_Folder_WebControls();
+        public string xml_Folder_WebControls = BaseGlobal.Setting().Folder_WebControls;
         /// <summary>
         /// 模板与生成
         /// </summary>
-        public string xml_Folder_IndexFile = BaseGlobal.Setting().get_Folder_IndexFile();
+        public string xml_Folder_IndexFile = BaseGlobal.Setting().Folder_IndexFile;
         /// <summary>
         /// 模板与生成
         /// </summary>
-        public string xml_Folder_FileExt = BaseGlobal.Setting().get_Folder_FileExt();
+        public string xml_Folder_FileExt = BaseGlobal.Setting().Folder_FileExt;
         /// <summary>
         /// 模板与生成
         /// </summary>
-        public string xml_Folder_IndexName = BaseGlobal.Setting().get_Folder_IndexName();
+        public string xml_Folder_IndexName = BaseGlobal.Setting().Folder_IndexName;
 
         /// <summary>
         /// Rss
         /// </summary>
-        public int xml_RSS_TF = BaseGlobal.Setting().get_Rss_TF();
+        public int xml_RSS_TF = BaseGlobal.Setting().Rss_TF;
         /// <summary>
         /// Rss
         /// </summary>
-        public string xml_RSS_Code = BaseGlobal.Setting().get_Rss_Code();
+        public string xml_RSS_Code = BaseGlobal.Setting().Rss_Code;
         /// <summary>
         /// Rss
         /// </summary>
-        public int xml_RSS_ChannelNum = BaseGlobal.Setting().get_Rss_ChannelNum();
+        public int xml_RSS_ChannelNum = BaseGlobal.Setting().Rss_ChannelNum;
         /// <summary>
         /// Rss
         /// </summary>
-        public int xml_RSS_DescriptNum = BaseGlobal.Setting().get_Rss_DescriptNum();
+        public int xml_RSS_DescriptNum = BaseGlobal.Setting().Rss_DescriptNum;
         /// <summary>
 		/// 模板
         /// </summary>
-		public string[] tpl_Array = BaseGlobal.Setting().get_tpl_Array();
+		public string[] tpl_Array = BaseGlobal.Setting().tpl_Array;
 
         /// <summary>
         /// 模板
         /// </summary>
-        public string tpl_Header = BaseGlobal.Setting().get_tpl_Header();
+        public string tpl_Header = BaseGlobal.Setting().tpl_Header;
         /// <summary>
         /// 模板
         /// </summary>
-        public string tpl_Footer = BaseGlobal.Setting().get_tpl_Footer();
+        public string tpl_Footer = BaseGlobal.Setting().tpl_Footer;
         /// <summary>
         /// 模板
         /// </summary>
-        public string tpl_Index = BaseGlobal.Setting().get_tpl_Index();
+        public string tpl_Index = BaseGlobal.Setting().tpl_Index;
         /// <summary>
         /// 模板
         /// </summary>
-        public string tpl_Announce = BaseGlobal.Setting().get_tpl_Announce();
+        public string tpl_Announce = BaseGlobal.Setting().tpl_Announce;
 
         /// <summary>
         /// 通用上传
         /// </summary>
-        public string xml_Upload_Folder = BaseGlobal.Setting().get_Upload_Folder();
+        public string xml_Upload_Folder = BaseGlobal.Setting().Upload_Folder;
         /// <summary>
         /// 通用上传
         /// </summary>
-        public int xml_Upload_DefaultFileSize = BaseGlobal.Setting().get_Upload_DefaultFileSize();
+        public int xml_Upload_DefaultFileSize = BaseGlobal.Setting().Upload_DefaultFileSize;
         /// <summary>
         /// 通用上传
         /// </summary>
-        public string xml_Upload_DefaultFileType = BaseGlobal.Setting().get_Upload_DefaultFileType();
+        public string xml_Upload_DefaultFileType = BaseGlobal.Setting().Upload_DefaultFileType;
         /// <summary>
         /// 通用上传
         /// </summary>
-        public int xml_Upload_DefaultPicSize = BaseGlobal.Setting().get_Upload_DefaultPicSize();
+        public int xml_Upload_DefaultPicSize = BaseGlobal.Setting().Upload_DefaultPicSize;
         /// <summary>
         /// 通用上传
         /// </summary>
-        public string xml_Upload_DefaultPicType = BaseGlobal.Setting().get_Upload_DefaultPicType();
+        public string xml_Upload_DefaultPicType = BaseGlobal.Setting().Upload_DefaultPicType;
         /// <summary>
         /// 通用上传
         /// </summary>
-        public string xml_Upload_SmallType = BaseGlobal.Setting().get_Upload_SmallType();
+        public string xml_Upload_SmallType = BaseGlobal.Setting().Upload_SmallType;
         /// <summary>
         /// 通用上传
         /// </summary>
-        public int xml_Upload_SmallW = BaseGlobal.Setting().get_Upload_SmallW();
+        public int xml_Upload_SmallW = BaseGlobal.Setting().Upload_SmallW;
         /// <summary>
         /// 通用上传
         /// </summary>
-        public int xml_Upload_SmallH = BaseGlobal.Setting().get_Upload_SmallH();
+        public int xml_Upload_SmallH = BaseGlobal.Setting().Upload_SmallH;
         /// <summary>
         /// 通用上传
         /// </summary>
-        public int xml_Upload_WaterType = BaseGlobal.Setting().get_Upload_WaterType();
+        public int xml_Upload_WaterType = BaseGlobal.Setting().Upload_WaterType;
         /// <summary>
         /// 通用上传
         /// </summary>
-        public string xml_Upload_WaterPhoto = BaseGlobal.Setting().get_Upload_WaterPhoto();
+        public string xml_Upload_WaterPhoto = BaseGlobal.Setting().Upload_WaterPhoto;
         /// <summary>
         /// 通用上传
         /// </summary>
-        public string xml_Upload_WaterText = BaseGlobal.Setting().get_Upload_WaterText();
+        public string xml_Upload_WaterText = BaseGlobal.Setting().Upload_WaterText;
 
         /// <summary>
         /// Every public field above is filled by its initializer, which calls BaseGlobal.Setting()

@@ -318,10 +318,10 @@ namespace SELVEVAN.BLL
            switch (SortType)
            {
                case "Name":
-                   OrderName = "Nname";
+                   OrderName = "Title";
                    break;
                case "UpdateTime":
-                   OrderName = "EditTime";
+                   OrderName = "AddTime";
                    break;
                case "AddTime":
                    OrderName = "AddTime";

@@ -11,6 +11,88 @@ namespace SELVEVAN.BLL
 {
     public class DataFormat : SELVEVAN.BLL.Common
     {
+        #region 标签
+        //Hashtable keys of the title, intro and content cut lengths (filled by Control under Col.*)
+        protected const string NameSpecialMaxNum_lbl = Col.IsDelete;
+        protected const string NameIntroMaxNum_lbl = Col.IsPass;
+        protected const string NameContentMaxNum_lbl = Col.IsLock;
+
+        //Article
+        protected readonly string lbl_article_id = @"\{\$ArticleID\}";
+        protected readonly string lbl_article_title = @"\{\$Title\}";
+        protected readonly string lbl_article_title2 = @"\{\$Title2\}";
+        protected readonly string lbl_batch_article_title = @"\{\$TitleCut\}";
+        protected readonly string lbl_article_sub_title = @"\{\$SubTitle\}";
+        protected readonly string lbl_article_filepath = @"\{\$FilePath\}";
+        protected readonly string lbl_article_author = @"\{\$Author\}";
+        protected readonly string lbl_article_source = @"\{\$Source\}";
+        protected readonly string lbl_article_editor = @"\{\$Editor\}";
+        protected readonly string lbl_article_intro = @"\{\$Intro\}";
+        protected readonly string lbl_batch_article_intro = @"\{\$IntroCut\}";
+        protected readonly string lbl_batch_article_content = @"\{\$ContentCut\}";
+        protected readonly string lbl_article_pic_url = @"\{\$PicUrl\}";
+        protected readonly string lbl_article_class_id = @"\{\$ArticleClassID\}";
+        protected readonly string lbl_article_class_name = @"\{\$ArticleClassName\}";
+        protected readonly string lbl_article_class_dir = @"\{\$ArticleClassDir\}";
+        protected readonly string lbl_article_keywords = @"\{\$KeyWords\}";
+        protected readonly string lbl_keywords = @"\{\$KeyWordsJs\}";
+        protected readonly string lbl_comment_count = @"\{\$CommentCountUrl\}";
+        protected readonly string lbl_picture_target = @"\{\$Picture\}";
+        protected readonly string lbl_hits = @"\{\$Hits\}";
+        protected readonly string lbl_num = @"\{\$Num\}";
+        protected readonly string lbl_total = @"\{\$Total\}";
+
+        //Upfile
+        protected readonly string lbl_upfile_title = @"\{\$FileTitle\}";
+        protected readonly string lbl_upfile_pic_listview = @"\{\$SmallPic\}";
+        protected readonly string lbl_upfile_filename = @"\{\$FileName\}";
+        protected readonly string lbl_upfile_complete_address = @"\{\$FileUrl\}";
+        protected readonly string lbl_download_sever_address = @"\{\$FileType\}";
+        protected readonly string lbl_filesize = @"\{\$FileSize\}";
+        protected readonly string lbl_position = @"\{\$FilePosition\}";
+        protected readonly string lbl_upfile_num_jishu = @"\{\$FileNum\}";
+        protected readonly string lbl_upfile_num_total = @"\{\$FileTotal\}";
+
+        //Class
+        protected readonly string lbl_class_id = @"\{\$ClassID\}";
+        protected readonly string lbl_class_name = @"\{\$ClassName\}";
+        protected readonly string lbl_class_dir = @"\{\$ClassDir\}";
+        protected readonly string lbl_class_child = @"\{\$ClassChild\}";
+        protected readonly string lbl_class_num = @"\{\$ClassNum\}";
+        protected readonly string lbl_class_total = @"\{\$ClassTotal\}";
+        protected readonly string lbl_class_list_link = @"\{\$ClassListLink\}";
+        protected readonly string lbl_class_link = @"\{\$ClassLink\}";
+
+        //Announce
+        protected readonly string lbl_announce_title = @"\{\$AnnTitle\}";
+        protected readonly string lbl_content = @"\{\$AnnContent\}";
+        protected readonly string lbl_author = @"\{\$AnnAuthor\}";
+        protected readonly string lbl_announce_url = @"\{\$AnnUrl\}";
+
+        //Comment
+        protected readonly string lbl_comment_id = @"\{\$CommentID\}";
+        protected readonly string lbl_comment_info_id = @"\{\$CommentInfoID\}";
+        protected readonly string lbl_comment_name = @"\{\$CommentName\}";
+        protected readonly string lbl_comment_face = @"\{\$CommentFace\}";
+        protected readonly string lbl_comment_content = @"\{\$CommentContent\}";
+        protected readonly string lbl_comment_ip = @"\{\$CommentIP\}";
+
+        //Link
+        protected readonly string lbl_link_name = @"\{\$LinkName\}";
+        protected readonly string lbl_link_logo = @"\{\$LinkLogo\}";
+        protected readonly string lbl_link_url = @"\{\$LinkUrl\}";
+        protected readonly string lbl_jisu = @"\{\$Seq\}";
+
+        //Date and time
+        protected readonly string lbl_post_datetime = @"\{\$DateTime\}";
+        protected readonly string lbl_post_year = @"\{\$Year\}";
+        protected readonly string lbl_post_month = @"\{\$Month\}";
+        protected readonly string lbl_post_day = @"\{\$Day\}";
+        protected readonly string lbl_post_hour = @"\{\$Hour\}";
+        protected readonly string lbl_post_minute = @"\{\$Minute\}";
+        protected readonly string lbl_post_second = @"\{\$Second\}";
+        #endregion
+
         /// <summary>
         /// 替换单篇文章的数据
         /// </summary>

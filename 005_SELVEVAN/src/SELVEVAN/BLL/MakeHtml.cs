@@ -320,7 +320,7 @@ namespace SELVEVAN.BLL
         public string LastNext(string input, int ID, int ClassID)
         {
             //获取后一篇
-            SELVEVAN.Model.ArticleModel trd = ArticleBLL.GetModel("ID>" + ID + " And ClassID=" + ClassID + " order by PubDate desc");
+            SELVEVAN.Model.ArticleModel trd = ArticleBLL.GetModel("ID>" + ID + " And ClassID=" + ClassID + " order by AddTime desc");
             string filename;
             if (trd == null)
             {
@@ -335,7 +335,7 @@ namespace SELVEVAN.BLL
             }
 
             //获取前一篇
-            trd = ArticleBLL.GetModel("ID<" + ID + " And ClassID=" + ClassID.ToString() + " order by PubDate desc");
+            trd = ArticleBLL.GetModel("ID<" + ID + " And ClassID=" + ClassID.ToString() + " order by AddTime desc");
             if (trd == null)
             {
                 input = Regex.Replace(input, "\\[@PNextTitle\\]", "没有了", RegexOptions.IgnoreCase);

@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Mono.Data.Sqlite;
+using Xunit;
+
+namespace SELVEVAN.Tests
+{
+    /// <summary>
+    /// A copy of the built web root with a fresh database, served by run.sh serve on loopback ports.
+    /// </summary>
+    public class Site : IDisposable
+    {
+        public readonly string Root;
+        public readonly string Url;
+        private readonly Process server;
+
+        public Site()
+        {
+            string top = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(top, "SELVEVAN.sln")))
+            {
+                top = Path.GetDirectoryName(top);
+            }
+            Root = Path.Combine(Path.GetTempPath(), "selvevan-" + Guid.NewGuid().ToString("N"));
+            Copy(Path.Combine(top, "004_SELVEVANWebUI", "src"), Root);
+            string db = Path.Combine(Root, "App_Data", "SELVEVAN.db");
+            File.Delete(db);
+            Run("sqlite3", "\"" + db + "\" \".read '" + Path.Combine(Root, "App_Data", "SELVEVAN.sql") + "'\"");
+            int port = FreePort();
+            Url = "http://127.0.0.1:" + port + "/";
+            server = Process.Start(new ProcessStartInfo("bash", "\"" + Path.Combine(top, "run.sh") + "\" serve \"" + Root + "\" " + port) { UseShellExecute = false });
+            var browser = new Browser(this);
+            for (int i = 0; i < 240; i++)
+            {
+                try
+                {
+                    if (browser.Get("Error.aspx").Contains("</html>")) return;
+                }
+                catch (HttpRequestException) { }
+                Thread.Sleep(500);
+            }
+            throw new Exception("the site did not start");
+        }
+
+        /// <summary>Runs one SQL statement on the site's database; a query returns its first value.</summary>
+        public object Sql(string sql, params object[] values)
+        {
+            using (var conn = new SqliteConnection("Data Source=" + Path.Combine(Root, "App_Data", "SELVEVAN.db")))
+            {
+                conn.Open();
+                var cmd = conn.CreateCommand();
+                cmd.CommandText = sql;
+                for (int i = 0; i < values.Length; i++) cmd.Parameters.Add(new SqliteParameter("@p" + i, values[i]));
+                return cmd.ExecuteScalar();
+            }
+        }
+
+        public void Dispose()
+        {
+            Run("kill", server.Id.ToString());
+            server.WaitForExit(10000);
+            try { Directory.Delete(Root, true); } catch (IOException) { }
+        }
+
+        private static void Copy(string from, string to)
+        {
+            Directory.CreateDirectory(to);
+            foreach (string f in Directory.GetFiles(from)) File.Copy(f, Path.Combine(to, Path.GetFileName(f)));
+            foreach (string d in Directory.GetDirectories(from))
+            {
+                if (Path.GetFileName(d) != "obj") Copy(d, Path.Combine(to, Path.GetFileName(d)));
+            }
+        }
+
+        private static void Run(string file, string args)
+        {
+            Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false }).WaitForExit();
+        }
+
+        private static int FreePort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port % 50000 + 10000;
+            l.Stop();
+            return port;
+        }
+    }
+
+    [CollectionDefinition("site")]
+    public class SiteCollection : ICollectionFixture<Site> { }
+
+    /// <summary>
+    /// A browser: keeps cookies, and posts a page's form back with its hidden fields.
+    /// </summary>
+    public class Browser
+    {
+        private readonly Site site;
+        private readonly HttpClient client;
+        public string Html = "";
+        public Uri Location;
+
+        public Browser(Site site)
+        {
+            this.site = site;
+            client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = true });
+            client.Timeout = TimeSpan.FromMinutes(3);
+        }
+
+        public string Get(string path)
+        {
+            return Read(client.GetAsync(site.Url + path).Result);
+        }
+
+        /// <summary>Posts the form of the last page read, with the given fields set or added.</summary>
+        public string Post(string path, params string[] fields)
+        {
+            var form = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(Html, "<input[^>]*type=\"hidden\"[^>]*>"))
+            {
+                var name = Regex.Match(m.Value, "name=\"([^\"]*)\"");
+                var value = Regex.Match(m.Value, "value=\"([^\"]*)\"");
+                if (name.Success) form[name.Groups[1].Value] = WebUtility.HtmlDecode(value.Groups[1].Value);
+            }
+            for (int i = 0; i < fields.Length; i += 2) form[fields[i]] = fields[i + 1];
+            return Read(client.PostAsync(site.Url + path, new FormUrlEncodedContent(form)).Result);
+        }
+
+        private string Read(HttpResponseMessage r)
+        {
+            Location = r.RequestMessage.RequestUri;
+            Html = r.Content.ReadAsStringAsync().Result;
+            if (r.StatusCode != HttpStatusCode.OK) throw new HttpRequestException((int)r.StatusCode + " " + Location + "\n" + Html);
+            return Html;
+        }
+    }
+}
