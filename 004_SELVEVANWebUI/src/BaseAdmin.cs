@@ -77,7 +77,7 @@ namespace SELVEVAN.WebUI
         {
             if (EmpRightCode < 2)
             {
-                Response.Redirect("No_AdminAdd.aspx?functionname=" + FunName, true);
+                Response.Redirect(xml_Folder_Install + "Admin/Error.aspx?t=4&m=" + Server.UrlEncode(FunName), true);
             }
         }
         /// <summary>
@@ -88,7 +88,7 @@ namespace SELVEVAN.WebUI
 
             if (EmpRightCode < 3)
             {
-                Response.Redirect("No_AdminEdit.aspx?functionname=" + FunName, true);
+                Response.Redirect(xml_Folder_Install + "Admin/Error.aspx?t=4&m=" + Server.UrlEncode(FunName), true);
             }
         }
         /// <summary>
@@ -98,7 +98,7 @@ namespace SELVEVAN.WebUI
         {
             if (EmpRightCode < 4)
             {
-                Response.Redirect("No_AdminDel.aspx?functionname=" + FunName, true);
+                Response.Redirect(xml_Folder_Install + "Admin/Error.aspx?t=4&m=" + Server.UrlEncode(FunName), true);
             }
         }
         /// <summary>
@@ -161,7 +161,7 @@ namespace SELVEVAN.WebUI
 
             if (ValidateHelper.IsBlank(EmpID) || ValidateHelper.IsBlank(EmpName) || (EmpLoginVar != xml_Admin_CookiesVar))
             {
-                Response.Write(" <script language='javascript' src='" + xml_Folder_Install + "Plus/CheckCookise.aspx'></script><script>top.location='default.aspx'</script>");
+                Response.Write("<script>top.location='" + xml_Folder_Install + "Admin/Admin_Login.aspx'</script>");
                 Response.End();
                 return;
             }
@@ -176,7 +176,7 @@ namespace SELVEVAN.WebUI
             EmpFlag = Convert.ToInt32(GetCookies(xml_Admin_CookiesVar, "IsManageGroup", false));
             if ((EmpFlag != 1))
             {
-                Response.Redirect("../default.aspx", true);
+                Response.Redirect(xml_Folder_Install + "Admin/Error.aspx?t=4", true);
                 return;
             }
         }
@@ -199,7 +199,7 @@ namespace SELVEVAN.WebUI
                 flag = (this.CheckAuth() != -1);
                 if (!flag)
                 {
-                    Response.Redirect("Plus/CheckCookise.aspx?Url_Jump=" + Server.UrlEncode(fName), true);
+                    Response.Redirect(xml_Folder_Install + "Admin/Error.aspx?t=4&m=" + Server.UrlEncode(fName), true);
                 }
             }
 

@@ -104,19 +104,34 @@ namespace SELVEVAN.Tests
     {
         private readonly Site site;
         private readonly HttpClient client;
+        public readonly CookieContainer Cookies = new CookieContainer();
         public string Html = "";
         public Uri Location;
 
         public Browser(Site site)
         {
             this.site = site;
-            client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = true });
+            client = new HttpClient(new HttpClientHandler { CookieContainer = Cookies, AllowAutoRedirect = true });
             client.Timeout = TimeSpan.FromMinutes(3);
         }
 
         public string Get(string path)
         {
             return Read(client.GetAsync(site.Url + path).Result);
+        }
+
+        public string Cookie(string name)
+        {
+            var c = Cookies.GetCookies(new Uri(site.Url))[name];
+            return c == null ? null : c.Value;
+        }
+
+        /// <summary>Signs in on Admin_Login.aspx with the captcha that Gif.aspx set; returns the answer.</summary>
+        public string SignIn(string user, string password)
+        {
+            Get("Gif.aspx");
+            Get("Admin/Admin_Login.aspx");
+            return Post("Admin/Admin_Login.aspx", "tbxUserName", user, "tbxPassword", password, "tbxPasscode", Cookie("CheckCode"), "btnLogin.x", "1", "btnLogin.y", "1");
         }
 
         /// <summary>Posts the form of the last page read, with the given fields set or added.</summary>

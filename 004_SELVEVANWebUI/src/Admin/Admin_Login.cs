@@ -48,22 +48,19 @@ namespace SELVEVAN.WebUI.Admin
         private void btnLogin_ServerClick(object sender, ImageClickEventArgs e)
         {
             string[] ret;
-            if (StrHelper.BadChar(tbxPasscode.Text.ToString()) == Request.Cookies["CodeNumBox1"].Value.ToString())
+            if (StrHelper.BadChar(tbxPasscode.Text.ToString()) == Request.Cookies["CheckCode"].Value.ToString())
             {
                 string UserName = StrHelper.BadChar(tbxUserName.Text.ToString());
                 string Password = Evratia.Common.EncryptHelper.MD5(StrHelper.BadChar(tbxPassword.Text.ToString()));
                 ret = userBll.Login(UserName, Password);
                 switch (ret[0])
                 {
-                    case "1":
-
-                    case "2":
-
-                    case "4":
-                        Response.Cookies[xml_Admin_CookiesVar].Values["Id"] = ret[1];
-                        Response.Cookies[xml_Admin_CookiesVar].Values["UserName"] = ret[2];
-                        Response.Cookies[xml_Admin_CookiesVar].Values["Password"] = Encrypt(UserName);
-                        Response.Cookies[xml_Admin_CookiesVar].Values["LoginTime"] = Encrypt(xml_Admin_CookiesVar);
+                    case "0":
+                        userModel = userBll.GetModel(Convert.ToInt32(ret[2]));
+                        Response.Cookies[xml_Admin_CookiesVar].Values["UserID"] = ret[2];
+                        Response.Cookies[xml_Admin_CookiesVar].Values["REALNAME"] = Encrypt(ret[1]);
+                        Response.Cookies[xml_Admin_CookiesVar].Values["IsManageGroup"] = userModel.Flag.ToString();
+                        Response.Cookies[xml_Admin_CookiesVar].Values["ssss"] = Encrypt(xml_Admin_CookiesVar);
                         Response.Cookies[xml_Admin_CookiesVar].Expires = DateTime.Now.AddMinutes(xml_Admin_CookiesTime);
                         init_Folder();
                         Evratia.Common.JsHelper.Url("frame_index.aspx");
@@ -93,7 +90,7 @@ namespace SELVEVAN.WebUI.Admin
         }
         public static string Encrypt(string strText)
         {
-            string sKey = "ChangeMeKey";
+            string sKey = "YOUR_DES_KEY";
             byte[] Key = new byte[0];
             byte[] IV = new byte[] { 0x12, 0x34, 0x56, 0x78, 0x90, 0xAB, 0xCD, 0xEF };
 

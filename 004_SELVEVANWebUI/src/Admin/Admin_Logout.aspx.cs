@@ -19,13 +19,13 @@ namespace SELVEVAN.WebUI.Admin
                 string Action = StrHelper.GetStr(this, "action");
                 if (Action == "login")
                 {
-                    Response.Write("<script>top.location.href='Login.aspx';</script>");
+                    Response.Write("<script>top.location.href='Admin_Login.aspx';</script>");
                     Response.End();
                     return;
                 }
                 else
                 {
-                    Response.Write("<script>window.open((top == self ) ? 'Login.aspx' :  '../index.aspx','_top');</script>");
+                    Response.Write("<script>window.open('Admin_Login.aspx','_top');</script>");
                     Response.End();
                     return;
                 }

@@ -42,8 +42,8 @@ namespace SELVEVAN.WebUI.Admin
 
                         treetxt = treetxt + "<div class=\"p4\">";
                         treetxt = treetxt + "<ul>";
-                        treetxt = treetxt + "<li><a href=\"" + GetUrl(Int32.Parse(dr["ChannelID"].ToString())) + "/Admin_Index.aspx?ClassType=" + dr["ClassType"].ToString() + "&ClassID=" + dr["ClassID"].ToString() + "\" target=\"Main\">管 理</a></li>";
-                        treetxt = treetxt + "<li><a href=\"" + GetUrl(Int32.Parse(dr["ChannelID"].ToString())) + "/Admin_Add.aspx?ClassType=" + dr["ClassType"].ToString() + "&ClassID=" + dr["ClassID"].ToString() + "&ClassName=" + dr["ClassName"].ToString() + "\" target=\"Main\">添 加</a></li>";
+                        treetxt = treetxt + "<li><a href=\"Article.aspx?ClassID=" + dr["ClassID"].ToString() + "\" target=\"main\">管 理</a></li>";
+                        treetxt = treetxt + "<li><a href=\"Article_Add.aspx?ddl=" + dr["ClassID"].ToString() + "\" target=\"main\">添 加</a></li>";
                         treetxt = treetxt + "<li><a href='#'>操 作</a></li>";
                         treetxt = treetxt + "</ul>";
                         treetxt = treetxt + "</div>";

@@ -309,4 +309,23 @@ INSERT INTO AC_User (UserID, UserName, Password, Nickname, Locked, OnlyLogin, Fl
 	VALUES (1, 'admin', '7a57a5a743894a0e', 'admin', 0, 0, 1, 0, 1);
 INSERT INTO AC_UserRole (UserID, RoleID) VALUES (1, 1);
 
+-- The functions whose names the admin pages pass to PageBegin(fName)
+INSERT INTO AY_FUNC (FuncName, Description) VALUES ('添加文章', '添加、修改文章');
+INSERT INTO AY_FUNC (FuncName, Description) VALUES ('Admin/Article.aspx.cs', '文章列表');
+INSERT INTO AY_FUNC (FuncName, Description) VALUES ('Admin/Article_SearchForm.aspx.cs', '文章搜索');
+INSERT INTO AY_FUNC (FuncName, Description) VALUES ('资料列表', '附件列表');
+INSERT INTO AY_FUNC (FuncName, Description) VALUES ('文件管理', '文章附件上传');
+INSERT INTO AY_FUNC (FuncName, Description) VALUES ('class', '栏目管理');
+INSERT INTO AY_FUNC (FuncName, Description) VALUES ('Templates', '添加栏目');
+INSERT INTO AY_FUNC (FuncName, Description) VALUES ('公告管理', '公告列表');
+INSERT INTO AY_FUNC (FuncName, Description) VALUES ('Announce', '添加、修改公告');
+INSERT INTO AY_FUNC (FuncName, Description) VALUES ('留言本管理', '留言列表');
+INSERT INTO AY_FUNC (FuncName, Description) VALUES ('0x142', '回复留言');
+INSERT INTO AY_FUNC (FuncName, Description) VALUES ('CommentFist', '评论管理');
+INSERT INTO AY_FUNC (FuncName, Description) VALUES ('其他列表', '友情链接列表');
+INSERT INTO AY_FUNC (FuncName, Description) VALUES ('友情链接', '添加、修改友情链接');
+INSERT INTO AY_FUNC (FuncName, Description) VALUES ('Vote', '投票列表');
+INSERT INTO AY_FUNC (FuncName, Description) VALUES ('model', '添加、修改投票');
+INSERT INTO AY_FUNC (FuncName, Description) VALUES ('LeftMenu', '左侧栏目菜单');
+
 COMMIT;
