@@ -84,13 +84,28 @@ namespace SELVEVAN.Tests
             Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false }).WaitForExit();
         }
 
+        /// <summary>A port that is free, with the FastCGI port run.sh puts 1000 above it free too.</summary>
         private static int FreePort()
         {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port % 50000 + 10000;
-            l.Stop();
-            return port;
+            var rnd = new Random();
+            while (true)
+            {
+                int port = rnd.Next(20000, 40000);
+                var a = new TcpListener(IPAddress.Loopback, port);
+                var b = new TcpListener(IPAddress.Loopback, port + 1000);
+                try
+                {
+                    a.Start();
+                    b.Start();
+                    return port;
+                }
+                catch (SocketException) { }
+                finally
+                {
+                    a.Stop();
+                    b.Stop();
+                }
+            }
         }
     }
 
