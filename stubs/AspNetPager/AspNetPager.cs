@@ -19,46 +19,31 @@ namespace Wuqi.Webdiyer
 
         #region 回发时保存在ViewState中的属性
 
+        private T State<T>(string key, T defaultValue)
+        {
+            object o = ViewState[key];
+            return o == null ? defaultValue : (T)o;
+        }
+
         /// <summary>
         /// 当前页，从1开始
         /// </summary>
         public int CurrentPageIndex
         {
-            get
-            {
-                object o = ViewState["CurrentPageIndex"];
-                return o == null ? 1 : (int)o;
-            }
-            set
-            {
-                ViewState["CurrentPageIndex"] = value;
-            }
+            get { return State("CurrentPageIndex", 1); }
+            set { ViewState["CurrentPageIndex"] = value; }
         }
 
         public int RecordCount
         {
-            get
-            {
-                object o = ViewState["RecordCount"];
-                return o == null ? 0 : (int)o;
-            }
-            set
-            {
-                ViewState["RecordCount"] = value;
-            }
+            get { return State("RecordCount", 0); }
+            set { ViewState["RecordCount"] = value; }
         }
 
         public int PageSize
         {
-            get
-            {
-                object o = ViewState["PageSize"];
-                return o == null ? 10 : (int)o;
-            }
-            set
-            {
-                ViewState["PageSize"] = value;
-            }
+            get { return State("PageSize", 10); }
+            set { ViewState["PageSize"] = value; }
         }
 
         /// <summary>
@@ -81,80 +66,38 @@ namespace Wuqi.Webdiyer
         /// </summary>
         public bool AlwaysShow
         {
-            get
-            {
-                object o = ViewState["AlwaysShow"];
-                return o == null ? false : (bool)o;
-            }
-            set
-            {
-                ViewState["AlwaysShow"] = value;
-            }
+            get { return State("AlwaysShow", false); }
+            set { ViewState["AlwaysShow"] = value; }
         }
 
         public string CustomInfoHTML
         {
-            get
-            {
-                object o = ViewState["CustomInfoHTML"];
-                return o == null ? "" : (string)o;
-            }
-            set
-            {
-                ViewState["CustomInfoHTML"] = value;
-            }
+            get { return State("CustomInfoHTML", ""); }
+            set { ViewState["CustomInfoHTML"] = value; }
         }
 
         public string FirstPageText
         {
-            get
-            {
-                object o = ViewState["FirstPageText"];
-                return o == null ? "&lt;&lt;" : (string)o;
-            }
-            set
-            {
-                ViewState["FirstPageText"] = value;
-            }
+            get { return State("FirstPageText", "&lt;&lt;"); }
+            set { ViewState["FirstPageText"] = value; }
         }
 
         public string PrevPageText
         {
-            get
-            {
-                object o = ViewState["PrevPageText"];
-                return o == null ? "&lt;" : (string)o;
-            }
-            set
-            {
-                ViewState["PrevPageText"] = value;
-            }
+            get { return State("PrevPageText", "&lt;"); }
+            set { ViewState["PrevPageText"] = value; }
         }
 
         public string NextPageText
         {
-            get
-            {
-                object o = ViewState["NextPageText"];
-                return o == null ? "&gt;" : (string)o;
-            }
-            set
-            {
-                ViewState["NextPageText"] = value;
-            }
+            get { return State("NextPageText", "&gt;"); }
+            set { ViewState["NextPageText"] = value; }
         }
 
         public string LastPageText
         {
-            get
-            {
-                object o = ViewState["LastPageText"];
-                return o == null ? "&gt;&gt;" : (string)o;
-            }
-            set
-            {
-                ViewState["LastPageText"] = value;
-            }
+            get { return State("LastPageText", "&gt;&gt;"); }
+            set { ViewState["LastPageText"] = value; }
         }
 
         /// <summary>
@@ -162,15 +105,8 @@ namespace Wuqi.Webdiyer
         /// </summary>
         public int NumericButtonCount
         {
-            get
-            {
-                object o = ViewState["NumericButtonCount"];
-                return o == null ? 10 : (int)o;
-            }
-            set
-            {
-                ViewState["NumericButtonCount"] = value;
-            }
+            get { return State("NumericButtonCount", 10); }
+            set { ViewState["NumericButtonCount"] = value; }
         }
 
         /// <summary>
@@ -178,15 +114,8 @@ namespace Wuqi.Webdiyer
         /// </summary>
         public string NumericButtonTextFormatString
         {
-            get
-            {
-                object o = ViewState["NumericButtonTextFormatString"];
-                return o == null ? "" : (string)o;
-            }
-            set
-            {
-                ViewState["NumericButtonTextFormatString"] = value;
-            }
+            get { return State("NumericButtonTextFormatString", ""); }
+            set { ViewState["NumericButtonTextFormatString"] = value; }
         }
 
         /// <summary>
@@ -194,15 +123,8 @@ namespace Wuqi.Webdiyer
         /// </summary>
         public Unit PagingButtonSpacing
         {
-            get
-            {
-                object o = ViewState["PagingButtonSpacing"];
-                return o == null ? Unit.Empty : (Unit)o;
-            }
-            set
-            {
-                ViewState["PagingButtonSpacing"] = value;
-            }
+            get { return State("PagingButtonSpacing", Unit.Empty); }
+            set { ViewState["PagingButtonSpacing"] = value; }
         }
 
         #endregion
