@@ -37,14 +37,14 @@ namespace SELVEVAN.WebUI
 
 		private void Bindgrid()
 		{
-			string str = "";
+			string str = "IsPass=1";
 			object[] obj = xBLL.GetList(str, this.Pager.CurrentPageIndex, this.Pager.PageSize);
             
 			CtrlHelper.BindCtrl(StrHelper.ToNum(obj[1].ToString()), (LinkModel[])obj[0], Dgd_friendlink, Pager);
 		}
          
 
-		private void Pager_PageChanged(object src, EventArgs e)
+		protected void Pager_PageChanged(object src, EventArgs e)
 		{
 			Bindgrid();
 		}
@@ -53,7 +53,7 @@ namespace SELVEVAN.WebUI
 
 		protected string GetLogo(int TypeID,string Logo)
 		{
-			if(TypeID==1)
+			if(TypeID==2)
 			{
 				return "" + Logo + "";
 			}

@@ -32,13 +32,13 @@ namespace SELVEVAN.WebUI.Admin
             {
                 CtrlHelper.Pager(10, 8, Pager);
                 string sText = "删除,隐藏,不隐藏";
-                string sValue = "delete,hid,show";
+                string sValue = "Del,Unpass,pass";
                 CtrlHelper.BindCtrl(sValue, sText, rblAction);
                 Bindgrid("", key.Text);
             }
         }
         #region 事件处理
-        void DataGrid_delete(object sender, DataGridCommandEventArgs e)
+        protected void DataGrid_delete(object sender, DataGridCommandEventArgs e)
         {
             this.IsDel();
             linkBll.Del(StrHelper.ToNum(Dgd_friendlink.DataKeys[e.Item.ItemIndex].ToString()));
@@ -58,7 +58,7 @@ namespace SELVEVAN.WebUI.Admin
             string str = "";
             if (key.Text != "")
             {
-                str += " and name like '%" + key.Text.Replace("'", "''") + "%'";
+                str += "name like '%" + key.Text.Replace("'", "''") + "%'";
             }
 
             object[] objArr = linkBll.GetList(str, Pager.CurrentPageIndex, Pager.PageSize);
@@ -78,12 +78,11 @@ namespace SELVEVAN.WebUI.Admin
                     if (o_CheckBox.Checked == true)
                     {
                         str += Dgd_friendlink.DataKeys[i].ToString() + ",";
+                        linkBll.Action(o_ActionType, Dgd_friendlink.DataKeys[i].ToString());
                     }
                 }
                 if (str != "")
                 {
-                    str = str.Substring(0, str.Length - 1);
-                    linkBll.Action(o_ActionType, str);
                     JsHelper.AlertUrl("操作成功！");
                 }
                 else
@@ -91,7 +90,7 @@ namespace SELVEVAN.WebUI.Admin
             }
             else
             {
-                Response.Redirect("SELVEVANAdmin.aspx?ug=" + Server.UrlEncode("type=otherlist"));
+                Response.Redirect("Link.aspx");
             }
         }
         private void Dgd_friendlink_ItemDataBound(Object Sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
@@ -99,6 +98,10 @@ namespace SELVEVAN.WebUI.Admin
         }
         #endregion
         private void Pager_PageChanged(object src, EventArgs e)
+        {
+            Bindgrid(sql, key.Text);
+        }
+        protected void search1_Click(object sender, EventArgs e)
         {
             Bindgrid(sql, key.Text);
         }
