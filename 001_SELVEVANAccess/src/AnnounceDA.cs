@@ -59,7 +59,7 @@ namespace SELVEVAN.Access
         public AnnounceModel GetDetail(int ID)
         {
             db.AddPara("@ID", ID);
-            DataRow dr = db.DataRow("SELECT Title,Content,Author,IsPass,AddTime,FilePath FROM tb_Announce WHERE ID=@ID");
+            DataRow dr = db.DataRow("SELECT ID,Title,Content,Author,IsPass,Hits,AddTime,FilePath FROM tb_Announce WHERE ID=@ID");
             return Popuplate(dr);
         }
 
@@ -119,11 +119,11 @@ namespace SELVEVAN.Access
             }
             if (Action == "审核")//多个审核
             {
-                strSql = "update tb_Announce set IsPass=0 where ID in (" + idList + ")";
+                strSql = "update tb_Announce set IsPass=1 where ID in (" + idList + ")";
             }
             if (Action == "取消审核")//多个取消审核
             {
-                strSql = "update tb_Announce set IsPass=1 where ID in (" + idList + ")";
+                strSql = "update tb_Announce set IsPass=0 where ID in (" + idList + ")";
             }
             if (strSql != "" && idList != "")
             {

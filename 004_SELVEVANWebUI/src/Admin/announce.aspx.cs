@@ -29,7 +29,7 @@ namespace SELVEVAN.WebUI.Admin
             }
 
             CtrlHelper.Pager(10, 8, this.Pager);
-            CtrlHelper.SetCtrl("", "1", "已核准,未核准", this.rblAction);
+            CtrlHelper.SetCtrl("", "审核,取消审核,批量删除", "已核准,未核准,批量删除", this.rblAction);
             this.Init_Data();
         }
 
@@ -41,7 +41,7 @@ namespace SELVEVAN.WebUI.Admin
 
             if (SQT != "" && BadChar != "")
             {
-                strSoft = strSoft + " CONCAT(`" + SQT.Replace("`", "``") + "`)='" + SqlEscape(BadChar) + "'";
+                strSoft = strSoft + " " + SQT + "='" + SqlEscape(BadChar) + "'";
             }
             object[] objArray2 = this.bll.GetList(strSoft, this.Pager.CurrentPageIndex, this.Pager.PageSize);
             CtrlHelper.BindCtrl(Evratia.Common.StrHelper.ToNum(objArray2[1].ToString()), (AnnounceModel[])objArray2[0], this.dgd_note, this.Pager);
@@ -49,7 +49,7 @@ namespace SELVEVAN.WebUI.Admin
 
         private static string SqlEscape(string value)
         {
-            return value.Replace("\\", "\\\\").Replace("'", "''");
+            return value.Replace("'", "''");
         }
 
         private void search1_Click(object Sender, EventArgs E)
@@ -80,7 +80,7 @@ namespace SELVEVAN.WebUI.Admin
             string Sqt = "";
             if (SQT == "")
             {
-                Response.Redirect("show_notesel.aspx?" + Server.UrlEncode("pagename=announce.aspx"));
+                Response.Redirect("Error.aspx?t=2&m=" + Server.UrlEncode("announce.aspx"));
             }
             for (int ICS = 0; ICS < this.dgd_note.Items.Count; ICS++)
             {
@@ -96,7 +96,7 @@ namespace SELVEVAN.WebUI.Admin
                 JsHelper.AlertUrl(SQT + "成功", "announce.aspx");
                 return;
             }
-            Response.Redirect("show_notesel.aspx?" + Server.UrlEncode("pagename=announce.aspx"));
+            Response.Redirect("Error.aspx?t=2&m=" + Server.UrlEncode("announce.aspx"));
         }
 
         private void dgd_note_ItemCreated(object Sender, DataGridItemEventArgs E)
