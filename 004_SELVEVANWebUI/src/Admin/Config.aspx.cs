@@ -19,22 +19,22 @@ namespace SELVEVAN.WebUI.Admin
             if (!IsPostBack)
             {
                 string funcname, funcvalue;
-                funcname = "站点配置";
-                funcvalue = "C309572237C5,C5D1C6,";
+                funcname = "index,default";
+                funcvalue = "index,default";
                 CtrlHelper.BindCtrl(funcvalue, funcname, Folder_IndexFile);
-                funcname = "站点配置";
-                funcvalue = "C2020812405C5,C1BU,MY,";
+                funcname = ".html,.htm,.shtml";
+                funcvalue = ".html,.htm,.shtml";
                 CtrlHelper.BindCtrl(funcvalue, funcname, Folder_FileExt);
-                funcname = "网站配置"; funcvalue = "C1816410098C5,C5BU,";
+                funcname = "Default"; funcvalue = "Default";
                 CtrlHelper.BindCtrl(funcvalue, funcname, Admin_Theme);
                 try
                 {
                     XmlDocument doc = new XmlDocument();
                     doc.XmlResolver = null;
                     XmlElement root = null;
-                    if (1 == 1)     //XML节点配置   WebSite.xml
+                    if (1 == 1)     //XML节点配置   SiteSetting.xml
                     {
-                        doc.Load(HttpContext.Current.Server.MapPath("xml/WebSite.xml"));
+                        doc.Load(HttpContext.Current.Server.MapPath("/glb/SiteSetting.xml"));
                         root = doc.DocumentElement;
                         WebSite_WebName.Text = root.GetElementsByTagName("WebName")[0].InnerText;
                         WebSite_WebTitle.Text = root.GetElementsByTagName("WebTitle")[0].InnerText;
@@ -50,40 +50,40 @@ namespace SELVEVAN.WebUI.Admin
                         WebSite_MetaKeyWords.Value = root.GetElementsByTagName("MetaKeyWords")[0].InnerText;
                         WebSite_MetaDescription.Value = root.GetElementsByTagName("MetaDescription")[0].InnerText;
                         WebSite_AYSN.Value = "";
-                        doc.Load(HttpContext.Current.Server.MapPath("xml/Admin.xml"));
+                        doc.Load(HttpContext.Current.Server.MapPath("/glb/AdminSetting.xml"));
                         root = doc.DocumentElement;
                         Admin_CookiesVar.Text = root.GetElementsByTagName("CookiesVar")[0].InnerText;
                         Admin_CookiesTime.Text = root.GetElementsByTagName("CookiesTime")[0].InnerText;
                         Admin_Theme.SelectedIndex = Admin_Theme.Items.IndexOf(Admin_Theme.Items.FindByValue(root.GetElementsByTagName("Theme")[0].InnerText));
-                        doc.Load(HttpContext.Current.Server.MapPath("xml/BBS.xml"));
+                        doc.Load(HttpContext.Current.Server.MapPath("/glb/BBSSetting.xml"));
                         root = doc.DocumentElement;
                         BBS_PageSize.Value = root.GetElementsByTagName("PageSize")[0].InnerText;
                         BBS_CheckTF.Checked = Convert.ToBoolean(StrHelper.ToNum(root.GetElementsByTagName("CheckTF")[0].InnerText));
                         BBS_ContentLen.Value = root.GetElementsByTagName("ContentLen")[0].InnerText;
                         BBS_BadWords.Value = root.GetElementsByTagName("BadWords")[0].InnerText;
-                        doc.Load(HttpContext.Current.Server.MapPath("xml/Folder.xml"));
+                        doc.Load(HttpContext.Current.Server.MapPath("/glb/FolderSetting.xml"));
                         root = doc.DocumentElement;
-                        Folder_Install.Text = root.GetElementsByTagName("Install")[0].InnerText;
-                        Folder_Template.Value = root.GetElementsByTagName("Template")[0].InnerText;
-                        Folder_www.Value = root.GetElementsByTagName("www")[0].InnerText;
-                        Folder_html.Value = root.GetElementsByTagName("html")[0].InnerText;
-                        Folder_Announce.Value = root.GetElementsByTagName("Announce")[0].InnerText;
-                        Folder_WebControls.Value = root.GetElementsByTagName("WebControls")[0].InnerText;
+                        Folder_Install.Text = root.GetElementsByTagName("InstallPath")[0].InnerText;
+                        Folder_Template.Value = root.GetElementsByTagName("TemplatePath")[0].InnerText;
+                        Folder_www.Value = root.GetElementsByTagName("WwwPath")[0].InnerText;
+                        Folder_html.Value = root.GetElementsByTagName("HtmlPath")[0].InnerText;
+                        Folder_Announce.Value = root.GetElementsByTagName("AnnouncePath")[0].InnerText;
+                        Folder_WebControls.Value = root.GetElementsByTagName("WebControlsPath")[0].InnerText;
                         Folder_IndexFile.SelectedIndex = Folder_IndexFile.Items.IndexOf(Folder_IndexFile.Items.FindByValue(root.GetElementsByTagName("IndexFile")[0].InnerText));
                         Folder_FileExt.SelectedIndex = Folder_FileExt.Items.IndexOf(Folder_FileExt.Items.FindByValue(root.GetElementsByTagName("FileExt")[0].InnerText));
                     }
-                    doc.Load(HttpContext.Current.Server.MapPath("xml/Rss.xml"));
+                    doc.Load(HttpContext.Current.Server.MapPath("/glb/RssSetting.xml"));
                     root = doc.DocumentElement;
                     Rss_TF.Checked = Convert.ToBoolean(StrHelper.ToNum(root.GetElementsByTagName("TF")[0].InnerText));
                     Rss_Code.SelectedIndex = Rss_Code.Items.IndexOf(Rss_Code.Items.FindByValue(root.GetElementsByTagName("Code")[0].InnerText));
                     Rss_ChannelNum.Value = root.GetElementsByTagName("ChannelNum")[0].InnerText;
                     Rss_DescriptNum.Value = root.GetElementsByTagName("DescriptNum")[0].InnerText;
 
-                    if (1 == 1)     //XML节点配置   Upload.xml
+                    if (1 == 1)     //XML节点配置   UploadSetting.xml
                     {
-                        doc.Load(HttpContext.Current.Server.MapPath("xml/Upload.xml"));
+                        doc.Load(HttpContext.Current.Server.MapPath("/glb/UploadSetting.xml"));
                         root = doc.DocumentElement;
-                        Upload_Folder.Text = root.GetElementsByTagName("Folder")[0].InnerText;
+                        Upload_Folder.Text = root.GetElementsByTagName("UploadFolder")[0].InnerText;
                         Upload_DefaultFileSize.Text = root.GetElementsByTagName("DefaultFileSize")[0].InnerText;
                         Upload_DefaultFileType.Text = root.GetElementsByTagName("DefaultFileType")[0].InnerText;
                         txt_DefaultPicSize.Value = root.GetElementsByTagName("DefaultPicSize")[0].InnerText;
@@ -107,11 +107,11 @@ namespace SELVEVAN.WebUI.Admin
             try
             {
 
-                if (1 == 1)     //XML节点配置   WebSite.xml
+                if (1 == 1)     //XML节点配置   SiteSetting.xml
                 {
                     XmlDocument doc = new XmlDocument();
                     doc.XmlResolver = null;
-                    doc.Load(HttpContext.Current.Server.MapPath("xml/WebSite.xml"));
+                    doc.Load(HttpContext.Current.Server.MapPath("/glb/SiteSetting.xml"));
                     XmlElement root = doc.DocumentElement;
 
                     root.GetElementsByTagName("WebName")[0].InnerText = WebSite_WebName.Text;
@@ -127,52 +127,52 @@ namespace SELVEVAN.WebUI.Admin
                     root.GetElementsByTagName("ICPUrl")[0].InnerText = WebSite_ICPUrl.Text;
                     root.GetElementsByTagName("MetaKeyWords")[0].InnerText = WebSite_MetaKeyWords.Value;
                     root.GetElementsByTagName("MetaDescription")[0].InnerText = WebSite_MetaDescription.Value;
-                    doc.Save(HttpContext.Current.Server.MapPath("xml/WebSite.xml"));
+                    doc.Save(HttpContext.Current.Server.MapPath("/glb/SiteSetting.xml"));
 
 
-                    doc.Load(HttpContext.Current.Server.MapPath("xml/Admin.xml"));
+                    doc.Load(HttpContext.Current.Server.MapPath("/glb/AdminSetting.xml"));
                     root = doc.DocumentElement;
                     root.GetElementsByTagName("CookiesVar")[0].InnerText = Admin_CookiesVar.Text;
                     root.GetElementsByTagName("CookiesTime")[0].InnerText = Admin_CookiesTime.Text;
                     root.GetElementsByTagName("Theme")[0].InnerText = Admin_Theme.SelectedValue;
-                    doc.Save(HttpContext.Current.Server.MapPath("xml/Admin.xml"));
+                    doc.Save(HttpContext.Current.Server.MapPath("/glb/AdminSetting.xml"));
 
-                    doc.Load(HttpContext.Current.Server.MapPath("xml/BBS.xml"));
+                    doc.Load(HttpContext.Current.Server.MapPath("/glb/BBSSetting.xml"));
                     root = doc.DocumentElement;
                     root.GetElementsByTagName("PageSize")[0].InnerText = BBS_PageSize.Value;
                     root.GetElementsByTagName("CheckTF")[0].InnerText = Convert.ToString(CtrlHelper.TF(BBS_CheckTF));
                     root.GetElementsByTagName("ContentLen")[0].InnerText = BBS_ContentLen.Value;
                     root.GetElementsByTagName("BadWords")[0].InnerText = BBS_BadWords.Value;
-                    doc.Save(HttpContext.Current.Server.MapPath("xml/BBS.xml"));
+                    doc.Save(HttpContext.Current.Server.MapPath("/glb/BBSSetting.xml"));
 
-                    doc.Load(HttpContext.Current.Server.MapPath("xml/Folder.xml"));
+                    doc.Load(HttpContext.Current.Server.MapPath("/glb/FolderSetting.xml"));
                     root = doc.DocumentElement;
-                    root.GetElementsByTagName("Install")[0].InnerText = Folder_Install.Text;
-                    root.GetElementsByTagName("Template")[0].InnerText = Folder_Template.Value;
-                    root.GetElementsByTagName("www")[0].InnerText = Folder_www.Value;
-                    root.GetElementsByTagName("html")[0].InnerText = Folder_html.Value;
-                    root.GetElementsByTagName("Announce")[0].InnerText = Folder_Announce.Value;
-                    root.GetElementsByTagName("WebControls")[0].InnerText = Folder_WebControls.Value;
+                    root.GetElementsByTagName("InstallPath")[0].InnerText = Folder_Install.Text;
+                    root.GetElementsByTagName("TemplatePath")[0].InnerText = Folder_Template.Value;
+                    root.GetElementsByTagName("WwwPath")[0].InnerText = Folder_www.Value;
+                    root.GetElementsByTagName("HtmlPath")[0].InnerText = Folder_html.Value;
+                    root.GetElementsByTagName("AnnouncePath")[0].InnerText = Folder_Announce.Value;
+                    root.GetElementsByTagName("WebControlsPath")[0].InnerText = Folder_WebControls.Value;
                     root.GetElementsByTagName("IndexFile")[0].InnerText = Folder_IndexFile.SelectedValue;
                     root.GetElementsByTagName("FileExt")[0].InnerText = Folder_FileExt.SelectedValue;
-                    doc.Save(HttpContext.Current.Server.MapPath("xml/Folder.xml"));
+                    doc.Save(HttpContext.Current.Server.MapPath("/glb/FolderSetting.xml"));
 
-                    doc.Load(HttpContext.Current.Server.MapPath("xml/Rss.xml"));
+                    doc.Load(HttpContext.Current.Server.MapPath("/glb/RssSetting.xml"));
                     root = doc.DocumentElement;
                     root.GetElementsByTagName("TF")[0].InnerText = Convert.ToString(CtrlHelper.TF(Rss_TF));
                     root.GetElementsByTagName("Code")[0].InnerText = Rss_Code.SelectedValue;
                     root.GetElementsByTagName("ChannelNum")[0].InnerText = Rss_ChannelNum.Value;
                     root.GetElementsByTagName("DescriptNum")[0].InnerText = Rss_DescriptNum.Value;
-                    doc.Save(HttpContext.Current.Server.MapPath("xml/Rss.xml"));
+                    doc.Save(HttpContext.Current.Server.MapPath("/glb/RssSetting.xml"));
                 }
 
-                if (1 == 1)     //XML节点配置   Upload.xml
+                if (1 == 1)     //XML节点配置   UploadSetting.xml
                 {
                     XmlDocument doc = new XmlDocument();
                     doc.XmlResolver = null;
-                    doc.Load(HttpContext.Current.Server.MapPath("xml/Upload.xml"));
+                    doc.Load(HttpContext.Current.Server.MapPath("/glb/UploadSetting.xml"));
                     XmlElement root = doc.DocumentElement;
-                    root.GetElementsByTagName("Folder")[0].InnerText = Upload_Folder.Text;
+                    root.GetElementsByTagName("UploadFolder")[0].InnerText = Upload_Folder.Text;
                     root.GetElementsByTagName("DefaultFileSize")[0].InnerText = Upload_DefaultFileSize.Text;
                     root.GetElementsByTagName("DefaultFileType")[0].InnerText = Upload_DefaultFileType.Text;
                     root.GetElementsByTagName("DefaultPicSize")[0].InnerText = txt_DefaultPicSize.Value;
@@ -186,12 +186,13 @@ namespace SELVEVAN.WebUI.Admin
                     root.GetElementsByTagName("WaterPhoto")[0].InnerText = txt_WaterPhoto.Value;
 
                     root.GetElementsByTagName("WaterText")[0].InnerText = txt_WaterText.Value;
-                    doc.Save(HttpContext.Current.Server.MapPath("xml/Upload.xml"));
+                    doc.Save(HttpContext.Current.Server.MapPath("/glb/UploadSetting.xml"));
                 }
                 BaseGlobal.LoadSiteMessage();
-                Response.Write("<script>top.frames['WinMain'].document.location.reload();parent.jBox.tip('站点配置已经成功更新','success');</script>");
+                Response.Write("<script>top.frames['main'].document.location.reload();parent.jBox.tip('站点配置已经成功更新','success');</script>");
                 Response.End();
             }
+            catch (System.Threading.ThreadAbortException) { }
             catch (Exception ex) { JsHelper.Alert(ex.Message); }
         }
 
