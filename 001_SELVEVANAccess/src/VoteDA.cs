@@ -19,7 +19,6 @@ namespace SELVEVAN.Access
 		{
 			Boolean result = false;
 			
-			database.AddPara("VoteTitle", model.VoteTitle);
 			int num = 1;
 			if (num > 0 )
 			{

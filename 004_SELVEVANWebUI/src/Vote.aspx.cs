@@ -22,6 +22,8 @@ namespace SELVEVAN.WebUI
         protected void Page_Load(object sender, EventArgs e)
         {
             int id = StrHelper.GetNum(this, "id");
+            model = bll.GetDetail(id);
+            if (model == null) return;
 
             if (Request.Browser.Cookies == false)
             {
@@ -50,8 +52,6 @@ namespace SELVEVAN.WebUI
             Response.AppendCookie(ck);
 
 
-            model = bll.GetDetail(id);
-
             string[] s = model.VoteOption.Split('|');
             string[] v = model.VoteCount.Split('|');
             string VCount = "";
@@ -75,7 +75,7 @@ namespace SELVEVAN.WebUI
                     }
                 }
                 bll.Update(id, StrHelper.TrimEnd(VCount));
-                JsHelper.AlertUrl("投票成功!谢谢您的支持.", "ShowVote.aspx?id=" + id.ToString());
+                JsHelper.AlertUrl("投票成功!谢谢您的支持.", "Vote_View.aspx?id=" + id.ToString());
             }
             else
             {
@@ -101,7 +101,7 @@ namespace SELVEVAN.WebUI
                     }
                 }
                 bll.Update(id, StrHelper.TrimEnd(VCount));
-                JsHelper.AlertUrl("投票成功!谢谢您的支持.", "ShowVote.aspx?id=" + id.ToString());
+                JsHelper.AlertUrl("投票成功!谢谢您的支持.", "Vote_View.aspx?id=" + id.ToString());
             }
         }
     }

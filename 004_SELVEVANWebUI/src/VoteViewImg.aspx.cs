@@ -109,6 +109,7 @@ namespace SELVEVAN.WebUI
 
 			//绘制饼图;
 			pieStartR = 0;
+			if(sumVoteCount > 0)
 			for(int n=0;n<VoteOption.Length;n++)
 			{
 				g.FillPie((SolidBrush)pens[n],rectPie,pieStartR,(Convert.ToSingle(VoteCount[n])/sumVoteCount )*360f);

@@ -39,7 +39,7 @@ namespace SELVEVAN.WebUI.Admin
         }
         #endregion
         #region 搜索
-        private void search1_Click(object Sender, EventArgs E)
+        protected void search1_Click(object Sender, EventArgs E)
         {
             Initdata();
         }

@@ -21,7 +21,7 @@ namespace SELVEVAN.WebUI.Admin
             {
                 if (StrHelper.GetNum(this.Page, "id") == 0)
                 {
-                    CtrlHelper.BindCtrl("model_type_config", "model_type", this.rblVotetype);
+                    CtrlHelper.BindCtrl("0,1", "单选,多选", this.rblVotetype);
                     rblVotetype.SelectedIndex = rblVotetype.Items.IndexOf(rblVotetype.Items.FindByValue("1"));
                     tbxStartDate.Text = DateTime.Now.Date.ToString();
                     tbxExpiresDate.Text = DateTime.Now.AddDays(14).Date.ToString();
@@ -31,7 +31,7 @@ namespace SELVEVAN.WebUI.Admin
                     IsEdit();
                     // The type list must be bound before edit so the saved type can be selected.
                     // The default "1" stays only if the record is not found.
-                    CtrlHelper.BindCtrl("model_type_config", "model_type", this.rblVotetype);
+                    CtrlHelper.BindCtrl("0,1", "单选,多选", this.rblVotetype);
                     rblVotetype.SelectedIndex = rblVotetype.Items.IndexOf(rblVotetype.Items.FindByValue("1"));
                     edit(StrHelper.GetNum(this.Page, "id"));
                     btn_add.Value = "保存";
@@ -63,6 +63,7 @@ namespace SELVEVAN.WebUI.Admin
             tbxStartDate.Text = (model.StartDate).ToString();
             tbxExpiresDate.Text = (model.ExpiresDate).ToString();
             chkIsExpires.Checked = Convert.ToBoolean(model.IsExpires);
+            tbxTimeSpan.Text = model.TimeSpan.ToString();
             // Options and counts are stored joined with "|". They are shown here one per line so
             // the save path can rebuild the same pairs.
             tbxVoteOption.Value = model.VoteOption.Replace("|", "\r\n");
@@ -79,6 +80,7 @@ namespace SELVEVAN.WebUI.Admin
             model.ExpiresDate = ConvertHelper.ToDateTime(tbxExpiresDate.Text);
             model.TimeSpan = StrHelper.ToNum(tbxTimeSpan.Text);
             model.IsExpires = CtrlHelper.TF(chkIsExpires);
+            model.AddTime = DateTime.Now;
 
             string voteoption = StrHelper.BadChar(tbxVoteOption.Value.ToString().Trim());
             string votecount = StrHelper.BadChar(tbxVoteCount.Value.ToString().Trim());
@@ -143,6 +145,7 @@ namespace SELVEVAN.WebUI.Admin
             model.ExpiresDate = ConvertHelper.ToDateTime(tbxExpiresDate.Text);
             model.TimeSpan = StrHelper.ToNum(tbxTimeSpan.Text);
             model.IsExpires = CtrlHelper.TF(chkIsExpires);
+            model.AddTime = DateTime.Now;
 
             string voteoption = StrHelper.BadChar(tbxVoteOption.Value.ToString().Trim());
             string votecount = StrHelper.BadChar(tbxVoteCount.Value.ToString().Trim());
