@@ -24,7 +24,7 @@ build() {
 
 serve() {
     local root=$1 port=$2 run fcgi
-    run=$(mktemp -d)
+    run=$(mktemp -d) && chmod 755 "$run"
     fcgi=$((port + 1000))
     mkdir -p "$run/tmp"
     cat > "$run/nginx.conf" <<EOF
