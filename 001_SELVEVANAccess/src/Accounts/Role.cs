@@ -103,7 +103,7 @@ namespace SELVEVAN.Access.Accounts
 			if (Type == Caption.PageManage.ModelDeleteEnum.Actions_Module.ToString())
 			{
 				this.oDatabase.ExecuteNonQuery("DELETE Acc_Actions WHERE ModuleID=" + PKID);
-				this.oDatabase.ExecuteNonQuery("DELETE Acc_RoleModules WHERE ModuleID=" + PKID);
+				this.oDatabase.ExecuteNonQuery("DELETE AY_FUNCROLE WHERE FuncID=" + PKID);
 			}
 		}
 		#endregion
@@ -120,14 +120,19 @@ namespace SELVEVAN.Access.Accounts
 			DataView dv = null;
 			if (Type==Caption.PageManage.ModelDeleteEnum.Role.ToString())
 			{
-				strSql = "SELECT moduleID AS PKID,ModuleName AS Name FROM Acc_Modules WHERE RoleID=" + PKID + "  AND 1=1 ";
+				strSql = "SELECT FuncID AS PKID,FuncName AS Name,RightFlag FROM AY_FUNCROLE WHERE RoleID=" + PKID + "  AND 1=1 ";
 			}
 			else
 			{
-				strSql = "SELECT moduleID AS PKID,ModuleName AS Name FROM Acc_Modules WHERE moduleID=" + PKID + "";
+				strSql = "SELECT FuncID AS PKID,FuncName AS Name FROM AY_FUNCROLE WHERE FuncID=" + PKID + "";
 				if (Type==Caption.PageManage.ModelDeleteEnum.Sys_Module.ToString())
 				{
 					strSql = "SELECT ActionID AS PKID,ActionName AS Name FROM Acc_Actions WHERE ModuleID=" + PKID + "";
+				}
+				if (Type == "1")
+				{
+					this.oDatabase.AddPara("@UserID", PKID);
+					strSql = "SELECT Acc_Role.RoleID AS PKID,RoleName AS Name FROM AC_UserRole,Acc_Role WHERE AC_UserRole.RoleID=Acc_Role.RoleID AND UserID=@UserID";
 				}
 			}
 			dv= this.oDatabase.DataView(strSql);

@@ -115,6 +115,14 @@ namespace SELVEVAN.Access.Accounts
         }
         #endregion
         /// <summary>
+        /// 删除用户
+        /// </summary>
+        public void Del(int UserID)
+        {
+            this._db.AddPara("@UserID", UserID);
+            this._db.ExecuteNonQuery("delete from AC_User where UserID=@UserID");
+        }
+        /// <summary>
         /// 功能权限
         /// </summary>
         public void AddUserRole(int UserID,int RoleID,int Type)

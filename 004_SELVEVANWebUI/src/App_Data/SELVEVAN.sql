@@ -279,13 +279,7 @@ BEGIN
 	UPDATE AY_FUNCROLE SET FuncName = NEW.FuncName WHERE FuncID = NEW.FuncID;
 END;
 
--- Modules and actions (PKID/Name lists of the role pages)
-CREATE TABLE Acc_Modules (
-	ModuleID integer PRIMARY KEY AUTOINCREMENT,
-	ModuleName nvarchar(50) COLLATE NOCASE,
-	RoleID int NOT NULL DEFAULT 0
-);
-
+-- Actions (Role.Accounts_Get Sys_Module, Role.Del; modules are the functions of AY_FUNCROLE)
 CREATE TABLE Acc_Actions (
 	ActionID integer PRIMARY KEY AUTOINCREMENT,
 	ActionName nvarchar(50) COLLATE NOCASE,
@@ -295,11 +289,6 @@ CREATE TABLE Acc_Actions (
 CREATE TABLE Acc_RoleActions (
 	RoleID int NOT NULL DEFAULT 0,
 	ActionID int NOT NULL
-);
-
-CREATE TABLE Acc_RoleModules (
-	RoleID int NOT NULL DEFAULT 0,
-	ModuleID int NOT NULL
 );
 
 -- Seed: the administrators' role and the administrator admin / admin
@@ -327,5 +316,7 @@ INSERT INTO AY_FUNC (FuncName, Description) VALUES ('友情链接', '添加、�
 INSERT INTO AY_FUNC (FuncName, Description) VALUES ('Vote', '投票列表');
 INSERT INTO AY_FUNC (FuncName, Description) VALUES ('model', '添加、修改投票');
 INSERT INTO AY_FUNC (FuncName, Description) VALUES ('LeftMenu', '左侧栏目菜单');
+INSERT INTO AY_FUNC (FuncName, Description) VALUES ('修改密码', '修改自己的密码');
+INSERT INTO AY_FUNC (FuncName, Description) VALUES ('我的权限', '查看自己的功能权限');
 
 COMMIT;

@@ -60,14 +60,15 @@ namespace SELVEVAN.WebUI.Admin.Accounts
             int FRoleID = (int)dg_Role.DataKeys[e.Item.ItemIndex];
             if (e.CommandName == "EditPurview")
             {
-                Response.Redirect("Role_Func.aspx?ID=" + FRoleID, true);
+                Response.Redirect("Role_Func.aspx?RoleID=" + FRoleID, true);
                 return;
             } 
             if (e.CommandName != "Del")
             {
                 return;
             }
-            roleBll.Del(FRoleID, "&total=1");
+            SELVEVAN.Model.Accounts.Role FRole = roleBll.GetModel(FRoleID);
+            roleBll.Update(FRoleID, FRole.RoleName, FRole.Description, 1);
             BindData();
             return;
 

@@ -67,9 +67,9 @@ namespace SELVEVAN.WebUI.Admin.Accounts
 
         private void BindFuncData()
         {
-            CtrlHelper.BindCtrl("Func", "FuncName", funcbll.GetList(), RoleFuncDrop);
+            CtrlHelper.BindCtrl("FuncID", "FuncName", funcbll.GetList(), RoleFuncDrop);
 
-            CtrlHelper.BindCtrl(bll.Accounts_Get(RoleID, "Func"), dgd_RoleFunc);
+            CtrlHelper.BindCtrl(bll.Accounts_Get(RoleID, "Role"), dgd_RoleFunc);
 
             SetCheckListInfo();
         }
@@ -125,7 +125,7 @@ namespace SELVEVAN.WebUI.Admin.Accounts
             int RealIndex = -2;
             for (i = 0; i < ((CheckBoxList)dgd_RoleFunc.Items[index].FindControl("CheckGrp")).Items.Count; i++)
             {
-                if (((CheckBoxList)dgd_RoleFunc.Items[index].FindControl("CheckGrp")).Items[i].Selected == true || i > LastSelectIndex)
+                if (((CheckBoxList)dgd_RoleFunc.Items[index].FindControl("CheckGrp")).Items[i].Selected == true)
                 {
                     if (i > LastSelectIndex && LastSelectIndex != -2)
                         RealIndex = i - 1;
@@ -200,7 +200,7 @@ namespace SELVEVAN.WebUI.Admin.Accounts
             }
             if (e.CommandName == "actEdit")
             {
-                Response.Redirect("Func_Attribute.aspx?FuncID=" + id, false);
+                Response.Redirect("Role_Func.aspx?RoleID=" + RoleID, false);
             }
         }
 
@@ -242,13 +242,13 @@ namespace SELVEVAN.WebUI.Admin.Accounts
 
         protected void linkCanncel_Click(object sender, EventArgs e)
         {
-            Response.Redirect("Role_List.aspx", false);
+            Response.Redirect("Role.aspx", false);
         }
 
         protected void LinkOK_Click(object sender, EventArgs e)
         {
             SaveTheRoleFuncRightInfo();
-            Response.Redirect("Role_List.aspx", false);
+            Response.Redirect("Role.aspx", false);
         }
     }
 }

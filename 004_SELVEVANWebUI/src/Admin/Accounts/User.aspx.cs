@@ -32,7 +32,7 @@ namespace SELVEVAN.WebUI.Admin.Accounts
         }
         public void Bindgrid()
         {
-            string sql = "select AC_User.UserID,AC_User.RoleID,AC_User.UserName,AC_User.Nickname,AC_User.UserQQ,AC_User.UserMSN,AC_User.UserEmail,AC_User.Logins,AC_User.Last_LoginIP,AC_User.Last_LoginTime,RoleName from AC_User,Acc_Role where AC_User.RoleID=Acc_Role.RoleID";
+            string sql = "AC_User.RoleID=Acc_Role.RoleID";
             if (key.Text != "")
             {
                 string str = (string)key.Text;
@@ -43,7 +43,7 @@ namespace SELVEVAN.WebUI.Admin.Accounts
         }
         public void DataGrid_delete(object sender, System.Web.UI.WebControls.DataGridCommandEventArgs e)
         {
-            bllRole.Del(System.Convert.ToInt32(dgd_User.DataKeys[e.Item.ItemIndex]), "");
+            bllUser.Del(System.Convert.ToInt32(dgd_User.DataKeys[e.Item.ItemIndex]));
             Bindgrid();
         }
         public void DataGrid_ItemCreated(object sender, DataGridItemEventArgs e) //删除“单元格”确认信息

@@ -25,7 +25,7 @@ namespace SELVEVAN.WebUI.Admin.Accounts
             PageBegin();
             if (!this.Page.IsPostBack)
             {
-                CtrlHelper.BindCtrl("Name", "ID", roleBll.GetList(), ddl_Role);
+                CtrlHelper.BindCtrl("RoleID", "RoleName", roleBll.GetList(), ddl_Role);
 
                 if (StrHelper.GetNum(this.Page, "ID") != 0)
                 {
@@ -66,7 +66,7 @@ namespace SELVEVAN.WebUI.Admin.Accounts
             userModel.RoleID = StrHelper.ToNum(ddl_Role.SelectedItem.Value);
             userBll.Insert(userModel);
 
-            Response.Redirect("User_Manage.aspx");
+            Response.Redirect("User.aspx");
         }
 
         protected void edit(int ID)
@@ -103,7 +103,7 @@ namespace SELVEVAN.WebUI.Admin.Accounts
             userModel.RoleID = StrHelper.ToNum(ddl_Role.SelectedItem.Value);
             userModel.UserID = ID;
             userBll.Update(userModel);
-            Response.Redirect("User_Manage.aspx");
+            Response.Redirect("User.aspx");
         }
 
 

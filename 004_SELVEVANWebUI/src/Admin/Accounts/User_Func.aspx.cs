@@ -29,6 +29,7 @@ namespace SELVEVAN.WebUI.Admin.Accounts
         protected void Page_Load(object sender, EventArgs e)
         {
             CheckLogin();
+            EmpFlag = Convert.ToInt32(GetCookies(xml_Admin_CookiesVar, "IsManageGroup", false));
             UserID = Convert.ToInt32(this.EmpID);
             if (!Page.IsPostBack)
             {
@@ -43,7 +44,7 @@ namespace SELVEVAN.WebUI.Admin.Accounts
 
         private void BindFuncData(int RoleID)
         {
-            CtrlHelper.BindCtrl(bllRole.Accounts_Get(RoleID, "Func"), dgd_RoleFunc);//绑定不可操作项
+            CtrlHelper.BindCtrl(bllRole.Accounts_Get(RoleID, "Role"), dgd_RoleFunc);//绑定不可操作项
 
             SetCheckListInfo();
         }
@@ -51,7 +52,7 @@ namespace SELVEVAN.WebUI.Admin.Accounts
         public void SetCheckListInfo()
         {
             int i, j;
-            if (EmpFlag == 1)
+            if (EmpFlag != 1)
             {
                 for (i = 0; i < dgd_RoleFunc.Items.Count; i++)
                 {

@@ -36,7 +36,7 @@ namespace SELVEVAN.WebUI.Admin.Accounts
             {
                 lbl_UserName.Text = HttpUtility.HtmlEncode(model_user.UserName);
             }
-            CtrlHelper.BindCtrl("RoleName", "Role_ID", bll_role.GetList(), ddl_Role);
+            CtrlHelper.BindCtrl("RoleID", "RoleName", bll_role.GetList(), ddl_Role);
             CtrlHelper.BindCtrl(bll_role.Accounts_Get(UserID, "1"), dgd_UserRole);
         } 
         #endregion
@@ -52,7 +52,7 @@ namespace SELVEVAN.WebUI.Admin.Accounts
                 //把该行权限取出
                 int Role_ID = (int)dgd_UserRole.DataKeys[e.Item.ItemIndex];
                 //执行SQL
-                bll_user.AddUserRole(UserID, Role_ID, 1);
+                bll_user.AddUserRole(UserID, Role_ID, 0);
                 JsHelper.Alert("删除成功");
                 BindData();
             } 
@@ -62,7 +62,7 @@ namespace SELVEVAN.WebUI.Admin.Accounts
             {
                 //把该行权限取出
                 int Role_ID = (int)dgd_UserRole.DataKeys[e.Item.ItemIndex];
-                Response.Redirect("User_Role_Edit.aspx?role_id=" + Role_ID,true);
+                Response.Redirect("User_Role.aspx?uid=" + UserID,true);
             }
             #endregion
         }
@@ -93,7 +93,7 @@ namespace SELVEVAN.WebUI.Admin.Accounts
             {   
                 if (!ddl_Role.Items[i].Selected) continue;
                 //根据单项值执行
-                bll_user.AddUserRole(UserID, int.Parse(ddl_Role.Items[i].Value), 0);
+                bll_user.AddUserRole(UserID, int.Parse(ddl_Role.Items[i].Value), 1);
             }
             BindData();
         }

@@ -91,6 +91,14 @@ namespace SELVEVAN.BLL.Accounts
         }
 
         /// <summary>
+        /// 删除用户
+        /// </summary>
+        public void Del(int UserID)
+        {
+            dal.Del(UserID);
+        }
+
+        /// <summary>
         /// 增加管理员角色
         /// </summary>
         public void AddUserRole(int UserID, int RoleID, int Type)
