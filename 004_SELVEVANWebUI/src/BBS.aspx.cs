@@ -25,7 +25,7 @@ namespace SELVEVAN.WebUI
             if (!Page.IsPostBack)
             {
                 ((Literal)Master.FindControl("Literal1")).Text = "<title>" + xml_WebSite_WebTitle + "</title>";
-                ((Literal)Master.FindControl("Literal2")).Text = "<link href='" + xml_Folder_Install + "/CSS/System/Default.css' rel='stylesheet' type='text/css' />\r\n<link href='/CSS/System/BBS.css' rel='stylesheet' type='text/css' /><meta content='" + xml_WebSite_WebTitle + "' name='description'/>\r\n";
+                ((Literal)Master.FindControl("Literal2")).Text = "<link href='" + xml_Folder_Install + "CSS/System/Default.css' rel='stylesheet' type='text/css' />\r\n<link href='/CSS/System/BBS.css' rel='stylesheet' type='text/css' /><meta content='" + xml_WebSite_WebTitle + "' name='description'/>\r\n";
                 CtrlHelper.Pager(xml_BBS_PageSize, 10, Pager);
                 DataBindChannel();
             }
@@ -67,10 +67,6 @@ namespace SELVEVAN.WebUI
                 str += "<tr><td width='100' valign='top' class='content5' rowspan='2'><b>[版主回复]</b></td>";
                 str += "<td  class='content5'>" + Reply + "</td></tr><tr>";
                 str += "<td align='right' class='content5'>" + ReplyTime + "</td></tr></table>";
-            }
-            else if (IsReply == 0)
-            {
-                str = "贴子已屏蔽";
             }
             return str;
         }

@@ -36,7 +36,7 @@ namespace SELVEVAN.WebUI
                 //头部  菜单选中
                 ((Literal)Master.FindControl("HeadLiteral")).Text = "<script type=\"text/javascript\">chkshow2('" + xml_WebSite_WebTitle + "')</script>";
                 //网站地图/导航信息
-                ((Literal)Master.FindControl("ltrPosition")).Text = "<a href=\"../" + xml_Folder_Install + "\">首页</a>&nbsp;-&nbsp;<a href=\"../BBS_Article/BBS_Index.aspx\">" + xml_WebSite_WebTitle + "</a>&nbsp;-&nbsp;发表留言";
+                ((Literal)Master.FindControl("ltrPosition")).Text = "<a href=\"../" + xml_Folder_Install + "\">首页</a>&nbsp;-&nbsp;<a href=\"BBS.aspx\">" + xml_WebSite_WebTitle + "</a>&nbsp;-&nbsp;发表留言";
 
                 //QQ表情 循环绑定
                 var di = new DirectoryInfo(Server.MapPath(AEnum.BBS.BBS_Face.ToString()));
@@ -62,15 +62,15 @@ namespace SELVEVAN.WebUI
             String Homepage = StrHelper.BadChar(tbx_Homepage.Text);
             int QQ = StrHelper.ToNum(tbx_QQ.Text);//数据过滤
             String Msg = StrHelper.BadChar(tbx_Msg.Text);
-            int _QQ_Face = StrHelper.ToNum(rbl_Face.SelectedItem.Value.Replace(AEnum.BBS.BBS_Face.ToString() + "/s_", ""));
-            int Pic = StrHelper.ToNum(pic.Value.Replace(AEnum.BBS.BBS_Pic.ToString() + "/", ""));
+            int _QQ_Face = StrHelper.ToNum(Path.GetFileNameWithoutExtension(rbl_Face.SelectedItem.Value).Replace("s_", ""));
+            int Pic = StrHelper.ToNum(Path.GetFileNameWithoutExtension(pic.Value));
 
             String Message = "";
             if (ValidateHelper.IsBlank(BBScode))
             {
                 Message += "\\n※ 验证码不能为空!";
             }
-            if (Request.Cookies["VCode"] == null || BBScode != Request.Cookies["VCode"].Value.ToString())
+            if (Request.Cookies["CheckCode"] == null || BBScode != Request.Cookies["CheckCode"].Value.ToString())
             {
                 Message += "\\n※ 验证码错误,请重输!";
             }

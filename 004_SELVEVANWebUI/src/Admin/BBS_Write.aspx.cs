@@ -41,8 +41,8 @@ namespace SELVEVAN.WebUI.Admin
                     chkIsPass.Checked = Convert.ToBoolean(model.IsPass);
                     chkIsHidden.Checked = Convert.ToBoolean(model.IsHidden);
 
-                    face.ImageUrl = "Img/BBS/" + model.Face + ".gif";
-                    img_pic.ImageUrl = "Img/BBS/" + model.Pic + ".gif";
+                    face.ImageUrl = "../BBS_Face/s_" + model.Face + ".gif";
+                    img_pic.ImageUrl = "../BBS_Pic/" + model.Pic + ".gif";
                 }
 
                 #endregion
@@ -61,7 +61,7 @@ namespace SELVEVAN.WebUI.Admin
                     bBSManager.Reply(bBSModel);
             #endregion
 
-            Response.Redirect("BBS_List.aspx");
+            Response.Redirect("bbs.aspx");
 
 
         }

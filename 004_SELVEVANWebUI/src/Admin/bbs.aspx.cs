@@ -30,10 +30,10 @@ namespace SELVEVAN.WebUI.Admin
             PageBegin("留言本管理");
             if (!this.Page.IsPostBack)
             {
-                CtrlHelper.BindCtrl("类别查询", "BBS_TYPE", this.ddlAction);
+                CtrlHelper.BindCtrl(",Pass,UnPass,Hidden,Display", "请选择操作,审核通过,取消审核,屏蔽,取消屏蔽", this.ddlAction);
+                CtrlHelper.Pager(xml_BBS_PageSize, 8, this.Pager);
+                Init_Data();
             }
-            CtrlHelper.Pager(xml_BBS_PageSize, 8, this.Pager);
-            Init_Data();
         }
 
         private void Init_Data()
@@ -47,7 +47,7 @@ namespace SELVEVAN.WebUI.Admin
                 switch (sValue)
                 {
                     case 1:
-                        Keyword = "CONCAT(`IP`)='" + SqlEscape(Str) + "'";
+                        Keyword = "IP='" + SqlEscape(Str) + "'";
                         break;
                     case 2:
                         Keyword = "NickName='" + SqlEscape(Str) + "'";
@@ -64,7 +64,7 @@ namespace SELVEVAN.WebUI.Admin
 
         private static string SqlEscape(string value)
         {
-            return value.Replace("\\", "\\\\").Replace("'", "''");
+            return value.Replace("'", "''");
         }
 
         private void search1_Click(object Sender, EventArgs E)
@@ -94,13 +94,14 @@ namespace SELVEVAN.WebUI.Admin
                 if (((CheckBox)this.article_list.Items[num].FindControl("check")).Checked)
                 {
                     ID += this.article_list.DataKeys[num].ToString() + ",";
+                    bll.Action(item, this.article_list.DataKeys[num].ToString());
                 }
             }
 
             if (ID != "")
             {
                 ID = ID.Substring(0, ID.Length - 1);
-                bll.Action(item, ID);
+                Init_Data();
                 ScriptManager.RegisterClientScriptBlock(this.UpdatePanel1, typeof(UpdatePanel), "message", "alert('" + this.ddlAction.SelectedItem.Text + "成功！');", true);
             }
             else
