@@ -70,7 +70,7 @@ namespace Evratia.Common
         }
 
         /// <summary>
-        /// 转义字符串，使其可放在单引号JavaScript字符串中
+        /// 转义引号和换行，使其可放在单引号JavaScript字符串中(调用者可写入\n等转义符)
         /// </summary>
         private static string Encode(string str)
         {
@@ -78,7 +78,7 @@ namespace Evratia.Common
             {
                 return "";
             }
-            return str.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n");
+            return str.Replace("'", "\\'").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n");
         }
     }
 }
