@@ -317,7 +317,7 @@ namespace SELVEVAN.Access
             {
                 cmdText += "from AY_SpecialClass ";
             }
-            cmdText += "order by ParentPath,[Order],NextID";
+            cmdText += "order by RootID,[Order],NextID";
             DataSet ds = dbMS.ExecuteDataSet(cmdText);
             return ds;
         }
@@ -376,7 +376,7 @@ namespace SELVEVAN.Access
         }
 
         //树型栏目显示
-        public string ChangClass(int ClassID, int Depth, int NextID, int Child, string ClassName, int j, int intCount, bool[] arrShowLine)
+        public string ChangClass(int ClassID, int Depth, int Child, int NextID, string ClassName, int j, int intCount, bool[] arrShowLine)
         {
             string strPrefix = "";
             string strClassName;
@@ -518,7 +518,7 @@ namespace SELVEVAN.Access
             DataSet ds;
             string strWP = System.Convert.ToString(dbMS.GetStr("select ParentPath from AY_Class where ClassID=" + ClassID.ToString()));
 
-            string cmdText = "select ClassID, ClassName from AY_Class where (ParentPath like '" + strWP + ",%' or ClassID=" + ClassID + ") and Depth>0 order by ParentPath, [Order]";
+            string cmdText = "select ClassID, ClassName, ClassDir from AY_Class where (ParentPath like '" + strWP + ",%' or ClassID=" + ClassID + ") and Depth>0 order by ParentPath, [Order]";
 
             ds = dbMS.ExecuteDataSet(cmdText);
 

@@ -59,7 +59,7 @@ namespace SELVEVAN.WebUI.Admin
 				    ClassModel fm = mg_BLL.Detail(_ClassID);
 				    if(fm != null)
 				    {
-				        FsoHelper.DeleteChildFolder(fm.FolderPath);
+				        FsoHelper.DeleteChildFolder(fm.ClassDir);
         				Hashtable ht = new Hashtable(); 
         				ht.Add("ClassID", _ClassID); 
 						mg_BLL.Del(ht); 
@@ -117,7 +117,7 @@ namespace SELVEVAN.WebUI.Admin
 			DataSet ds = mg_BLL.GetList(0); 
 			foreach( DataRow dr in ds.Tables[0].Rows)
 			{				
-				FsoHelper.CreateFolder(dr["FolderPath"].ToString());
+				FsoHelper.CreateFolder(dr["ClassDir"].ToString());
                 Response.Flush();
                 Response.Write("<script>Feng.innerHTML="+(++i).ToString()+"</script>");
                 Response.Flush();
@@ -145,7 +145,7 @@ namespace SELVEVAN.WebUI.Admin
 				StringBuilder Title = new StringBuilder(xml_WebSite_WebTitle);
 				StringBuilder kw = new StringBuilder(xml_WebSite_MetaKeyWords);
 				StringBuilder des = new StringBuilder(xml_WebSite_MetaDescription);
-				StringBuilder nav = new StringBuilder("<a href='"+ xml_Folder_Install +"/index.html'>首页</a>");
+				StringBuilder nav = new StringBuilder("<a href='"+ xml_Folder_Install +"index.html'>首页</a>");
 			    
                 //生成上级栏目的SEO数据和导航条
 				if(Evratia.Common.StrHelper.ToNum(fc["ParentID"].ToString())>0)
@@ -156,15 +156,15 @@ namespace SELVEVAN.WebUI.Admin
 				        Title.Append(" - "+fri["ClassName"]);
 				        kw.Append(","+fri["ClassName"]);
 				        des.Append("&nbsp;"+fri["ClassName"]);
-				        nav.Append(" <a href='"+fri["FolderPath"].ToString()+"'>"+fri["ClassName"]+"</a>");
+				        nav.Append(" <a href='"+fri["ClassDir"].ToString()+"'>"+fri["ClassName"]+"</a>");
 				    }
 				}
 
 			    //追加本栏目的SEO数据和导航条
-				Title.Append(" - "+fc["ClassTitle"].ToString());
-				kw.Append(","+fc["MetaKeyWord"].ToString());
-				des.Append("&nbsp;"+fc["MetaDescript"].ToString());
-				nav.Append(" <a href='"+fc["FolderPath"].ToString()+"'>"+fc["ClassName"].ToString()+"</a>");
+				Title.Append(" - "+fc["ClassName"].ToString());
+				kw.Append(","+fc["ClassName"].ToString());
+				des.Append("&nbsp;"+fc["ClassName"].ToString());
+				nav.Append(" <a href='"+fc["ClassDir"].ToString()+"'>"+fc["ClassName"].ToString()+"</a>");
 
                 fm.ClassID = Convert.ToInt32(fc["ClassID"].ToString());
                 fm.ClassName = fc["ClassName"].ToString();

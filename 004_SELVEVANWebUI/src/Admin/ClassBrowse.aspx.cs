@@ -50,9 +50,8 @@ namespace SELVEVAN.WebUI.Admin
 			dr["ID"]=0;
 			dr["ClassName"]=upName;
 			dr["ClassID"]=0;
-			dr["ParentID"]="";
-			dr["ColumnID"]=upName;
-			dr["IsParent"]=0;
+			dr["Tops"]=0;
+			dr["Child"]=0;
 			dt.Rows.InsertAt(dr,0);
 			return dt;
 			

@@ -38,7 +38,7 @@ namespace SELVEVAN.WebUI.Admin
             ClassID = StrHelper.GetNum(this, "ClassID");
             if (!Page.IsPostBack)
             {
-                CtrlHelper.SetCtrl(ClassID.ToString(), "btnSave", "Admin_allowSave", "ClassID", "ClassName", bll.ddlBind(0), ddlParentID);
+                CtrlHelper.SetCtrl(ClassID.ToString(), "0", "Admin_allowSave", "ClassID", "ClassName", bll.ddlBind(0), ddlParentID);
                 this.init_Data();
                 if (ClassID == 0)
                 {
@@ -119,7 +119,7 @@ namespace SELVEVAN.WebUI.Admin
             }
             if (IsSystemName)
             {
-                Response.Redirect("Class_Edit.aspx?PageType=99&ClassID=" + Server.UrlEncode(strMessage));
+                Response.Redirect("Error.aspx?t=3&m=" + Server.UrlEncode(strMessage));
             }
             else
             {
@@ -130,7 +130,7 @@ namespace SELVEVAN.WebUI.Admin
         public void init_Data()
         {            
             //选择模板
-            string tplpath = Server.MapPath(xml_Folder_Template + xml_Folder_SkinName);
+            string tplpath = Server.MapPath(xml_Folder_www + xml_Folder_SkinName);
             string[] htmFiles = Directory.GetFiles(tplpath, "*.htm", SearchOption.TopDirectoryOnly);            
             ArrayList htmFilelist = new ArrayList();
             for (int i = 0; i < htmFiles.Length; i++)
@@ -143,12 +143,12 @@ namespace SELVEVAN.WebUI.Admin
             }
             ddlClassTemplate.DataSource = htmFilelist;
             ddlClassTemplate.DataBind();
-            this.ddlClassTemplate.Items.Insert(0, new ListItem("默认-栏目模板", "0"));
+            this.ddlClassTemplate.Items.Insert(0, new ListItem("默认-栏目模板", "tpl_Article_Class.htm"));
             this.ddlClassTemplate.SelectedIndex = 0;
             this.ddlClassTemplate.Items.Insert(1, new ListItem("默认-文件内容模板", "tpl_Article_File.htm"));
             this.ddlFileTemplate.DataSource = htmFilelist;
             this.ddlFileTemplate.DataBind();
-            ddlFileTemplate.Items.Insert(0, new ListItem("默认-文件模板", "0"));
+            ddlFileTemplate.Items.Insert(0, new ListItem("默认-文件模板", "tpl_Article_File.htm"));
             ddlFileTemplate.SelectedIndex = 0;
         }
 
@@ -231,13 +231,13 @@ namespace SELVEVAN.WebUI.Admin
             string str="";
             switch (IsExist)
             {
-                case 3:
+                case 1:
                     str = str + "同级别栏目--<font color=red>" + oldename + "</font>--栏目已存在！<br>";
                     break;
                 case 2:
                     str = str + "同级别生成目录--<font color=red>" + oldename + "</font>--生成目录已存在！<br>";
                     break;
-                case 1:
+                case 3:
                     str = str + "同级别栏目--<font color=red>" + oldename + "</font>--栏目已存在,生成目录已存在！<br>";
                     break;
             }

@@ -64,13 +64,13 @@ namespace SELVEVAN.WebUI.Admin
             if (i > 0)
             {
                 ClewStr += GetMessage(ClassName, i);
-                Response.Redirect("../Alert.aspx?url=" + Server.UrlEncode(ClewStr));
+                Response.Redirect("Error.aspx?t=3&m=" + Server.UrlEncode(ClewStr));
                 return;
             }
             if (!IsInSiteRoot(tbxClassDir.Text))
             {
                 ClewStr += "<script>alert('栏目目录设置不正确，请重新填写!');window.history.go(-1);</script>";
-                Response.Redirect("../Alert.aspx?url=" + Server.UrlEncode(ClewStr));
+                Response.Redirect("Error.aspx?t=3&m=" + Server.UrlEncode(ClewStr));
                 return;
             }
             ClassModel cmodel = new ClassModel();
@@ -87,7 +87,7 @@ namespace SELVEVAN.WebUI.Admin
 
             cbll.Update(cmodel);
             FsoHelper.CreateFolder(tbxClassDir.Text);
-            Response.Write("<script>window.location.href='Class_Manage.aspx';</script>");
+            Response.Write("<script>window.location.href='Class.aspx';</script>");
         }
 
         private bool IsInSiteRoot(string dir)
@@ -135,8 +135,8 @@ namespace SELVEVAN.WebUI.Admin
                 tbxClassDir.Text = cmodel.ClassDir;
                 tbxMetaKeyWord.Text = cmodel.MetaKeyWord;
                 tbxMetaDescript.Text = cmodel.MetaDescript;
-                ddlClassTemplate.SelectedValue = cmodel.ClassTemplate;
-                ddlFileTemplate.SelectedValue = cmodel.FileTemplate;
+                ddlClassTemplate.SelectedIndex = ddlClassTemplate.Items.IndexOf(ddlClassTemplate.Items.FindByValue(cmodel.ClassTemplate));
+                ddlFileTemplate.SelectedIndex = ddlFileTemplate.Items.IndexOf(ddlFileTemplate.Items.FindByValue(cmodel.FileTemplate));
                 hfParentID.Value = cmodel.ParentID.ToString();
                 Title_Nav(cmodel.ParentID);
             }
@@ -144,7 +144,7 @@ namespace SELVEVAN.WebUI.Admin
 
         public void init_Data()
         {
-            string Folderpath = Server.MapPath(xml_Folder_Template + xml_Folder_SkinName);
+            string Folderpath = Server.MapPath(xml_Folder_www + xml_Folder_SkinName);
             string[] files = System.IO.Directory.GetFiles(Folderpath, "*.*", SearchOption.TopDirectoryOnly);
             ArrayList list = new ArrayList();
             for (int i = 0; i < files.Length; i++)
@@ -163,7 +163,7 @@ namespace SELVEVAN.WebUI.Admin
             li.Selected = true;
             ddlClassTemplate.Items.Insert(0, li);
 
-            ListItem li2 = new ListItem("无模板(直接生成文件)", "");
+            ListItem li2 = new ListItem("无模板(直接生成文件)", "tpl_Article_File.htm");
             ddlClassTemplate.Items.Insert(1, li2);
 
             ListItem li3 = new ListItem("根据栏目模板生成", "");
