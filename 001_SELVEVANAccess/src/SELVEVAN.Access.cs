@@ -60,7 +60,7 @@ namespace SELVEVAN.Access
 
                 public int GetMaxID()
                 {
-                        return db.GetInt("SELECT Count(ID) as total from Article");
+                        return db.GetInt("SELECT Max(ID) as total from Article");
                 }
 
                 public Model.ArticleModel GetModel(int ID)

@@ -138,7 +138,7 @@ namespace SELVEVAN.Access
 		{
 			StringBuilder strSql = new StringBuilder();
 			strSql.Append("select count(*) from [Upfile] where 1=1 ");
-			if(!ValidateHelper.IsBlank(sWhere)) strSql.Append(sWhere);
+			if(!ValidateHelper.IsBlank(sWhere)) strSql.Append("and " + sWhere);
 			int RecordCount = db.GetInt(strSql.ToString());
 			ArrayList list = new ArrayList();
 			

@@ -231,7 +231,7 @@ namespace Evratia.Common
         public static string[] SaveRemoteImg(string url, string SavePath, int _MaxSize, string _FileType, bool IsMakeThumbnail, int _SmallW, int _SmallH, string _SmallType, int _WaterType, string _WaterText, string _WaterPhoto)
         {
 
-            string[] ss = { "error", "", "", "", "", "", "", "", "" };
+            string[] ss = { "Error", "", "", "", "", "", "", "", "" };
 
             if (SavePath.Length >= 1)
             {
@@ -316,7 +316,7 @@ namespace Evratia.Common
                         }
                     }
 
-                    ss[0] = "success";
+                    ss[0] = "Success";
                     ss[1] = strFileName;
                     wc.Dispose();
                 }
@@ -374,7 +374,7 @@ namespace Evratia.Common
                         string s32 = SavePath + "s" + Path.GetFileName(strFileName);
                         string s321 = SavePath + "water_s" + Path.GetFileName(strFileName);
                         wc.DownloadFile(url, System.Web.HttpContext.Current.Server.MapPath(strFileName));
-                        Content = Content.Replace(m.Value, "<img src=" + strFileName + @"/>");
+                        Content = Content.Replace(m.Value, "<img src=\"" + strFileName + "\" />");
 
                         if (_FileLastName.ToLower() != "jpg" && _FileLastName.ToLower() != "jpeg")
                         {
@@ -439,7 +439,7 @@ namespace Evratia.Common
                 for (; m.Success; m = m.NextMatch())
                 {
                     string url = m.Groups["src"].ToString().Trim();
-                    if (url.IndexOf("<img.[^>]*src=") == -1)
+                    if (url.IndexOf("http://") == -1)
                     {
                         continue;
                     }
@@ -447,7 +447,7 @@ namespace Evratia.Common
                     {
                         continue;
                     }
-                    Content = Content.Replace(m.Value, "<img src=" + url.ToString() + @"/>");
+                    Content = Content.Replace(m.Value, "<img src=\"" + url.ToString() + "\" />");
                 }
                 wc.Dispose();
             }

@@ -38,7 +38,7 @@ namespace Evratia.Common
 			if(strValue == null)
 				return false;
 
-			string Regstr=@"/\d{4}/";
+			string Regstr=@"\d{4}";
 			if(!System.Text.RegularExpressions.Regex.IsMatch(strValue,Regstr))
 			{
 				return false;

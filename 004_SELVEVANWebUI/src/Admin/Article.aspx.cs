@@ -43,16 +43,17 @@ namespace SELVEVAN.WebUI.Admin
             {
                 //让删除按钮带有提示
                 btn_DelAll.Attributes.Add("onClick", "return window.confirm('确认是否删除?');");
-                ddl_Action.Items.Add(new ListItem("修改是否推荐", "推荐|修改"));
-                ddl_Action.Items.Add(new ListItem("修改是否置顶", "置顶|修改"));
+                ddl_Action.Items.Add(new ListItem("修改是否推荐", "elite"));
+                ddl_Action.Items.Add(new ListItem("修改是否置顶", "top"));
                 CtrlHelper.Pager(10, 10, Pager);
             }
             queryId = StrHelper.GetStr((System.Web.UI.Page)this, "qid");
-            Init_Data();
+            if (!IsPostBack)
+                Init_Data();
         }
         public void Init_Data()
         {
-            string sql = "Select * FROM [Article] Where ";
+            string sql = "";
 
             if (queryId == null || queryId == "0" || queryId == "") sql += "  1=1 ";
             else sql += " Title = '" + Server.UrlDecode(queryId).Replace("'", "''") + "' ";
@@ -60,34 +61,25 @@ namespace SELVEVAN.WebUI.Admin
             int classId = StrHelper.GetNum((System.Web.UI.Page)this, "ClassID");
             classIds = classBll.ClassIDByParentID(classId);
 
-            if (StrHelper.GetNum((System.Web.UI.Page)this, "Draft") == 0)
-                sql += " and IsDraft='False' ";
-            else
-                sql += " and IsDraft='True' ";
-
             if (StrHelper.GetNum((System.Web.UI.Page)this, "Status") != 0)
-                sql += " and Status=" + StrHelper.GetNum((System.Web.UI.Page)this, "Status");
+                sql += " and IsPass=" + StrHelper.GetNum((System.Web.UI.Page)this, "Status");
 
 
             if (StrHelper.GetNum((System.Web.UI.Page)this, "Top") != 0)
                 sql += " and IsTop=" + StrHelper.GetNum((System.Web.UI.Page)this, "Top");
 
 
-            if (StrHelper.GetNum((System.Web.UI.Page)this, "IsHit") != 0)
-                sql += " and IsHit=" + StrHelper.GetNum((System.Web.UI.Page)this, "IsHit");
-
-
             if (StrHelper.GetNum((System.Web.UI.Page)this, "IsRecommend") != 0)
-                sql += " and IsRecommend=" + StrHelper.GetNum((System.Web.UI.Page)this, "IsRecommend");
+                sql += " and IsElite=" + StrHelper.GetNum((System.Web.UI.Page)this, "IsRecommend");
 
-            if (classIds != "0")
-                sql = sql + " and classid in (" + classIds + ")";
+            if (classIds != "")
+                sql = sql + " and classid in (" + classIds.Trim(',') + ")";
 
             Object[] list = articleBll.GetList(sql, Pager.CurrentPageIndex, Pager.PageSize);
             CtrlHelper.BindCtrl(StrHelper.ToNum(list[1].ToString()), (IList)list[0], (System.Web.UI.Control)dgArticle, Pager);
         }
 
-        private void search1_Click(Object Sender, System.EventArgs E)
+        protected void search1_Click(Object Sender, System.EventArgs E)
         {
             Init_Data();
         }
@@ -103,7 +95,7 @@ namespace SELVEVAN.WebUI.Admin
             IsDel();
             if (SeletedID() == "")
             {
-                Response.Redirect("Prompt.aspx?FS=" + Server.UrlEncode("请选择您要移动的文章！"));
+                Response.Redirect("Error.aspx?t=3&m=" + Server.UrlEncode("请选择您要移动的文章！"));
                 return;
             }
             int classId = StrHelper.ToNum(hfClassID.Value);
@@ -113,11 +105,16 @@ namespace SELVEVAN.WebUI.Admin
             }
             else if (classBll.HaveChild(classId))
             {
-                Response.Redirect("Prompt.aspx?FS=" + Server.UrlEncode("您所移动到的栏目含有子栏目，不允许直接向外链栏目添加文章！"));
+                Response.Redirect("Error.aspx?t=3&m=" + Server.UrlEncode("您所移动到的栏目含有子栏目，不允许直接向外链栏目添加文章！"));
             }
             else
             {
-                articleBll.Action("移到栏目", SeletedID(), classId);
+                foreach (string id in SeletedID().Split('|'))
+                {
+                    ArticleModel model = articleBll.GetModel(StrHelper.ToNum(id));
+                    model.ClassID = classId;
+                    articleBll.Update(model);
+                }
             }
             Init_Data();
         }
@@ -131,11 +128,12 @@ namespace SELVEVAN.WebUI.Admin
             }
             else if (SeletedID() == "")
             {
-                Response.Redirect("Prompt.aspx?FS=" + Server.UrlEncode("请选择您要操作的文章！"));
+                Response.Redirect("Error.aspx?t=3&m=" + Server.UrlEncode("请选择您要操作的文章！"));
             }
             else
             {
-                articleBll.Action(action, SeletedID(), 0);
+                foreach (string id in SeletedID().Split('|'))
+                    articleBll.Action(action, id, 0);
                 ScriptManager.RegisterClientScriptBlock(UpdatePanel1, typeof(UpdatePanel), "clientScript", "alert('操作成功！');", true);
                 Init_Data();
             }
@@ -144,7 +142,8 @@ namespace SELVEVAN.WebUI.Admin
         protected void btn_DelAll_Click(object sender, System.EventArgs e)
         {
             IsDel();
-            articleBll.Action("删除文章", "", 0);
+            foreach (string id in SeletedID().Split('|'))
+                articleBll.Action("del", id, 0);
             Init_Data();
         }
         private string SeletedID()

@@ -62,12 +62,12 @@ PageBegin("添加文章");
 if (!Page.IsPostBack)
 {
 int ddl =Evratia.Common.StrHelper.GetNum(this.Page, "ddl");//编辑某篇文章后，保留已选中栏目
-CtrlHelper.SetCtrl(ddl.ToString(), "EQ", "1", "Title ASC", "ID", cBLL.ddlBind(0), ddlParentID);//绑定类别选择表
+CtrlHelper.SetCtrl(ddl.ToString(), "EQ", "1", "ClassID", "ClassName", cBLL.ddlBind(0), ddlParentID);//绑定类别选择表
 tbx_AddDate.Text = System.DateTime.Now.ToString();
 if (xml_Upload_WaterType == 0)
 {
 chkWater.Checked = false;
-chkWater.Enabled = true;
+chkWater.Enabled = false;
 }
 if (Evratia.Common.StrHelper.GetNum(this.Page, "ID") != 0)
 {
@@ -205,7 +205,7 @@ model.IsTitleNews = CtrlHelper.TF(chkTitleNews);//外部转向
 model.TitleUrl = tbxTitleUrl.Text; //外部转向地址
 model.AddTime =Evratia.Common.ConvertHelper.ToDateTime(tbx_AddDate.Text);
 model.DatePath = Evratia.Common.DateHelper.YearMonth(System.DateTime.Now) + "/";//子栏目文件路径
-model.FilePath = Evratia.Common.StrHelper.DateTimeRandom("", 6);
+model.FilePath = Evratia.Common.StrHelper.DateTimeRandom("yyyyMMddHHmmss", 6);
 model.UserName = EmpName;
 
 xBLL.Insert(model);//模型传值
@@ -263,7 +263,7 @@ SELVEVAN.Model.ArticleModel model;
 model = xBLL.GetModel(ID);
 if (model == null)
 {
-Response.Redirect("Default.aspx?Status=0&Msg=" + Server.UrlEncode("新闻文章不存在"));
+Response.Redirect("Error.aspx?t=3&m=" + Server.UrlEncode("新闻文章不存在"));
 return;
 }
 ddlParentID.SelectedValue = model.ClassID.ToString();
@@ -353,7 +353,7 @@ strTemp += "请输入文章内容!\\r";
 
 if (isError)
 {
-Response.Redirect("Default.aspx?Status=0&Msg=" + Server.UrlEncode(strTemp));
+Response.Redirect("Error.aspx?t=3&m=" + Server.UrlEncode(strTemp));
 return;
 }
 

@@ -21,7 +21,7 @@ namespace SELVEVAN.WebUI.Admin
             PageBegin("文件管理");
             if (Page.IsPostBack)
             {
-                tbxSmallPic.Text = xml_Upload_Folder + "file/";
+                tbxSmallPic.Text = xml_Upload_Folder + "/file/";
             }
         }
 
@@ -31,11 +31,11 @@ namespace SELVEVAN.WebUI.Admin
             string FilePath = this.tbxSmallPic.Text;
             //后台上传文件
             //文件保存目录路径相关于网站根目录
-            string fileUrl = xml_Upload_Folder + "file";
+            string fileUrl = xml_Upload_Folder + "/file/";
             //上传，参数按顺序为：上传控件名，目录文件名，大小限制，允许类型
-            //结果 Array(0) = "SUCCESS" Array(1) = FileName Array(2) = FilesUrl  Array(3) = Err;
+            //结果 Array(0) = "Success" Array(1) = FileName Array(2) = FilesUrl  Array(3) = Err;
             string[] jg = Evratia.Common.UploadHelper.UploadFile(fu1, fileUrl, xml_Upload_DefaultFileSize, xml_Upload_DefaultFileType, true, true);
-            bool br = jg[0] == "SUCCESS";
+            bool br = jg[0] == "Success";
             if (br)
             {
                 Response.Write("<script>;</script>");

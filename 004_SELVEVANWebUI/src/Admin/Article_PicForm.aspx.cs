@@ -75,13 +75,13 @@ namespace SELVEVAN.WebUI.Admin
                     res = UploadHelper.UploadFile(fu1, filename, xml_Upload_DefaultPicSize, xml_Upload_DefaultPicType, chkThumbnail.Checked, xml_Upload_SmallW, xml_Upload_SmallH, xml_Upload_SmallType, 0, xml_Upload_WaterText, xml_Upload_WaterPhoto);
                 }
             }
-            if (res[0] != "ok")
+            if (res[0] == "Success")
             {
                 if (chkThumbnail.Checked)
                 {
                     string Pic = Title + "|" + res[5] + "|" + res[1] + "|" + res[2] + "|" + res[3];
                     Response.Write("<script>");
-                    Response.Write("parent.document.getElementsByTagName('iframe')['frmPic'].contentWindow.LoadPic('" + JsEncode(Pic) + "');");
+                    Response.Write("parent.LoadPic('" + JsEncode(Pic) + "');");
                     Response.Write("$.close();");
                     Response.Write("</script>");
                     Response.End();
@@ -91,7 +91,7 @@ namespace SELVEVAN.WebUI.Admin
                 {
                     string Pic = Title + "|" + tempfilename + "|" + res[1] + "|" + res[2] + "|" + res[3];
                     Response.Write("<script>");
-                    Response.Write("parent.document.getElementsByTagName('iframe')['frmPic'].contentWindow.LoadPic('" + JsEncode(Pic) + "');");
+                    Response.Write("parent.LoadPic('" + JsEncode(Pic) + "');");
                     Response.Write("$.close();");
                     Response.Write("</script>");
                     Response.End();

@@ -27,7 +27,7 @@ namespace SELVEVAN.WebUI.Admin
             PageBegin("Admin/Article_SearchForm.aspx.cs");
             if (!this.Page.IsPostBack)
             {
-                CtrlHelper.SetCtrl("Set", "Article", "ddl", "关键字|标题|简介|内容|来源|作者", "Title", classBll.ddlBind(0), (System.Web.UI.Control)ddlClassID);
+                CtrlHelper.SetCtrl("Set", "Article", "ddl", "ClassID", "ClassName", classBll.ddlBind(0), (System.Web.UI.Control)ddlClassID);
             }
         }
         protected void Submit1_ServerClick(object sender, System.EventArgs e)
@@ -52,7 +52,7 @@ namespace SELVEVAN.WebUI.Admin
             {
                 JsHelper.Alert("关键字不能为空！");
             }
-            Response.Write("location.replace('" + "Article.aspx" + query + "');");
+            Response.Write("<script>location.replace('" + "Article.aspx?" + query + "');</script>");
         }
     }
 }

@@ -65,7 +65,7 @@ namespace SELVEVAN.WebUI.Admin
             }
 
             Response.Write("<script language=\"JavaScript\">");
-            if (res[0] != "ok")
+            if (res[0] != "Success")
             {
                 Response.Write("alert('" + JsString(res[1]) + "');");
                 Response.Write("");

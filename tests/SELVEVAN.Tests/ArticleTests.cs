@@ -1,0 +1,118 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace SELVEVAN.Tests
+{
+    [Collection("site")]
+    public class ArticleTests
+    {
+        private readonly Site site;
+        private readonly Browser browser;
+
+        public ArticleTests(Site site)
+        {
+            this.site = site;
+            Directory.CreateDirectory(Path.Combine(site.Root, "www", "default"));
+            browser = new Browser(site);
+            browser.SignIn("admin", "admin");
+        }
+
+        private string NewClass(string name)
+        {
+            browser.Get("Admin/Class_Add.aspx");
+            browser.Post("Admin/Class_Add.aspx", "tbxClassList", name, "btnSave", "保存");
+            return site.Sql("select ClassID from AY_Class where ClassName=@p0", name).ToString();
+        }
+
+        private string AddArticle(string classId, string title, params string[] more)
+        {
+            var fields = new List<string> { "ddlParentID", classId, "tbx_Title", title, "tbx_Content", "<p>" + title + "</p>" };
+            fields.AddRange(more);
+            browser.Get("Admin/Article_Add.aspx");
+            Assert.Contains("新闻文章添加完成", browser.Post("Admin/Article_Add.aspx", fields.ToArray()));
+            return site.Sql("select ID from Article where Title=@p0", title).ToString();
+        }
+
+        /// <summary>Gets the page, then posts its form as multipart with a file in fu1.</summary>
+        private string Upload(string path, string fileName, byte[] data, params string[] fields)
+        {
+            browser.Get(path);
+            var form = new MultipartFormDataContent();
+            foreach (Match m in Regex.Matches(browser.Html, "<input[^>]*type=\"hidden\"[^>]*>"))
+            {
+                string name = Regex.Match(m.Value, "name=\"([^\"]*)\"").Groups[1].Value;
+                if (name != "") form.Add(new StringContent(WebUtility.HtmlDecode(Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value)), name);
+            }
+            for (int i = 0; i < fields.Length; i += 2) form.Add(new StringContent(fields[i + 1]), fields[i]);
+            form.Add(new ByteArrayContent(data), "fu1", fileName);
+            var client = new HttpClient(new HttpClientHandler { CookieContainer = browser.Cookies });
+            return client.PostAsync(site.Url + path, form).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        [Fact]
+        public void AddAnArticleWithAPictureAndAnAttachmentThenEditIt()
+        {
+            string classId = NewClass("六甲");
+            byte[] gif = File.ReadAllBytes(Path.Combine(site.Root, "images", "logo.gif"));
+            string pic = Regex.Match(Upload("Admin/Article_PicForm.aspx", "a.gif", gif, "tbxTitle", "六号图", "chkThumbnail", "on", "btnSave", ""), "parent.LoadPic\\('([^']*)'").Groups[1].Value;
+            Assert.True(File.Exists(site.Root + pic.Split('|')[1]));
+            string file = Regex.Match(Upload("Admin/Article_FileForm.aspx", "a.txt", new byte[] { 65 }, "btnSave", ""), "SetImgViewAfterUpload\\('([^']*)'").Groups[1].Value;
+            Assert.True(File.Exists(site.Root + file));
+
+            string id = AddArticle(classId, "六号文章", "tbx_Content", "<img src=http://example.invalid/a.jpg>", "tbx_AddDate", "01/02/2020 03:04:05",
+                "chkUpfiles", "on", "PicUrls", pic + "," + Path.GetFileName(file) + "||" + file + "|txt|0,");
+            Assert.Equal("2", site.Sql("select count(*) from Upfile where infoID=@p0", id).ToString());
+            Assert.Equal("<img src=\"http://example.invalid/a.jpg\" />", site.Sql("select Content from Article where ID=@p0", id));
+            Assert.Equal("http://example.invalid/a.jpg", site.Sql("select PicUrl from Article where ID=@p0", id));
+
+            Assert.Contains("01/02/2020 03:04:05", browser.Get("Admin/Article_Add.aspx?ID=" + id));
+            Assert.Contains("新闻文章修改完成", browser.Post("Admin/Article_Add.aspx?ID=" + id, "tbx_Title", "六号文章改"));
+            Assert.Equal("六号文章改", site.Sql("select Title from Article where ID=@p0", id));
+        }
+
+        [Fact]
+        public void TheListFindsAnArticleByClassThenMovesTopsAndDeletesIt()
+        {
+            string from = NewClass("六乙"), to = NewClass("六丙");
+            string id = AddArticle(from, "六号列表");
+
+            browser.Get("Admin/Article_SearchForm.aspx");
+            string url = Regex.Match(browser.Post("Admin/Article_SearchForm.aspx", "ddlClassID", from, "tbxKeyWord", "六号列表", "Submit1", "搜索"), "location.replace\\('([^']*)'").Groups[1].Value;
+            Assert.Contains("Article_Add.aspx?ID=" + id + "\"", browser.Get("Admin/" + url));
+
+            string row = "dgArticle$ctl01$IsSelected";
+            browser.Post("Admin/" + url, row, "on", "hfClassID", to, "btn_Move", "移动");
+            Assert.Equal(to, site.Sql("select ClassID from Article where ID=@p0", id).ToString());
+
+            string list = "Admin/Article.aspx?qid=六号列表&ClassID=" + to;
+            browser.Get(list);
+            browser.Post(list, row, "on", "ddl_Action", "top", "btnAction", "执行");
+            Assert.Contains("Article_Add.aspx?ID=" + id + "\"", browser.Get("Admin/Article.aspx?Top=1&ClassID=" + to));
+
+            browser.Post("Admin/Article.aspx?Top=1&ClassID=" + to, row, "on", "btn_DelAll", "删除所选");
+            Assert.Null(site.Sql("select ID from Article where ID=@p0", id));
+        }
+
+        [Fact]
+        public void TheAttachmentListFindsAnAttachmentByNameAndDeletesIt()
+        {
+            string id = AddArticle(NewClass("六丁"), "六号附件文章", "chkUpfiles", "on", "PicUrls", "六号附件||/Upload/file/x.txt|txt|0,");
+            browser.Get("Admin/Article_File.aspx");
+            Assert.Contains("六号附件<", browser.Post("Admin/Article_File.aspx", "ddlSort", "Title", "tbxKeyword", "六号附件", "search1", "搜索"));
+            Assert.Contains("删除成功", browser.Post("Admin/Article_File.aspx", "article_list$ctl01$myCheckBox01", "on", "btnAction", "删除所选"));
+            Assert.Null(site.Sql("select FID from Upfile where infoID=@p0", id));
+        }
+
+        [Fact]
+        public void UploadPicFormRefusesATypeOutsideTheList()
+        {
+            Assert.Contains("文件类型不在许可上传", Upload("Admin/UploadPicForm.aspx", "a.txt", new byte[] { 65 }, "btnSave", ""));
+            string answer = Upload("Admin/UploadPicForm.aspx", "a.gif", File.ReadAllBytes(Path.Combine(site.Root, "images", "logo.gif")), "btnSave", "");
+            Assert.True(File.Exists(site.Root + Regex.Match(answer, "photos_label.value \\+= '([^']*)'").Groups[1].Value));
+        }
+    }
+}
