@@ -28,7 +28,7 @@ namespace SELVEVAN.WebUI
 
 		protected void Page_Load(object sender, System.EventArgs e)
 		{
-			m_InfoID = StrHelper.GetNum(this, "");//从网址中获取信息ID
+			m_InfoID = StrHelper.GetNum(this, "InfoID");//从网址中获取信息ID
 			if (this.Page.IsPostBack == false)
 			{
 				if (m_InfoID == 0)
@@ -72,7 +72,7 @@ namespace SELVEVAN.WebUI
 			CtrlHelper.BindCtrl(StrHelper.ToNum(o[1].ToString()), (CommentModel[])o[0], rp_Article, Pager);
 		}
 
-		private void Pager_PageChanged(Object src, EventArgs e)
+		protected void Pager_PageChanged(Object src, EventArgs e)
 		{
 			Init_Data();
 		}
@@ -114,7 +114,7 @@ namespace SELVEVAN.WebUI
 			{
 				strErrMsg += "";
 			}
-			if (strPasscode != Request.Cookies[""].Value.ToString())
+			if (strPasscode != Request.Cookies["CheckCode"].Value.ToString())
 				strErrMsg += "code_err";
 			if (ValidateHelper.IsBlank(strName))
 			{
@@ -157,13 +157,13 @@ namespace SELVEVAN.WebUI
 			{
 				m.IsPass = 0;
 				cmtBll.Insert(m);
-				JsHelper.AlertUrl("cmt_success", "/Comment.aspx?InfoID=" + m_InfoID.ToString());
+				JsHelper.AlertUrl("cmt_success_check", "/Comment.aspx?InfoID=" + m_InfoID.ToString());
 			}
 			else
 			{
 				m.IsPass = 1;
 				cmtBll.Insert(m);
-				JsHelper.AlertUrl("cmt_success_check", "/Comment.aspx?InfoID=" + m_InfoID.ToString());
+				JsHelper.AlertUrl("cmt_success", "/Comment.aspx?InfoID=" + m_InfoID.ToString());
 			}
 		}
 	}

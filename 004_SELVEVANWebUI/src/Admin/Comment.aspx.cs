@@ -25,10 +25,9 @@ namespace SELVEVAN.WebUI.Admin
             PageBegin("CommentFist");
             if (!this.IsPostBack)
             {
-                Init_Data();
-
-                CtrlHelper.BindCtrl("CommentEvent", "act", ddlAction);
+                CtrlHelper.BindCtrl(",Approve,UnApprove,Delete,Clear", "请选择操作,审核通过,取消审核,删除,删除所有未审核", ddlAction);
                 CtrlHelper.Pager(xml_BBS_PageSize, 10, Pager);
+                Init_Data();
             }
 
         }
@@ -43,13 +42,13 @@ namespace SELVEVAN.WebUI.Admin
                 switch (sort)
                 {
                     case 1:
-                        strWhere = " Where Content like '%" + keyword.Replace("'", "''") + "%'";
+                        strWhere = "Content like '%" + keyword.Replace("'", "''") + "%'";
                         break;
                     case 2:
-                        strWhere = " Where id=" + StrHelper.ToNum(keyword);
+                        strWhere = "id=" + StrHelper.ToNum(keyword);
                         break;
                     case 3:
-                        strWhere = " Where InfoID=" + StrHelper.ToNum(keyword);
+                        strWhere = "InfoID=" + StrHelper.ToNum(keyword);
                         break;
                 }
             }
@@ -90,6 +89,7 @@ namespace SELVEVAN.WebUI.Admin
                 if (((CheckBox)article_list.Items[i].FindControl("idList")).Checked)
                 {
                     strid = strid + article_list.DataKeys[i].ToString() + ",";
+                    bll.Action(act, article_list.DataKeys[i].ToString());
                 }
             }
             if (strid == "")
@@ -98,7 +98,6 @@ namespace SELVEVAN.WebUI.Admin
                 return;
             }
             strid = strid.Substring(0, strid.Length - 1);
-            bll.Action(act, strid);
 
             JsHelper.AlertUrl("操作成功!", "Comment.aspx");
         }
