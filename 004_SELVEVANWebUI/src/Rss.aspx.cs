@@ -56,8 +56,8 @@ namespace SELVEVAN.WebUI
                     {
                         break;
                     }
-                    string url = dt.Rows[j]["Cate_English"].ToString() + xml_Folder_FileExt;
-                    string msg = dt.Rows[j]["Art_Descript"].ToString();
+                    string url = dt.Rows[j]["ClassDir"].ToString() + xml_Folder_FileExt;
+                    string msg = dt.Rows[j]["Intro"].ToString();
 
                     string pattern = "[;,/?@#)(_]";//去掉干扰特殊字符 
                     msg = new Regex(pattern).Replace(msg, "");
@@ -70,12 +70,12 @@ namespace SELVEVAN.WebUI
 
                     //连接字符串 
                     rss += "<item>"
-                        + "<title><![CDATA[" + dt.Rows[j]["Art_Title"].ToString() + "]]></title>"
+                        + "<title><![CDATA[" + dt.Rows[j]["Title"].ToString() + "]]></title>"
                         + "<link><![CDATA[" + url + "]]></link>"
-                        + "<author><![CDATA[" + dt.Rows[j]["Art_Author"].ToString() + "]]></author>"
+                        + "<author><![CDATA[" + dt.Rows[j]["Author"].ToString() + "]]></author>"
                         + "<description><![CDATA[" + msg + "]]></description>"
-                        + "<category><![CDATA[" + dt.Rows[j]["Cate_Name"].ToString() + "]]></category>"
-                        + "<pubDate>" + dt.Rows[j]["Art_DateTime"].ToString() + "</pubDate>"
+                        + "<category><![CDATA[" + dt.Rows[j]["ClassName"].ToString() + "]]></category>"
+                        + "<pubDate>" + dt.Rows[j]["AddTime"].ToString() + "</pubDate>"
                         + "</item>";
                 }
                 rss += "</channel></rss>";

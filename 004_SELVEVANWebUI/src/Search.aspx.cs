@@ -35,7 +35,7 @@ namespace SELVEVAN.WebUI
 			{
 				Init_Data();
 				//绑定类别树
-				CtrlHelper.SetCtrl("","ClassName","ClassID","ClassID","ClassName",this.bll.ddlBind(0),ddlClassID);
+				CtrlHelper.SetCtrl("","0","","ClassID","ClassName",this.bll.ddlBind(0),ddlClassID);
 			}
 		}
 
@@ -78,12 +78,12 @@ namespace SELVEVAN.WebUI
 				rp_Article.Visible=true;
 				Pager.Visible=true;
 
-				string strWhere="";
+				string strWhere="1=1";
 				int classID=StrHelper.ToNum(ddlClassID.SelectedValue);
 				string childClass=bll.ClassIDByParentID(classID);
 				if (childClass!="")
 				{
-					strWhere+=" and ClassID in "+childClass;
+					strWhere+=" and ClassID in ("+childClass.Trim(',')+")";
 				}
 							
 				strWhere+=" "+GetWhere(SortID,KeyWord);

@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Xml.Linq;
+using Xunit;
+
+namespace SELVEVAN.Tests
+{
+    [Collection("site")]
+    public class SearchTests
+    {
+        private const string P = "ctl00$cphMain$";
+        private readonly Site site;
+        private readonly Browser admin;
+        private readonly string tag = Guid.NewGuid().ToString("N");
+
+        public SearchTests(Site site)
+        {
+            this.site = site;
+            Directory.CreateDirectory(Path.Combine(site.Root, "www", "default"));
+            admin = new Browser(site);
+            admin.SignIn("admin", "admin");
+        }
+
+        private string NewClass(string name)
+        {
+            admin.Get("Admin/Class_Add.aspx");
+            admin.Post("Admin/Class_Add.aspx", "tbxClassList", name + tag, "btnSave", "保存");
+            return site.Sql("select ClassID from AY_Class where ClassName=@p0", name + tag).ToString();
+        }
+
+        private string AddArticle(string classId, string title, string content, params string[] more)
+        {
+            var fields = new List<string> { "ddlParentID", classId, "tbx_Title", title, "tbx_Content", content };
+            fields.AddRange(more);
+            admin.Get("Admin/Article_Add.aspx");
+            Assert.Contains("新闻文章添加完成", admin.Post("Admin/Article_Add.aspx", fields.ToArray()));
+            return site.Sql("select ID from Article where Title=@p0", title).ToString();
+        }
+
+        private static string Search(Browser b, string classId, string sort, string key)
+        {
+            b.Get("Search.aspx");
+            return b.Post("Search.aspx", P + "ddlClassID", classId, P + "ddlSort", sort, P + "tbxKeyWord", key, P + "Submit1", "搜索");
+        }
+
+        [Fact]
+        public void SearchFindsByTitleContentAndClassAndPromptsWithoutAKeyword()
+        {
+            string a = NewClass("i13甲"), b = NewClass("i13乙");
+            string one = "i13 标题 " + tag, two = "i13 文章 " + tag;
+            AddArticle(a, one, "<p>i13 甲文</p>");
+            AddArticle(b, two, "<p>i13 内容 " + tag + "</p>");
+            var user = new Browser(site);
+
+            string html = Search(user, "0", "1", "标题 " + tag);
+            Assert.Contains(one + " ", html);
+            Assert.DoesNotContain(two, html);
+            html = Search(user, "0", "2", "内容 " + tag);
+            Assert.Contains("[i13乙" + tag + "] " + two, html);
+            Assert.DoesNotContain(one, html);
+            html = Search(user, b, "1", tag);
+            Assert.Contains(two, html);
+            Assert.DoesNotContain(one, html);
+
+            Assert.Contains("搜索条件不能为空", Search(user, "0", "1", " "));
+            Assert.Contains("请输入查询关键字或有效的排序条件", user.Get("Search.aspx"));
+        }
+
+        [Fact]
+        public void RssListsTheNewestAsXmlAndSaysSoWhenOff()
+        {
+            string title = "i13 RSS " + tag;
+            AddArticle(NewClass("i13丙"), title, "<p>i13 简介</p>");
+            var feed = XDocument.Parse(new Browser(site).Get("Rss.aspx"));
+            var items = feed.Descendants("item").ToList();
+            Assert.InRange(items.Count, 1, 10);
+            var item = items.Single(i => (string)i.Element("title") == title);
+            Assert.Equal("i13丙" + tag, (string)item.Element("category"));
+            Assert.Equal("i13 简介", (string)item.Element("description"));
+
+            string file = Path.Combine(site.Root, "glb", "RssSetting.xml"), setting = File.ReadAllText(file);
+            try
+            {
+                Restart(file, setting.Replace("<TF>1</TF>", "<TF>0</TF>"));
+                Assert.Equal("RSS没有启用", new Browser(site).Get("Rss.aspx"));
+            }
+            finally
+            {
+                Restart(file, setting);
+            }
+        }
+
+        [Fact]
+        public void DownloadSendsTheFileAndCountsIt()
+        {
+            string path = "/Upload/i13/" + tag + ".txt";
+            Directory.CreateDirectory(site.Root + "/Upload/i13");
+            File.WriteAllText(site.Root + path, "i13 bytes");
+            string id = AddArticle(NewClass("i13丁"), "i13 附件 " + tag, "<p>x</p>", "chkUpfiles", "on", "PicUrls", "i13附件||" + path + "|txt|9,");
+            string fid = site.Sql("select FID from Upfile where infoID=@p0", id).ToString();
+
+            var user = new Browser(site);
+            Assert.Equal("i13 bytes", user.Get("DownFile.aspx?ID=" + fid));
+            Assert.Equal("1", user.Get("AjaxPost.aspx?t=adddown&id=" + fid));
+            File.Delete(site.Root + path);
+            Assert.Contains("该文件不存在", user.Get("DownFile.aspx?ID=" + fid));
+            Assert.Contains("资料编号不正确", user.Get("DownFile.aspx?ID=0"));
+        }
+
+        [Fact]
+        public void AddhitCountsTheArticlesViews()
+        {
+            string id = AddArticle(NewClass("i13戊"), "i13 点击 " + tag, "<p>x</p>");
+            var user = new Browser(site);
+            Assert.Equal("1", user.Get("AjaxPost.aspx?t=addhit&ChannelID=1&id=" + id));
+            Assert.Equal("2", user.Get("AjaxPost.aspx?t=addhit&ChannelID=1&id=" + id));
+            Assert.Equal("", user.Get("AjaxPost.aspx?t=addhit&ChannelID=2&id=" + id));
+            Assert.Equal("传递的参数不正确", user.Get("AjaxPost.aspx?t=x"));
+        }
+
+        [Fact]
+        public void ErrorPageShowsItsTitleAndPath()
+        {
+            Assert.Contains("-> 出错页面", new Browser(site).Get("Error.aspx"));
+        }
+
+        /// <summary>Writes the RSS settings and touches Web.config, which restarts the site so that it reads them again.</summary>
+        private void Restart(string file, string setting)
+        {
+            File.WriteAllText(file, setting);
+            File.SetLastWriteTimeUtc(Path.Combine(site.Root, "Web.config"), DateTime.UtcNow);
+            Thread.Sleep(2000);
+        }
+    }
+}
