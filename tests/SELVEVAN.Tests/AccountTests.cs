@@ -45,7 +45,7 @@ namespace SELVEVAN.Tests
             admin.SignIn("admin", "admin");
             string role = AddRole(admin, "i14编辑");
             string page = "Admin/Accounts/Role_Func.aspx?RoleID=" + role;
-            string func = Regex.Match(admin.Html, "<option value=\"(\\d+)\">LeftMenu</option>").Groups[1].Value;
+            string func = Regex.Match(admin.Html, "<option value=\"(\\d+)\">友情链接</option>").Groups[1].Value;
             admin.Post(page, "RoleFuncDrop", func, "AddFunc", "添加功能");
             admin.Post(page, Grp + "0", "访问", Grp + "1", "查看", Grp + "2", "添加", "FuncRightOK", "保存权限");
             Assert.Equal(2, site.Sql("select RightFlag from AY_FUNCROLE where RoleID=@p0", role));
@@ -56,15 +56,17 @@ namespace SELVEVAN.Tests
 
             var user = new Browser(site);
             Assert.Contains("frame_index.aspx", user.SignIn("i14writer", "pw1"));
-            Assert.Contains("showsubmenu", user.Get("Admin/Frame_Menu.aspx"));
+            Assert.Contains("rblLinkType", user.Get("Admin/Link_Add.aspx"));
+            user.Get("Admin/Link_Add.aspx?id=1");
+            Assert.EndsWith("Error.aspx?t=4&m=友情链接", System.Uri.UnescapeDataString(user.Location.AbsoluteUri));
             Assert.Matches("CheckGrp\\$2\" disabled=\"disabled\" checked=\"checked\".*CheckGrp\\$3\" disabled=\"disabled\" value", user.Get("Admin/Accounts/User_Func.aspx"));
             user.Get("Admin/Accounts/User.aspx");
             Assert.EndsWith("Error.aspx?t=4", user.Location.ToString());
 
             admin.Get(page);
             admin.Post(page, "dgd_RoleFunc$ctl01$DelBtn.x", "1", "dgd_RoleFunc$ctl01$DelBtn.y", "1");
-            user.Get("Admin/Frame_Menu.aspx");
-            Assert.EndsWith("Error.aspx?t=4&m=LeftMenu", user.Location.ToString());
+            user.Get("Admin/Link_Add.aspx");
+            Assert.EndsWith("Error.aspx?t=4&m=友情链接", System.Uri.UnescapeDataString(user.Location.AbsoluteUri));
         }
 
         [Fact]
