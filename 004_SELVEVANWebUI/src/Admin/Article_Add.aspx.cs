@@ -204,8 +204,8 @@ model.IsSlide = CtrlHelper.TF(chkIsSlide);
 model.IsTitleNews = CtrlHelper.TF(chkTitleNews);//外部转向 
 model.TitleUrl = tbxTitleUrl.Text; //外部转向地址
 model.AddTime =Evratia.Common.ConvertHelper.ToDateTime(tbx_AddDate.Text);
-model.DatePath = Evratia.Common.DateHelper.YearMonth(System.DateTime.Now) + "/";//子栏目文件路径
-model.FilePath = Evratia.Common.StrHelper.DateTimeRandom("yyyyMMddHHmmss", 6);
+model.DatePath = cBLL.Detail(ClassID).ClassDir + Evratia.Common.DateHelper.YearMonth(System.DateTime.Now) + "/";//子栏目文件路径
+model.FilePath = model.DatePath + Evratia.Common.StrHelper.DateTimeRandom("yyyyMMddHHmmss", 6);
 model.UserName = EmpName;
 
 xBLL.Insert(model);//模型传值

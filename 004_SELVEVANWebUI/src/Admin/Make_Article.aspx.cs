@@ -38,7 +38,7 @@ namespace SELVEVAN.WebUI.Admin
 
             txtBegin.Text = DateTime.Now.AddDays(-7).ToString();
             txtEnd.Text = DateTime.Now.ToString();
-            CtrlHelper.BindCtrl("ClassName", "ID", classBLL.ddlBind(0), ddl_ClassID);
+            CtrlHelper.BindCtrl("ClassID", "ClassName", classBLL.ddlBind(0), ddl_ClassID);
         }
         protected void btn_Show_Click(object sender, EventArgs e)
         {     
@@ -47,7 +47,7 @@ namespace SELVEVAN.WebUI.Admin
                 foreach (DataRow dr in DsClassType.Tables[0].Rows)
                 {
 
-                    FsoHelper.CreateFolder(dr[0].ToString());
+                    FsoHelper.CreateFolder(dr[1].ToString());
                 }
                 DateTime t_Begin = Convert.ToDateTime(txtBegin.Text.Trim());
                 DateTime t_End = Convert.ToDateTime(txtEnd.Text.Trim());
@@ -55,6 +55,7 @@ namespace SELVEVAN.WebUI.Admin
                 int i =1;
                     foreach (DataRow dr in DsClassType.Tables[0].Rows)
                     {
+                        if (Convert.ToInt32(dr[2]) < 0 || Convert.ToInt32(dr[3]) < 0) continue;
                         Response.Write("<font color='red'>" + i + "</font>." + dr[2].ToString() + "<br>");
                         Response.Flush(); 
                         bll_Html.MakeArticleFile(Convert.ToInt32(dr[0]));
@@ -69,11 +70,11 @@ namespace SELVEVAN.WebUI.Admin
         protected void btn_ShowAll_Click(object sender, EventArgs e)
         {
             JsHelper.PlasesWait(true, "");
-            SELVEVAN.Model.ArticleModel[] article = articleBLL.GetList("isHidden=0 order by ID desc,OrderID asc,AddTime desc");
+            SELVEVAN.Model.ArticleModel[] article = articleBLL.GetList("select * from Article where IsPass=1 order by ID desc,AddTime desc");
             DataSet DsClassType = articleBLL.mdate_init();
             foreach (DataRow dr in DsClassType.Tables[0].Rows)
             {
-                FsoHelper.CreateFolder(dr[0].ToString());
+                FsoHelper.CreateFolder(dr[1].ToString());
             }
             for (int i = 0; i < article.Length; i++)
             {
@@ -151,7 +152,7 @@ namespace SELVEVAN.WebUI.Admin
         protected void btnAnnounce_Click(object sender, EventArgs e)
         {
             JsHelper.PlasesWait(true, "");
-            AnnounceModel[] announce = announceBLL.GetList("isPass=1 order by ID desc,OrderID asc,AddTime desc");
+            AnnounceModel[] announce = announceBLL.GetList("select * from tb_Announce where isPass=1 order by ID desc,AddTime desc");
             for (int i = 0; i < announce.Length; i++)
             {
                 Response.Flush();

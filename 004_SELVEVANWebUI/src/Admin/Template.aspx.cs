@@ -73,7 +73,7 @@ namespace SELVEVAN.WebUI.Admin
                 for (int i = 0; i < files.Length; i++)
                 {
                     memberFileName = Path.GetFileName(files[i]);	
-                    fileText = Relative2Absolute(File.ReadAllText(files[i], Encoding.GetEncoding("gb2312")));
+                    fileText = Relative2Absolute(File.ReadAllText(files[i], Encoding.GetEncoding("utf-8")));
                     html.MakeFile(xml_Folder_www + SkinSpaceName + "/" + memberFileName, fileText);
                 }
                 files1 = Directory.GetFiles(wwwFilesPath, "*.htm", SearchOption.TopDirectoryOnly);
@@ -81,7 +81,7 @@ namespace SELVEVAN.WebUI.Admin
                 for (int i = 0; i < files1.Length; i++)
                 {
                     fileNames = Path.GetFileName(files1[i]);
-                    wwwFilesStream = File.ReadAllText(files1[i], Encoding.GetEncoding("gb2312"));
+                    wwwFilesStream = File.ReadAllText(files1[i], Encoding.GetEncoding("utf-8"));
                     if (fileNames.ToLower() != "head.htm" && fileNames.ToLower() != "foot.htm")
                     {
                         wwwFilesStream = html.MakeHeader(wwwFilesStream, xml_Folder_www + SkinSpaceName + "/" + "head.htm");
@@ -182,14 +182,14 @@ namespace SELVEVAN.WebUI.Admin
 
                 DataRow dr = dt.NewRow();
 
-                dr["TemplateName"] = nav.SelectSingleNode("/TemplateName").Value;
-                dr["Version"] = nav.SelectSingleNode("/Version").Value;
-                dr["Publisher"] = nav.SelectSingleNode("/Publisher").Value;
-                dr["Author"] = nav.SelectSingleNode("/Author").Value;
-                dr["WebAddress"] = nav.SelectSingleNode("/WebAddress").Value;
-                dr["Files"] = memberFilesPath[i].Split('\\')[memberFilesPath[i].Split('\\').Length - 1];
+                dr["TemplateName"] = nav.SelectSingleNode("//TemplateName").Value;
+                dr["Version"] = nav.SelectSingleNode("//Version").Value;
+                dr["Publisher"] = nav.SelectSingleNode("//Publisher").Value;
+                dr["Author"] = nav.SelectSingleNode("//Author").Value;
+                dr["WebAddress"] = nav.SelectSingleNode("//WebAddress").Value;
+                dr["Files"] = Path.GetFileName(memberFilesPath[i]);
 
-                dr["FilesName"] = xml_Folder_Template + memberFilesPath[i].Split('\\')[memberFilesPath[i].Split('\\').Length - 1] + "/" + "demo.gif";
+                dr["FilesName"] = xml_Folder_Template + Path.GetFileName(memberFilesPath[i]) + "/" + "demo.gif";
                 dt.Rows.Add(dr);
             }
             CtrlHelper.BindCtrl(dt.DefaultView, rp1);

@@ -24,7 +24,7 @@ namespace SELVEVAN.WebUI.Admin
         {
             PageBegin();
             FileName = StrHelper.GetStr(this, "Name");
-            CurrPath = StrHelper.GetStr(this, "");
+            CurrPath = StrHelper.GetStr(this, "path");
             if (!Page.IsPostBack)
             {
                 IsAdd();

@@ -28,7 +28,7 @@ namespace SELVEVAN.WebUI.Admin
            FileName = StrHelper.GetStr(this, "fname");
            if(!this.Page.IsPostBack)
            {
-                if (StrHelper.GetStr(this, "action") == "delete")
+                if (Request.QueryString["action"] == "delete")
                 {
                     //删除记录
                     del(CurrPath + FileName);

@@ -40,8 +40,8 @@ namespace SELVEVAN.WebUI.Admin
             if (CurrPath == "")
             {
                 //上传文件 isCover:true允许替换同名文件,false不允许替换 isExtract是否解压,ture解压 false不
-                strReturn = UploadHelper.UploadFile(fu1, strPath, xml_Upload_DefaultFileSize, ".rar|.zip", true, true); //允许上传.rar扩展名.上传的是模版包,必须允许解压缩
-                if (strReturn[0] != "10000")
+                strReturn = UploadHelper.UploadFile(fu1, strPath, xml_Upload_DefaultFileSize, "rar,zip", true, true); //允许上传.rar扩展名.上传的是模版包,必须允许解压缩
+                if (strReturn[0] != "Success")
                 {
                     Response.Write("<script type='text/javascript'>parent.document.getElementById('btnSave').disabled=false</script>");
                     Response.Write("<script type='text/javascript'>parent.document.getElementById('btnCancel').disabled=false</script>");
@@ -55,8 +55,8 @@ namespace SELVEVAN.WebUI.Admin
             }
             else
             { //可以不允许解压
-                strReturn = UploadHelper.UploadFile(fu1, CurrPath, xml_Upload_DefaultFileSize, ".rar|.zip|.htm|.js|.png|.jpg|.png|.gif|.css", false, false);
-                if (strReturn[0] != "10000")
+                strReturn = UploadHelper.UploadFile(fu1, CurrPath, xml_Upload_DefaultFileSize, "rar,zip,htm,js,png,jpg,png,gif,css", false, false);
+                if (strReturn[0] != "Success")
                 {
                       Response.Write("<script type='text/javascript'>parent.document.getElementById('btnSave').disabled=false</script>");
                       Response.Write("<script type='text/javascript'>parent.document.getElementById('btnCancel').disabled=false</script>");

@@ -317,13 +317,13 @@ namespace SELVEVAN.BLL
            }
            switch (SortType)
            {
-               case "Name":
+               case "name":
                    OrderName = "Title";
                    break;
-               case "UpdateTime":
+               case "updatetime":
                    OrderName = "AddTime";
                    break;
-               case "AddTime":
+               case "addtime":
                    OrderName = "AddTime";
                    break;
                default:
@@ -492,7 +492,7 @@ namespace SELVEVAN.BLL
        public void MakeFile(string FilePath, string str)
        {
            string CName = HttpContext.Current.Server.MapPath(FilePath);
-           StreamWriter HFile = new StreamWriter(CName, false, Encoding.GetEncoding("GB2312"));
+           StreamWriter HFile = new StreamWriter(CName, false, Encoding.GetEncoding("UTF-8"));
            //1.文件名  2.是否追加到文件末 3.文件编码
            HFile.Write(str);
            HFile.Flush();

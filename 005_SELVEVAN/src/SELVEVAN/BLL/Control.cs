@@ -248,7 +248,7 @@ namespace SELVEVAN.BLL
                     Models = aldal.GetList(tagSql);
                     if (pSize <= 1)
                     {
-                        if (Models.Length <= 1)
+                        if (Models.Length <= 0)
                         {
                             for (int i = 1; i <= MaxResults; i++)
                             {
@@ -646,7 +646,7 @@ namespace SELVEVAN.BLL
 				string tagNone = GetStr(tagStr, LabAttribute.TagType, "");
 				string sql = LabAnnounce.SelectA + MaxResults + LabAnnounce.OrderA;
 				AnnounceModel[] Models = andal.GetList(sql);
-				if (Models.Length <= 1)
+				if (Models.Length <= 0)
 				{
 					tagVal = tagNone;
 				}
@@ -821,7 +821,7 @@ namespace SELVEVAN.BLL
 				tagType = tagType.ToLower();
 				if (tagType == LabMenu.TypeList)
 				{
-					ds = dal.GetList(1);
+					ds = dal.GetList(0);
 					if (ds.Tables[0].Rows.Count > 0)
 					{
 						foreach (DataRow dr in ds.Tables[0].Rows)
@@ -837,7 +837,7 @@ namespace SELVEVAN.BLL
 				}
 				else if (tagType == LabMenu.TypeDrop)
 				{
-					ds = dal.GetList(2);
+					ds = dal.GetList(0);
 					sb = new StringBuilder();
 					sb.Append(LabMenu.ScriptStart);
 					if (ds.Tables[0].Rows.Count > 0)

@@ -128,11 +128,11 @@ namespace SELVEVAN.BLL
             //文章关键词
             string KeyValue = "";
             KeyValue += "<script type=\"text/javascript\" src=\"";
-            KeyValue += xml_Folder_Install + "/ShowKeywords.ashx?Type=Article&ID=" + ArticleM.ID + "&Js=1\"";
+            KeyValue += xml_Folder_Install + "AjaxPost.aspx?t=addhit&ChannelID=1&id=" + ArticleM.ID + "\"";
             KeyValue += "></script>";
             input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_keywords, KeyValue, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
-            string ArticleCommentCount = xml_Folder_Install + "/ArticleCommentCount.ashx?ID=" + ArticleM.ID;//获取评论数量
+            string ArticleCommentCount = xml_Folder_Install + "Comment.aspx?InfoID=" + ArticleM.ID;//获取评论数量
             input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_comment_count, ArticleCommentCount, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
             input = GetDateTime(input, ArticleM.AddTime);//文章时间
@@ -204,7 +204,7 @@ namespace SELVEVAN.BLL
             PictureTarget += "</script>";
             input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_picture_target, PictureTarget, System.Text.RegularExpressions.RegexOptions.IgnoreCase);//图文类-读取对应图片函数
 
-            input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_comment_count, xml_Folder_Install + "/ArticleCommentCount.ashx?ID=" + ArticleMM[j].ID, System.Text.RegularExpressions.RegexOptions.IgnoreCase);//评论数量
+            input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_comment_count, xml_Folder_Install + "Comment.aspx?InfoID=" + ArticleMM[j].ID, System.Text.RegularExpressions.RegexOptions.IgnoreCase);//评论数量
             #endregion
 
             input = GetDateTime(input, ArticleMM[j].AddTime);//文章日期
@@ -223,14 +223,14 @@ namespace SELVEVAN.BLL
             input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_upfile_pic_listview, UpfileMM[j].SmallPic, System.Text.RegularExpressions.RegexOptions.IgnoreCase);//小图
             input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_upfile_filename, UpfileMM[j].Filename, System.Text.RegularExpressions.RegexOptions.IgnoreCase);//文件名
 
-            string lbl_upfile_complete_address = xml_Folder_Install + "/ArticleUpfile.ashx?ID=" + UpfileMM[j].FID;
+            string lbl_upfile_complete_address = xml_Folder_Install + "DownFile.aspx?ID=" + UpfileMM[j].FID;
             input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_upfile_complete_address, lbl_upfile_complete_address, System.Text.RegularExpressions.RegexOptions.IgnoreCase);//图片的真实路径，动态路径
             input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_download_sever_address, UpfileMM[j].FileType, System.Text.RegularExpressions.RegexOptions.IgnoreCase);//文件类型
             input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_filesize, UpfileMM[j].FileSize.ToString(), System.Text.RegularExpressions.RegexOptions.IgnoreCase);//文件大小
 
             string lbl_position = "<a name=\"Position" + j + "\">";
             lbl_position += "</a>";
-            lbl_position += "<img src=\"" + xml_Folder_Install + "/Position.ashx?ID=" + UpfileMM[j].FID + "&Num=" + j + "\"";
+            lbl_position += "<img src=\"" + xml_Folder_Install + "DownFile.aspx?ID=" + UpfileMM[j].FID + "\"";
             lbl_position += " />";
             input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_position, lbl_position, System.Text.RegularExpressions.RegexOptions.IgnoreCase);//图片定位
 
@@ -291,7 +291,7 @@ namespace SELVEVAN.BLL
 
             string ApplyValue = "<span id=\"Announce" + j + "\">";
             ApplyValue += "</span>";
-            ApplyValue += "<script type=\"text/javascript\" src=\"" + this.xml_Folder_Install + "/ShowKeywords.ashx?Type=Announce&ID=" + AnnounceMM[j].ID + "&Num=" + j + "\">";
+            ApplyValue += "<script type=\"text/javascript\" src=\"" + this.xml_Folder_Install + "AjaxPost.aspx?t=addaccess&id=" + AnnounceMM[j].ID + "\">";
             ApplyValue += "</script>";
             input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_keywords, ApplyValue, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
@@ -331,7 +331,7 @@ namespace SELVEVAN.BLL
             string KeyValue = "";
             #endregion
             KeyValue += "<script type=\"text/javascript\" src=\"";
-            KeyValue += this.xml_Folder_Install + "/ShowKeywords.ashx?type=Announce&id=" + AnnounceM.ID + "\"";
+            KeyValue += this.xml_Folder_Install + "AjaxPost.aspx?t=addaccess&id=" + AnnounceM.ID + "\"";
             KeyValue += "></script>";
             input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_keywords, KeyValue, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
@@ -435,7 +435,7 @@ namespace SELVEVAN.BLL
             if (KeyWord != null)
             {
                 Id = KeyWord.Split('|');
-                if (Id.Length > 1)
+                if (Id.Length > 0)
                 {
                     for (int i = 0; i < Id.Length; i++)
                     {

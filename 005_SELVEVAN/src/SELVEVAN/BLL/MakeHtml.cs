@@ -27,10 +27,6 @@ namespace SELVEVAN.BLL
         public string InsertScript(string Template)
         {
             string temp = "";
-            temp = temp + "<div id=\"dv_dtag\"><iframe src=\"" + xml_Folder_Install;
-            temp = temp + "Tag.aspx?site=";
-            temp = temp + xml_Folder_Install;
-            temp = temp + "\" scrolling=\"No\" frameborder=\"0\" width=\"0\" height=\"0\"></iframe></div>";
             temp = temp + "<div id=\"dv_dvote\"><iframe src=\"" + xml_Folder_Install;
             temp = temp + "Vote.aspx?site=";
             temp = temp + xml_Folder_Install;
@@ -79,26 +75,17 @@ namespace SELVEVAN.BLL
             tpl = LinkList(tpl);
             tpl = ClassList(tpl);
             tpl = ClassInfo(tpl);
+            tpl = ArticleInfo(tpl);
             tpl = ArticleList(tpl);
             tpl = ArticleFile(tpl);
 
             string sTitle = xml_WebSite_WebTitle + "-首页";
-            string sUrl = xml_Folder_Install + xml_WebSite_WebTitle + "?ct=upgrade";
 
-            tpl = Regex.Replace(tpl, "<title>(.*?)<\\/title>", sTitle, RegexOptions.IgnoreCase);
-            tpl = Regex.Replace(tpl, "<meta name=\"keywords\" content=\"(.*?)\" \\/>", xml_WebSite_MetaKeyWords, RegexOptions.IgnoreCase);
-            tpl = Regex.Replace(tpl, "<meta name=\"description\" content=\"(.*?)\" \\/>", xml_WebSite_MetaDescription, RegexOptions.IgnoreCase);
-            tpl = Regex.Replace(tpl, "<meta http-equiv=\"Refresh\" content=\"(.*?)\" \\/>", sUrl, RegexOptions.IgnoreCase);
+            tpl = Regex.Replace(tpl, "<title>(.*?)<\\/title>", "<title>" + sTitle + "</title>", RegexOptions.IgnoreCase);
+            tpl = Regex.Replace(tpl, "<meta name=\"keywords\" content=\"(.*?)\" \\/>", "<meta name=\"keywords\" content=\"" + xml_WebSite_MetaKeyWords + "\" />", RegexOptions.IgnoreCase);
+            tpl = Regex.Replace(tpl, "<meta name=\"description\" content=\"(.*?)\" \\/>", "<meta name=\"description\" content=\"" + xml_WebSite_MetaDescription + "\" />", RegexOptions.IgnoreCase);
 
-            string content = tpl;
-            string Footer_Mark = "<div id='head' style='height:5px;filter:revealTrans(Transition=13,Duration=1);background:#D1DDAA;'></div>";
-            Footer_Mark += "<div id='foot' style='height:5px;filter:revealTrans(Transition=13,Duration=1);background:#D1DDAA;'></div>";
-            Footer_Mark += "<script>" + DateTime.Now;
-            Footer_Mark += "; function refreshPage() { var root = \"http://" + HttpContext.Current.Request.Url.Host;
-            Footer_Mark += "/\"; var base =\"\"; var url = document.location.href.toUpperCase();  if (url.substr(0,base.length)==base.toUpperCase()) {     document.location.href=root+xml_Folder_IndexName;   } return true;  } document.write(\"<iframe onreadystatechange=\\\"refreshPage()\\\" style=\\\"display:none\\\" src=\\\"Refresh.aspx?=v4.0\\\"></iframe>\")</script>";
-            content = content + Footer_Mark;
-
-            MakeFile(xml_Folder_IndexName, content);
+            MakeFile(xml_Folder_IndexName, tpl);
         }
         /// <summary>
         /// 创建 HTML 分类页
@@ -143,7 +130,7 @@ namespace SELVEVAN.BLL
             }
 
             //提取模板内容
-            string sPattern = "<\\$Article LoopStart=([^>]*)>(.*?)<\\$Article LoopStop>";
+            string sPattern = "<\\$Article LoopStart=(?<innerString>[^>]*)>(?<originalString>.*?)<\\$Article LoopStop>";
             //提取模板标签
             Regex r = new Regex(sPattern, RegexOptions.IgnoreCase | RegexOptions.Compiled);
             Match m = r.Match(content);
@@ -156,9 +143,7 @@ namespace SELVEVAN.BLL
                 innerString = m.Groups["innerString"].ToString();
                 TmpStr = m.Groups["originalString"].ToString();
 
-                string IsModelStr = TagVal(innerString, "IsModelStr");
-
-                if (IsModelStr != "1")
+                if (GetInt(innerString, "IsModelStr") != 1)
                 {
                     return;
                 }
@@ -173,7 +158,7 @@ namespace SELVEVAN.BLL
                 //获取分页比例数
                 int PageCount = GetInt(innerString, "PageCount", 1);
                 //获取分页样式
-                string sCssClass = GetWidth("SpliteCSS", PageCount);
+                string sCssClass = GetWidth(LabAttribute.Width, PageCount);
                 //每页记录数
                 int PageRowNum = PerPages * PageCount;
                 //排序字段
@@ -192,6 +177,9 @@ namespace SELVEVAN.BLL
                 ht.Add("PageMaxRows", GetInt(innerString, "PageMaxRows", 0));
                 ht.Add("PageNumerals", GetInt(innerString, "PageNumerals", 0));
                 ht.Add("PageNumbers", GetInt(innerString, "PageNumbers", 0));
+                ht.Add(Col.IsDelete, GetInt(innerString, LabAttribute.IsDelete, 0));
+                ht.Add(Col.IsPass, GetInt(innerString, LabAttribute.IsPass, 0));
+                ht.Add(Col.IsLock, GetInt(innerString, LabAttribute.IsLock, 0));
 
                 #endregion
 
@@ -203,16 +191,12 @@ namespace SELVEVAN.BLL
                 content = Regex.Replace(content, "<%PageRowNum%>", PageRowNum.ToString(), RegexOptions.IgnoreCase);
                 content = Regex.Replace(content, "<%RecordCount%>", RecordCount.ToString(), RegexOptions.IgnoreCase);
 
-                string PageUrl = "ClassList.aspx";
-                if (ClassTopid != "")
-                {
-                    PageUrl = PageUrl + "?ClassID=" + ClassTopid;
-                }
+                string sWhere = LabArticle.Where + ClassTopid + LabArticle.Filter;
 
                 for (int i = 1; i <= TotalPage; i++)
                 {
                     string FilePath = GetFileName(filePath + xml_Folder_IndexFile, i);
-                    string PageStr = PageHelper.Paging(PageRowNum, i, RecordCount, "首页", "上页", "下页", OrderStr, bAscending, PageUrl);
+                    string PageStr = PageHelper.Paging(PageRowNum, i, RecordCount, "Article", "*", "ID", OrderStr, bAscending, sWhere);
                     string PageContent = ArticleList(content, PageStr, ht);
                     PageContent = Regex.Replace(PageContent, "<%CurrentPage%>", i.ToString(), RegexOptions.IgnoreCase);
                     PageContent = PageBar(PageContent, i, TotalPage, filePath + xml_Folder_IndexFile);
@@ -320,7 +304,7 @@ namespace SELVEVAN.BLL
         public string LastNext(string input, int ID, int ClassID)
         {
             //获取后一篇
-            SELVEVAN.Model.ArticleModel trd = ArticleBLL.GetModel("ID>" + ID + " And ClassID=" + ClassID + " order by AddTime desc");
+            SELVEVAN.Model.ArticleModel trd = ArticleBLL.GetModel("select top 1 * from Article where ID>" + ID + " And ClassID=" + ClassID + " order by AddTime desc");
             string filename;
             if (trd == null)
             {
@@ -335,7 +319,7 @@ namespace SELVEVAN.BLL
             }
 
             //获取前一篇
-            trd = ArticleBLL.GetModel("ID<" + ID + " And ClassID=" + ClassID.ToString() + " order by AddTime desc");
+            trd = ArticleBLL.GetModel("select top 1 * from Article where ID<" + ID + " And ClassID=" + ClassID.ToString() + " order by AddTime desc");
             if (trd == null)
             {
                 input = Regex.Replace(input, "\\[@PNextTitle\\]", "没有了", RegexOptions.IgnoreCase);
