@@ -138,7 +138,7 @@ namespace Evratia.Common
 
             if ((int1 / int2) > 1 && (int1 % int2) / int2 >= 0.5)
             {
-                integer1 = Convert.ToInt32(int1 / int2);
+                integer1 = Convert.ToInt32(Math.Ceiling(int1 / int2));
                 return integer1;
             }
 
