@@ -21,21 +21,6 @@ namespace SELVEVAN.Tests
             browser.SignIn("admin", "admin");
         }
 
-        private string NewClass(string name)
-        {
-            browser.Get("Admin/Class_Add.aspx");
-            browser.Post("Admin/Class_Add.aspx", "tbxClassList", name, "btnSave", "保存");
-            return site.Sql("select ClassID from AY_Class where ClassName=@p0", name).ToString();
-        }
-
-        private string AddArticle(string classId, string title, params string[] more)
-        {
-            var fields = new List<string> { "ddlParentID", classId, "tbx_Title", title, "tbx_Content", "<p>" + title + "</p>" };
-            fields.AddRange(more);
-            browser.Get("Admin/Article_Add.aspx");
-            Assert.Contains("新闻文章添加完成", browser.Post("Admin/Article_Add.aspx", fields.ToArray()));
-            return site.Sql("select ID from Article where Title=@p0", title).ToString();
-        }
 
         /// <summary>Gets the page, then posts its form as multipart with a file in fu1.</summary>
         private string Upload(string path, string fileName, byte[] data, params string[] fields)
@@ -56,14 +41,14 @@ namespace SELVEVAN.Tests
         [Fact]
         public void AddAnArticleWithAPictureAndAnAttachmentThenEditIt()
         {
-            string classId = NewClass("六甲");
+            string classId = browser.AddClass("六甲");
             byte[] gif = File.ReadAllBytes(Path.Combine(site.Root, "images", "logo.gif"));
             string pic = Regex.Match(Upload("Admin/Article_PicForm.aspx", "a.gif", gif, "tbxTitle", "六号图", "chkThumbnail", "on", "btnSave", ""), "parent.LoadPic\\('([^']*)'").Groups[1].Value;
             Assert.True(File.Exists(site.Root + pic.Split('|')[1]));
             string file = Regex.Match(Upload("Admin/Article_FileForm.aspx", "a.txt", new byte[] { 65 }, "btnSave", ""), "SetImgViewAfterUpload\\('([^']*)'").Groups[1].Value;
             Assert.True(File.Exists(site.Root + file));
 
-            string id = AddArticle(classId, "六号文章", "tbx_Content", "<img src=http://example.invalid/a.jpg>", "tbx_AddDate", "01/02/2020 03:04:05",
+            string id = browser.AddArticle(classId, "六号文章", "<img src=http://example.invalid/a.jpg>", "tbx_AddDate", "01/02/2020 03:04:05",
                 "chkUpfiles", "on", "PicUrls", pic + "," + Path.GetFileName(file) + "||" + file + "|txt|0,");
             Assert.Equal("2", site.Sql("select count(*) from Upfile where infoID=@p0", id).ToString());
             Assert.Equal("<img src=\"http://example.invalid/a.jpg\" />", site.Sql("select Content from Article where ID=@p0", id));
@@ -77,8 +62,8 @@ namespace SELVEVAN.Tests
         [Fact]
         public void TheListFindsAnArticleByClassThenMovesTopsAndDeletesIt()
         {
-            string from = NewClass("六乙"), to = NewClass("六丙");
-            string id = AddArticle(from, "六号列表");
+            string from = browser.AddClass("六乙"), to = browser.AddClass("六丙");
+            string id = browser.AddArticle(from, "六号列表", "<p>六号列表</p>");
 
             browser.Get("Admin/Article_SearchForm.aspx");
             string url = Regex.Match(browser.Post("Admin/Article_SearchForm.aspx", "ddlClassID", from, "tbxKeyWord", "六号列表", "Submit1", "搜索"), "location.replace\\('([^']*)'").Groups[1].Value;
@@ -100,7 +85,7 @@ namespace SELVEVAN.Tests
         [Fact]
         public void TheAttachmentListFindsAnAttachmentByNameAndDeletesIt()
         {
-            string id = AddArticle(NewClass("六丁"), "六号附件文章", "chkUpfiles", "on", "PicUrls", "六号附件||/Upload/file/x.txt|txt|0,");
+            string id = browser.AddArticle(browser.AddClass("六丁"), "六号附件文章", "<p>六号附件文章</p>", "chkUpfiles", "on", "PicUrls", "六号附件||/Upload/file/x.txt|txt|0,");
             browser.Get("Admin/Article_File.aspx");
             Assert.Contains("六号附件<", browser.Post("Admin/Article_File.aspx", "ddlSort", "Title", "tbxKeyword", "六号附件", "search1", "搜索"));
             Assert.Contains("删除成功", browser.Post("Admin/Article_File.aspx", "article_list$ctl01$myCheckBox01", "on", "btnAction", "删除所选"));

@@ -60,13 +60,13 @@ namespace SELVEVAN.Tests
             string setting = File.ReadAllText(file);
             try
             {
-                Restart(file, setting.Replace("<CheckTF>0</CheckTF>", "<CheckTF>1</CheckTF>"));
+                site.Restart(file, setting.Replace("<CheckTF>0</CheckTF>", "<CheckTF>1</CheckTF>"));
                 Assert.Contains("等待管理员审核", Write(b, "i9 held", "i9 held one"));
                 Write(b, "i9 held", "i9 held two");
             }
             finally
             {
-                Restart(file, setting);
+                site.Restart(file, setting);
             }
             string list = b.Get("BBS.aspx");
             Assert.Contains("贴子正在审核中", list);
@@ -104,12 +104,5 @@ namespace SELVEVAN.Tests
             Assert.DoesNotContain("i9 replied text", list);
         }
 
-        /// <summary>Writes the BBS settings and touches Web.config, which restarts the site so that it reads them again.</summary>
-        private void Restart(string file, string setting)
-        {
-            File.WriteAllText(file, setting);
-            File.SetLastWriteTimeUtc(Path.Combine(site.Root, "Web.config"), DateTime.UtcNow);
-            Thread.Sleep(2000);
-        }
     }
 }

@@ -80,13 +80,13 @@ namespace SELVEVAN.Tests
             string setting = File.ReadAllText(file);
             try
             {
-                Restart(file, setting.Replace("<CheckTF>0</CheckTF>", "<CheckTF>1</CheckTF>"));
+                site.Restart(file, setting.Replace("<CheckTF>0</CheckTF>", "<CheckTF>1</CheckTF>"));
                 Assert.Contains("alert('cmt_success_check');", Write(b, id, "i10a", "i10 held one"));
                 Write(b, id, "i10b", "i10 held two");
             }
             finally
             {
-                Restart(file, setting);
+                site.Restart(file, setting);
             }
             Assert.DoesNotContain("i10 held", b.Get(page));
 
@@ -119,12 +119,5 @@ namespace SELVEVAN.Tests
             Assert.Null(site.Sql("select ID from ay_Comment where InfoID=@p0", id));
         }
 
-        /// <summary>Writes the BBS settings and touches Web.config, which restarts the site so that it reads them again.</summary>
-        private void Restart(string file, string setting)
-        {
-            File.WriteAllText(file, setting);
-            File.SetLastWriteTimeUtc(Path.Combine(site.Root, "Web.config"), DateTime.UtcNow);
-            Thread.Sleep(2000);
-        }
     }
 }

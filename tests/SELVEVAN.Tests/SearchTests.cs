@@ -24,21 +24,6 @@ namespace SELVEVAN.Tests
             admin.SignIn("admin", "admin");
         }
 
-        private string NewClass(string name)
-        {
-            admin.Get("Admin/Class_Add.aspx");
-            admin.Post("Admin/Class_Add.aspx", "tbxClassList", name + tag, "btnSave", "保存");
-            return site.Sql("select ClassID from AY_Class where ClassName=@p0", name + tag).ToString();
-        }
-
-        private string AddArticle(string classId, string title, string content, params string[] more)
-        {
-            var fields = new List<string> { "ddlParentID", classId, "tbx_Title", title, "tbx_Content", content };
-            fields.AddRange(more);
-            admin.Get("Admin/Article_Add.aspx");
-            Assert.Contains("新闻文章添加完成", admin.Post("Admin/Article_Add.aspx", fields.ToArray()));
-            return site.Sql("select ID from Article where Title=@p0", title).ToString();
-        }
 
         private static string Search(Browser b, string classId, string sort, string key)
         {
@@ -49,10 +34,10 @@ namespace SELVEVAN.Tests
         [Fact]
         public void SearchFindsByTitleContentAndClassAndPromptsWithoutAKeyword()
         {
-            string a = NewClass("i13甲"), b = NewClass("i13乙");
+            string a = admin.AddClass("i13甲" + tag), b = admin.AddClass("i13乙" + tag);
             string one = "i13 标题 " + tag, two = "i13 文章 " + tag;
-            AddArticle(a, one, "<p>i13 甲文</p>");
-            AddArticle(b, two, "<p>i13 内容 " + tag + "</p>");
+            admin.AddArticle(a, one, "<p>i13 甲文</p>");
+            admin.AddArticle(b, two, "<p>i13 内容 " + tag + "</p>");
             var user = new Browser(site);
 
             string html = Search(user, "0", "1", "标题 " + tag);
@@ -73,7 +58,7 @@ namespace SELVEVAN.Tests
         public void RssListsTheNewestAsXmlAndSaysSoWhenOff()
         {
             string title = "i13 RSS " + tag;
-            AddArticle(NewClass("i13丙"), title, "<p>i13 简介</p>");
+            admin.AddArticle(admin.AddClass("i13丙" + tag), title, "<p>i13 简介</p>");
             var feed = XDocument.Parse(new Browser(site).Get("Rss.aspx"));
             var items = feed.Descendants("item").ToList();
             Assert.InRange(items.Count, 1, 10);
@@ -84,12 +69,12 @@ namespace SELVEVAN.Tests
             string file = Path.Combine(site.Root, "glb", "RssSetting.xml"), setting = File.ReadAllText(file);
             try
             {
-                Restart(file, setting.Replace("<TF>1</TF>", "<TF>0</TF>"));
+                site.Restart(file, setting.Replace("<TF>1</TF>", "<TF>0</TF>"));
                 Assert.Equal("RSS没有启用", new Browser(site).Get("Rss.aspx"));
             }
             finally
             {
-                Restart(file, setting);
+                site.Restart(file, setting);
             }
         }
 
@@ -99,7 +84,7 @@ namespace SELVEVAN.Tests
             string path = "/Upload/i13/" + tag + ".txt";
             Directory.CreateDirectory(site.Root + "/Upload/i13");
             File.WriteAllText(site.Root + path, "i13 bytes");
-            string id = AddArticle(NewClass("i13丁"), "i13 附件 " + tag, "<p>x</p>", "chkUpfiles", "on", "PicUrls", "i13附件||" + path + "|txt|9,");
+            string id = admin.AddArticle(admin.AddClass("i13丁" + tag), "i13 附件 " + tag, "<p>x</p>", "chkUpfiles", "on", "PicUrls", "i13附件||" + path + "|txt|9,");
             string fid = site.Sql("select FID from Upfile where infoID=@p0", id).ToString();
 
             var user = new Browser(site);
@@ -113,7 +98,7 @@ namespace SELVEVAN.Tests
         [Fact]
         public void AddhitCountsTheArticlesViews()
         {
-            string id = AddArticle(NewClass("i13戊"), "i13 点击 " + tag, "<p>x</p>");
+            string id = admin.AddArticle(admin.AddClass("i13戊" + tag), "i13 点击 " + tag, "<p>x</p>");
             var user = new Browser(site);
             Assert.Equal("1", user.Get("AjaxPost.aspx?t=addhit&ChannelID=1&id=" + id));
             Assert.Equal("2", user.Get("AjaxPost.aspx?t=addhit&ChannelID=1&id=" + id));
@@ -127,12 +112,5 @@ namespace SELVEVAN.Tests
             Assert.Contains("-> 出错页面", new Browser(site).Get("Error.aspx"));
         }
 
-        /// <summary>Writes the RSS settings and touches Web.config, which restarts the site so that it reads them again.</summary>
-        private void Restart(string file, string setting)
-        {
-            File.WriteAllText(file, setting);
-            File.SetLastWriteTimeUtc(Path.Combine(site.Root, "Web.config"), DateTime.UtcNow);
-            Thread.Sleep(2000);
-        }
     }
 }

@@ -62,6 +62,14 @@ namespace SELVEVAN.Tests
             }
         }
 
+        /// <summary>Writes a settings file and touches Web.config, which restarts the site so that it reads them again.</summary>
+        public void Restart(string file, string setting)
+        {
+            File.WriteAllText(file, setting);
+            File.SetLastWriteTimeUtc(Path.Combine(Root, "Web.config"), DateTime.UtcNow);
+            Thread.Sleep(2000);
+        }
+
         public void Dispose()
         {
             Run("kill", server.Id.ToString());
@@ -147,6 +155,24 @@ namespace SELVEVAN.Tests
             Get("Gif.aspx");
             Get("Admin/Admin_Login.aspx");
             return Post("Admin/Admin_Login.aspx", "tbxUserName", user, "tbxPassword", password, "tbxPasscode", Cookie("CheckCode"), "btnLogin.x", "1", "btnLogin.y", "1");
+        }
+
+        /// <summary>Adds a top-level class on Admin/Class_Add.aspx; returns its ClassID.</summary>
+        public string AddClass(string name)
+        {
+            Get("Admin/Class_Add.aspx");
+            Post("Admin/Class_Add.aspx", "tbxClassList", name, "btnSave", "保存");
+            return site.Sql("select ClassID from AY_Class where ClassName=@p0", name).ToString();
+        }
+
+        /// <summary>Adds an article on Admin/Article_Add.aspx, with more fields as name, value pairs; returns its ID.</summary>
+        public string AddArticle(string classId, string title, string content, params string[] more)
+        {
+            var fields = new List<string> { "ddlParentID", classId, "tbx_Title", title, "tbx_Content", content };
+            fields.AddRange(more);
+            Get("Admin/Article_Add.aspx");
+            Assert.Contains("新闻文章添加完成", Post("Admin/Article_Add.aspx", fields.ToArray()));
+            return site.Sql("select ID from Article where Title=@p0", title).ToString();
         }
 
         /// <summary>Posts the form of the last page read, with the given fields set or added.</summary>
