@@ -359,10 +359,11 @@ namespace Evratia.Common
         /// <param name="listctrl">要显示的控件</param>
         public static void BindCtrl(string val, string txt, System.Web.UI.Control listctrl)
         {
-            // Values and texts are paired by position, so txt needs at least as many entries as
-            // val, or txts[i] throws. An empty val still yields one item with an empty value.
+            // Values and texts are paired by position; a value without a text shows its value.
+            // An empty val still yields one item with an empty value.
             string[] vals = val.Split(new char[] { ',' });
             string[] txts = txt.Split(new char[] { ',' });
+            if (txts.Length < vals.Length) Array.Resize(ref txts, vals.Length);
             if (listctrl is ListBox)
             {
                 // Items are appended, not replaced, so calling this twice lists every entry twice.

@@ -31,7 +31,14 @@ namespace SELVEVAN.Tests
                 Assert.Contains("<WebTitle>i15标题</WebTitle>", File.ReadAllText(Path.Combine(site.Root, "glb", "SiteSetting.xml")));
                 Assert.Contains("<PageSize>7</PageSize>", File.ReadAllText(Path.Combine(site.Root, "glb", "BBSSetting.xml")));
                 Assert.Contains("i15标题  管理后台", b.Get("Admin/frame_index.aspx"));
-                Assert.Contains("value=\"7\"", b.Get("Admin/Config.aspx"));
+                Assert.Contains("<IndexFile>index</IndexFile>", File.ReadAllText(Path.Combine(site.Root, "glb", "FolderSetting.xml")));
+                Assert.Contains("<FileExt>.html</FileExt>", File.ReadAllText(Path.Combine(site.Root, "glb", "FolderSetting.xml")));
+                Assert.Contains("<Theme>Default</Theme>", File.ReadAllText(Path.Combine(site.Root, "glb", "AdminSetting.xml")));
+                string page = b.Get("Admin/Config.aspx");
+                Assert.Contains("value=\"7\"", page);
+                Assert.Contains("value=\"index\" checked=\"checked\"", page);
+                Assert.Contains("<option selected=\"selected\" value=\".html\">", page);
+                Assert.Contains("<option selected=\"selected\" value=\"Default\">", page);
             }
             finally
             {

@@ -26,7 +26,13 @@
 <asp:BoundColumn DataField="IsPass" HeaderText="审核" />
 </Columns>
 </asp:DataGrid>
-<asp:DropDownList ID="ddlAction" runat="server" /> <asp:Button ID="btnAction" runat="server" Text="执行" />
+<asp:DropDownList ID="ddlAction" runat="server">
+<asp:ListItem Value="">请选择操作</asp:ListItem>
+<asp:ListItem Value="Approve">审核通过</asp:ListItem>
+<asp:ListItem Value="UnApprove">取消审核</asp:ListItem>
+<asp:ListItem Value="Delete">删除</asp:ListItem>
+<asp:ListItem Value="Clear">删除所有未审核</asp:ListItem>
+</asp:DropDownList> <asp:Button ID="btnAction" runat="server" Text="执行" />
 <webdiyer:AspNetPager ID="Pager" runat="server" />
 </form>
 </body>

@@ -25,7 +25,7 @@ namespace SELVEVAN.WebUI.Admin
             PageBegin("CommentFist");
             if (!this.IsPostBack)
             {
-                CtrlHelper.BindCtrl(",Approve,UnApprove,Delete,Clear", "请选择操作,审核通过,取消审核,删除,删除所有未审核", ddlAction);
+                CtrlHelper.BindCtrl("CommentEvent", "act", ddlAction);
                 CtrlHelper.Pager(xml_BBS_PageSize, 10, Pager);
                 Init_Data();
             }

@@ -26,7 +26,7 @@
 <tr><th colspan="2">后台</th></tr>
 <tr><td>Cookies名称</td><td><asp:TextBox ID="Admin_CookiesVar" runat="server" /></td></tr>
 <tr><td>Cookies时间(分钟)</td><td><asp:TextBox ID="Admin_CookiesTime" runat="server" /></td></tr>
-<tr><td>后台主题</td><td><asp:DropDownList ID="Admin_Theme" runat="server" /></td></tr>
+<tr><td>后台主题</td><td><asp:DropDownList ID="Admin_Theme" runat="server"><asp:ListItem Value="Default">Default</asp:ListItem></asp:DropDownList></td></tr>
 <tr><th colspan="2">留言本</th></tr>
 <tr><td>每页条数</td><td><input type="text" id="BBS_PageSize" runat="server" /></td></tr>
 <tr><td>需要审核</td><td><asp:CheckBox ID="BBS_CheckTF" runat="server" /></td></tr>
@@ -39,8 +39,8 @@
 <tr><td>html目录</td><td><input type="text" id="Folder_html" runat="server" /></td></tr>
 <tr><td>公告目录</td><td><input type="text" id="Folder_Announce" runat="server" /></td></tr>
 <tr><td>控件目录</td><td><input type="text" id="Folder_WebControls" runat="server" /></td></tr>
-<tr><td>首页文件名</td><td><asp:RadioButtonList ID="Folder_IndexFile" runat="server" RepeatDirection="Horizontal" /></td></tr>
-<tr><td>文件扩展名</td><td><asp:DropDownList ID="Folder_FileExt" runat="server" /></td></tr>
+<tr><td>首页文件名</td><td><asp:RadioButtonList ID="Folder_IndexFile" runat="server" RepeatDirection="Horizontal"><asp:ListItem Value="index">index</asp:ListItem></asp:RadioButtonList></td></tr>
+<tr><td>文件扩展名</td><td><asp:DropDownList ID="Folder_FileExt" runat="server"><asp:ListItem Value=".html">.html</asp:ListItem></asp:DropDownList></td></tr>
 <tr><th colspan="2">RSS</th></tr>
 <tr><td>开启RSS</td><td><asp:CheckBox ID="Rss_TF" runat="server" /></td></tr>
 <tr><td>编码</td><td><asp:RadioButtonList ID="Rss_Code" runat="server" RepeatDirection="Horizontal"><asp:ListItem Value="utf-8">utf-8</asp:ListItem><asp:ListItem Value="gb2312">gb2312</asp:ListItem></asp:RadioButtonList></td></tr>

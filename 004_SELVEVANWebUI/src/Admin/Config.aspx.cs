@@ -19,13 +19,13 @@ namespace SELVEVAN.WebUI.Admin
             if (!IsPostBack)
             {
                 string funcname, funcvalue;
-                funcname = "index,default";
-                funcvalue = "index,default";
+                funcname = "站点配置";
+                funcvalue = "C309572237C5,C5D1C6,";
                 CtrlHelper.BindCtrl(funcvalue, funcname, Folder_IndexFile);
-                funcname = ".html,.htm,.shtml";
-                funcvalue = ".html,.htm,.shtml";
+                funcname = "站点配置";
+                funcvalue = "C2020812405C5,C1BU,MY,";
                 CtrlHelper.BindCtrl(funcvalue, funcname, Folder_FileExt);
-                funcname = "Default"; funcvalue = "Default";
+                funcname = "网站配置"; funcvalue = "C1816410098C5,C5BU,";
                 CtrlHelper.BindCtrl(funcvalue, funcname, Admin_Theme);
                 try
                 {

@@ -10,7 +10,7 @@
 <input type="hidden" id="edit_id" runat="server" />
 <table border="1" cellpadding="3" cellspacing="0">
 <tr><td>标题</td><td><input type="text" id="tbxVoteTitle" runat="server" /></td></tr>
-<tr><td>类型</td><td><asp:RadioButtonList ID="rblVotetype" runat="server" RepeatDirection="Horizontal" RepeatLayout="Flow" /></td></tr>
+<tr><td>类型</td><td><asp:RadioButtonList ID="rblVotetype" runat="server" RepeatDirection="Horizontal" RepeatLayout="Flow"><asp:ListItem Value="0">单选</asp:ListItem><asp:ListItem Value="1">多选</asp:ListItem></asp:RadioButtonList></td></tr>
 <tr><td>选项(一行一个)</td><td><textarea id="tbxVoteOption" runat="server" rows="6" cols="40"></textarea></td></tr>
 <tr><td>票数(一行一个)</td><td><textarea id="tbxVoteCount" runat="server" rows="6" cols="40"></textarea></td></tr>
 <tr><td>开始时间</td><td><asp:TextBox ID="tbxStartDate" runat="server" /></td></tr>

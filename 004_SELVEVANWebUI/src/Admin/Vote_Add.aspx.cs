@@ -21,7 +21,7 @@ namespace SELVEVAN.WebUI.Admin
             {
                 if (StrHelper.GetNum(this.Page, "id") == 0)
                 {
-                    CtrlHelper.BindCtrl("0,1", "单选,多选", this.rblVotetype);
+                    CtrlHelper.BindCtrl("model_type_config", "model_type", this.rblVotetype);
                     rblVotetype.SelectedIndex = rblVotetype.Items.IndexOf(rblVotetype.Items.FindByValue("1"));
                     tbxStartDate.Text = DateTime.Now.Date.ToString();
                     tbxExpiresDate.Text = DateTime.Now.AddDays(14).Date.ToString();
@@ -31,7 +31,7 @@ namespace SELVEVAN.WebUI.Admin
                     IsEdit();
                     // The type list must be bound before edit so the saved type can be selected.
                     // The default "1" stays only if the record is not found.
-                    CtrlHelper.BindCtrl("0,1", "单选,多选", this.rblVotetype);
+                    CtrlHelper.BindCtrl("model_type_config", "model_type", this.rblVotetype);
                     rblVotetype.SelectedIndex = rblVotetype.Items.IndexOf(rblVotetype.Items.FindByValue("1"));
                     edit(StrHelper.GetNum(this.Page, "id"));
                     btn_add.Value = "保存";

@@ -32,7 +32,13 @@
 <asp:HyperLinkColumn Text="回复" DataNavigateUrlField="ID" DataNavigateUrlFormatString="BBS_Write.aspx?id={0}" />
 </Columns>
 </asp:DataGrid>
-<asp:DropDownList ID="ddlAction" runat="server" /> <asp:Button ID="btnAction" runat="server" Text="执行" />
+<asp:DropDownList ID="ddlAction" runat="server">
+<asp:ListItem Value="">请选择操作</asp:ListItem>
+<asp:ListItem Value="Pass">审核通过</asp:ListItem>
+<asp:ListItem Value="UnPass">取消审核</asp:ListItem>
+<asp:ListItem Value="Hidden">屏蔽</asp:ListItem>
+<asp:ListItem Value="Display">取消屏蔽</asp:ListItem>
+</asp:DropDownList> <asp:Button ID="btnAction" runat="server" Text="执行" />
 <webdiyer:AspNetPager ID="Pager" runat="server" />
 </ContentTemplate>
 </asp:UpdatePanel>

@@ -30,7 +30,7 @@ namespace SELVEVAN.WebUI.Admin
             PageBegin("留言本管理");
             if (!this.Page.IsPostBack)
             {
-                CtrlHelper.BindCtrl(",Pass,UnPass,Hidden,Display", "请选择操作,审核通过,取消审核,屏蔽,取消屏蔽", this.ddlAction);
+                CtrlHelper.BindCtrl("类别查询", "BBS_TYPE", this.ddlAction);
                 CtrlHelper.Pager(xml_BBS_PageSize, 8, this.Pager);
                 Init_Data();
             }
