@@ -98,7 +98,7 @@ namespace SELVEVAN.Access
 		/// </summary>
 		public void Del(int ID)
 		{
-			db.ExecuteNonQuery("delete from [Upfile] where FID=" + ID);
+			db.ExecuteNonQuery("delete from [Upfile] where infoID=" + ID);
 		}	
 		public void Del(string ID)
 		{

@@ -130,6 +130,24 @@ namespace SELVEVAN.Access
             }
             return (VoteModel[])list.ToArray(typeof(VoteModel));
         }
+        /// <summary>
+        /// 全部投票，按标题查找
+        /// </summary>
+        public VoteModel[] GetList(string Key)
+        {
+            ArrayList list = new ArrayList();
+            string sql = "select * from sfzVote";
+            if (Key != "")
+            {
+                database.AddPara("Key", "%" + Key + "%");
+                sql += " where VoteTitle like @Key";
+            }
+            foreach (DataRow dr in database.DataTable(sql + " order by AddTime desc").Rows)
+            {
+                list.Add(Popuplate(dr));
+            }
+            return (VoteModel[])list.ToArray(typeof(VoteModel));
+        }
 		#region help method
 		/// <summary>
 		/// 把数据读取到实体类

@@ -56,7 +56,7 @@ namespace SELVEVAN.WebUI
                     {
                         break;
                     }
-                    string url = dt.Rows[j]["ClassDir"].ToString() + xml_Folder_FileExt;
+                    string url = dt.Rows[j]["FilePath"].ToString() + xml_Folder_FileExt;
                     string msg = dt.Rows[j]["Intro"].ToString();
 
                     string pattern = "[;,/?@#)(_]";//去掉干扰特殊字符 

@@ -36,7 +36,9 @@ namespace SELVEVAN.Tests
             string page = Path.Combine(site.Root, "html", "announce", site.Sql("select FilePath from tb_Announce where Title=@p0", b) + ".html");
             Assert.Contains(b, File.ReadAllText(page));
 
-            Assert.Contains(a, browser.Get("Admin/Announce_Add.aspx?mid=" + id));
+            string form = browser.Get("Admin/Announce_Add.aspx?mid=" + id);
+            Assert.Contains(a, form);
+            Assert.Contains("value=\"01/02/2026 03:04:05\"", form);
             browser.Post("Admin/Announce_Add.aspx?mid=" + id, "tbxTitle", a + " 改", "tbxContent", "<p>改</p>", "tbxAddTime", "2026-02-03 04:05:06", "btn_add", "x");
             Assert.Equal(a + " 改", site.Sql("select Title from tb_Announce where ID=@p0", id));
             Assert.Equal(0, Convert.ToInt32(site.Sql("select IsPass from tb_Announce where ID=@p0", id)));

@@ -55,8 +55,9 @@ namespace SELVEVAN.Tests
             Assert.Equal("http://example.invalid/a.jpg", site.Sql("select PicUrl from Article where ID=@p0", id));
 
             Assert.Contains("01/02/2020 03:04:05", browser.Get("Admin/Article_Add.aspx?ID=" + id));
-            Assert.Contains("新闻文章修改完成", browser.Post("Admin/Article_Add.aspx?ID=" + id, "tbx_Title", "六号文章改"));
+            Assert.Contains("新闻文章修改完成", browser.Post("Admin/Article_Add.aspx?ID=" + id, "tbx_Title", "六号文章改", "chkUpfiles", "on", "PicUrls", pic + ","));
             Assert.Equal("六号文章改", site.Sql("select Title from Article where ID=@p0", id));
+            Assert.Equal("1", site.Sql("select count(*) from Upfile where infoID=@p0", id).ToString());
         }
 
         [Fact]

@@ -71,7 +71,9 @@ namespace SELVEVAN.Tests
             Add("0", "五庚");
             Add(Id("五庚"), "五辛");
             Assert.Contains("不能删除", ClickDelete("五庚"));
-            Assert.Contains("删除成功", ClickDelete("五辛"));
+            string answer = ClickDelete("五辛");
+            Assert.Contains("删除成功", answer);
+            Assert.DoesNotContain("五辛", answer);
             Assert.Null(site.Sql("select ClassID from AY_Class where ClassName='五辛'"));
             Assert.False(Directory.Exists(Path.Combine(site.Root, "html", "wugeng", "wuxin")));
             Assert.Equal("0", site.Sql("select Child from AY_Class where ClassName='五庚'").ToString());

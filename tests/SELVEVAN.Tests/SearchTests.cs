@@ -65,6 +65,7 @@ namespace SELVEVAN.Tests
             var item = items.Single(i => (string)i.Element("title") == title);
             Assert.Equal("i13丙" + tag, (string)item.Element("category"));
             Assert.Equal("i13 简介", (string)item.Element("description"));
+            Assert.Equal(site.Sql("select FilePath from Article where Title=@p0", title) + ".html", (string)item.Element("link"));
 
             string file = Path.Combine(site.Root, "glb", "RssSetting.xml"), setting = File.ReadAllText(file);
             try

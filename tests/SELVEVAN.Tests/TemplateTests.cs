@@ -39,6 +39,12 @@ namespace SELVEVAN.Tests
                 browser.Post("Admin/Article_Add.aspx", "ddlParentID", cid, "tbx_Title", title, "tbx_Content", "<p>i7 page one</p>[#NextPage]<p>i7 page two</p>",
                     "tbx_KeyWords", "i7kw", "chkIsPass", "on", "chkMake", "on", "chkUpfiles", "on", "PicUrls", "i7 file||/Upload/file/i7.txt|txt|1,");
             }
+            // a sub-class's articles are listed under its parent, on the index and on the parent's page
+            string parent = browser.AddClass("七丁");
+            browser.Get("Admin/Class_Add.aspx");
+            browser.Post("Admin/Class_Add.aspx", "ddlParentID", parent, "__EVENTTARGET", "ddlParentID");
+            browser.Post("Admin/Class_Add.aspx", "tbxClassList", "七丙", "btnSave", "保存");
+            browser.AddArticle(Id("select ClassID from AY_Class where ClassName=@p0", "七丙"), "i7 child", "<p>i7</p>");
             browser.Get("Admin/Link_Add.aspx");
             browser.Post("Admin/Link_Add.aspx", "txtName", "i7 link", "txtUrl", "http://i7.example/", "rblLinkType", "1", "chkIsPass", "on", "hbtn_add", "添加");
             browser.Get("Admin/Announce_Add.aspx");
@@ -56,6 +62,8 @@ namespace SELVEVAN.Tests
             Assert.Contains("生成成功", browser.Get("Admin/Make_Index.aspx?Act=Index"));
             browser.Get("Admin/Make_Article.aspx");
             Assert.Contains("OK", browser.Post("Admin/Make_Article.aspx", "ddl_ClassID", cid, "btn_Class", "生成栏目"));
+            browser.Get("Admin/Make_Article.aspx");
+            browser.Post("Admin/Make_Article.aspx", "ddl_ClassID", parent, "btn_Class", "生成栏目");
 
             string index = browser.Get("index.html");
             Assert.Contains("<title>SELVEVAN网站-首页</title>", index);
@@ -67,6 +75,8 @@ namespace SELVEVAN.Tests
             Assert.Contains("name=\"voteOpt\" value=\"1\" />i7 blue", index);
             Assert.Matches("</html>\\s*$", index);
             Assert.Contains("i7 first</a>", browser.Get("html/qijia/"));
+            Assert.Matches("七丁</a></h2>\\s*<a href=\"/html/qiding/qibing/[^\"]*\\.html\">i7 child</a>", index);
+            Assert.Contains("i7 child</a>", browser.Get("html/qiding/"));
 
             string file = site.Sql("select FilePath from Article where Title='i7 second'") + ".html";
             string first = site.Sql("select FilePath from Article where Title='i7 first'") + ".html";

@@ -61,13 +61,13 @@ namespace SELVEVAN.Tests
             string form = browser.Get("Admin/Vote_Add.aspx?id=" + id);
             Assert.Contains("value=\"1\" checked", form);
             Assert.Contains("value=\"5\" name=\"tbxTimeSpan\"", form);
-            browser.Post("Admin/Vote_Add.aspx?id=" + id, "tbxVoteTitle", title + " edited", "rblVotetype", "0", "tbxVoteOption", "X\r\nY", "tbxVoteCount", "3\r\n4", "chkIsExpires", "on", "tbxTimeSpan", "6");
-            Assert.Equal(0, site.Sql("select VoteType from sfzVote where ID=@p0 and VoteTitle like '%edited' and TimeSpan=6 and AddTime > '2000'", id));
+            browser.Post("Admin/Vote_Add.aspx?id=" + id, "tbxVoteTitle", title + " edited", "rblVotetype", "0", "tbxVoteOption", "X\r\nY", "tbxVoteCount", "3\r\n4", "tbxExpiresDate", "01/01/2020 00:00:00", "chkIsExpires", "on", "tbxTimeSpan", "6");
+            Assert.Equal(0, site.Sql("select VoteType from sfzVote where ID=@p0 and VoteTitle like '%edited' and TimeSpan=6 and AddTime > '2000' and ExpiresDate like '2020-01-01%'", id));
 
-            // the list shows the newest vote whose expiry lies ahead; typed dates read back as the
-            // current time until ConvertHelper.ToDateTime is mended (issue "Articles")
-            site.Sql("update sfzVote set ExpiresDate='2099-01-01' where ID=@p0", id);
-            string list = browser.Get("Admin/Vote.aspx");
+            // the list holds every vote, expired ones too, and its search finds one by title
+            browser.Get("Admin/Vote.aspx");
+            string list = browser.Post("Admin/Vote.aspx", "key", title, "search1", "搜索");
+            Assert.Single(Regex.Matches(list, "Vote_Add.aspx\\?id="));
             string target = Regex.Match(list, title + " edited[\\s\\S]*?__doPostBack\\(&#39;([^&]+)&#39;").Groups[1].Value;
             browser.Post("Admin/Vote.aspx", "__EVENTTARGET", target, "__EVENTARGUMENT", "");
             Assert.Null(site.Sql("select ID from sfzVote where ID=@p0", id));

@@ -45,9 +45,9 @@ namespace SELVEVAN.WebUI.Admin
                 else
                 {
                     IsAdd();
+                    tbxAddTime.Text = DateTime.Now.ToString();
                 }
                 tbxAddTime.Attributes.Add("Class", "and-form-mm");
-                tbxAddTime.Text = DateTime.Now.ToString();
             }
         }
         #endregion

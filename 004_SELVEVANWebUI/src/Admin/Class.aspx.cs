@@ -63,6 +63,7 @@ namespace SELVEVAN.WebUI.Admin
         				Hashtable ht = new Hashtable(); 
         				ht.Add("ClassID", _ClassID); 
 						mg_BLL.Del(ht); 
+						BindGrid();
 				    }
 					Response.Write("<script>alert('删除成功');</script>");
 				}

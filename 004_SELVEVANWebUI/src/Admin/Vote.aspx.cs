@@ -35,7 +35,7 @@ namespace SELVEVAN.WebUI.Admin
         #region 加载数据
         private void Initdata()
         {
-            CtrlHelper.BindCtrl(_bll.Vote(), dgd_note);
+            CtrlHelper.BindCtrl(_bll.GetList(key.Text), dgd_note);
         }
         #endregion
         #region 搜索

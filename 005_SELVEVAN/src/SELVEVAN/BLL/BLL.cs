@@ -237,7 +237,7 @@ namespace SELVEVAN.BLL
 		public string GetFileList(int InfoID)
 		{ return dal.GetFileList(InfoID); }
 		/// <summary>
-		/// 删除主键
+		/// 删除文章的全部附件
 		/// </summary>
 		public void Del(int ID)
 		{ dal.Del(ID); }

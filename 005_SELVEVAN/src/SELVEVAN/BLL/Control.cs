@@ -1028,7 +1028,7 @@ namespace SELVEVAN.BLL
                 ClassIDNew = dal.ClassIDByParentID(Evratia.Common.StrHelper.ToNum(((string)ClassIDArr[i])));
                 if (ClassIDNew != "")
                 {
-                    ClassIDs = ClassIDs + "','" + ClassIDNew;
+                    ClassIDs = ClassIDs + "','" + ClassIDNew.Trim(',').Replace(",", "','");
                 }
             }
             if (ClassIDs != null)

@@ -191,7 +191,7 @@ namespace SELVEVAN.BLL
                 content = Regex.Replace(content, "<%PageRowNum%>", PageRowNum.ToString(), RegexOptions.IgnoreCase);
                 content = Regex.Replace(content, "<%RecordCount%>", RecordCount.ToString(), RegexOptions.IgnoreCase);
 
-                string sWhere = LabArticle.Where + ClassTopid + LabArticle.Filter;
+                string sWhere = "ClassID in (" + ClassTopid.Trim(',') + ")";
 
                 for (int i = 1; i <= TotalPage; i++)
                 {

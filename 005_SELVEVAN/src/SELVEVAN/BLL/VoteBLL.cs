@@ -41,6 +41,11 @@ namespace SELVEVAN.BLL
             return dataAccess.Vote();
         }
 
+        public SELVEVAN.Model.VoteModel[] GetList(string Key)
+        {
+            return dataAccess.GetList(Key);
+        }
+
     }
 
 }
