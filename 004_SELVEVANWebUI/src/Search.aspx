@@ -13,7 +13,7 @@
 <asp:Literal ID="ltl_Key" runat="server" />
 <ul>
 <asp:Repeater ID="rp_Article" runat="server">
-<ItemTemplate><li>[<%# Eval("ClassName") %>] <%# Eval("Title") %> <%# Eval("AddTime") %></li></ItemTemplate>
+<ItemTemplate><li>[<%# Eval("ClassName") %>] <a href="<%# Eval("FilePath") + xml_Folder_FileExt %>"><%# Eval("Title") %></a> <%# Eval("AddTime") %></li></ItemTemplate>
 </asp:Repeater>
 </ul>
 <webdiyer:AspNetPager ID="Pager" runat="server" />

@@ -9,7 +9,7 @@ namespace DbStandIn
 {
 	/// <summary>
 	/// Rewrites, outside quoted text and quoted names, only these constructs of the given dialect:
-	/// SELECT [DISTINCT] TOP n (at any depth) into LIMIT n at the end of that SELECT;
+	/// SELECT TOP n (at any depth) into LIMIT n at the end of that SELECT;
 	/// getdate() and Now() into the local time; datediff(day,a,b) into a day count;
 	/// DELETE t / INSERT t without FROM / INTO; 'alias'=expr in a select list into expr AS alias;
 	/// @@IDENTITY into last_insert_rowid(). Everything else reaches SQLite as written.
@@ -18,7 +18,7 @@ namespace DbStandIn
 	{
 		private const char Hidden = '\u0001';
 		private const RegexOptions Opt = RegexOptions.IgnoreCase | RegexOptions.CultureInvariant;
-		private static readonly Regex TopRe = new Regex(@"\bselect\s+(?:distinct\s+)?(top\s+(\d+)\s+)", Opt);
+		private static readonly Regex TopRe = new Regex(@"\bselect\s+(top\s+(\d+)\s+)", Opt);
 		private static readonly Regex NowRe = new Regex(@"\b(?:getdate|now)\s*\(\s*\)", Opt);
 		private static readonly Regex IdentityRe = new Regex(@"@@identity\b", Opt);
 		private static readonly Regex DateDiffRe = new Regex(@"\bdatediff\s*\(", Opt);
@@ -175,7 +175,7 @@ namespace DbStandIn
 				}
 				args.Add(sql.Substring(from, close - from).Trim());
 				string unit = args[0].ToLowerInvariant();
-				if (args.Count != 3 || (unit != "day" && unit != "dd" && unit != "d"))
+				if (args.Count != 3 || unit != "day")
 					continue;
 				string days = "CAST(julianday(date(" + DateLiteral(args[2]) + ")) - julianday(date(" + DateLiteral(args[1]) + ")) AS INTEGER)";
 				sql = sql.Remove(m.Index, close + 1 - m.Index).Insert(m.Index, days);

@@ -48,21 +48,13 @@ namespace DbStandIn
 			return new StandInDataReader(inner.ExecuteReader(behavior));
 		}
 
-		/// <summary>
-		/// The SQL that SQLite runs for this command's text and type.
-		/// </summary>
-		public string SqliteText
-		{
-			get { return commandType == CommandType.StoredProcedure ? "SELECT * FROM " + commandText : Dialect.Rewrite(commandText); }
-		}
-
 		private void Ready()
 		{
 			if (connection == null)
 				throw new InvalidOperationException("The command has no connection.");
 			inner.Connection = connection.Inner;
 			inner.CommandType = CommandType.Text;
-			inner.CommandText = SqliteText;
+			inner.CommandText = commandType == CommandType.StoredProcedure ? "SELECT * FROM " + commandText : Dialect.Rewrite(commandText);
 		}
 
 		protected override void Dispose(bool disposing)

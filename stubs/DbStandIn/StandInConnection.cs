@@ -14,14 +14,11 @@ namespace DbStandIn
 		private readonly SqliteConnection inner;
 
 		/// <summary>
-		/// fileOrConnectionString is the database file's path, or a Mono.Data.Sqlite connection string.
-		/// A missing file is an error, not a new empty database.
+		/// file is the database file's path. A missing file is an error, not a new empty database.
 		/// </summary>
-		public StandInConnection(string fileOrConnectionString)
+		public StandInConnection(string file)
 		{
-			string cs = fileOrConnectionString.Contains("=") ? fileOrConnectionString
-				: "Data Source=" + fileOrConnectionString + ";Version=3;FailIfMissing=True;Default Timeout=30";
-			inner = new SqliteConnection(cs);
+			inner = new SqliteConnection("Data Source=" + file + ";Version=3;FailIfMissing=True;Default Timeout=30");
 		}
 
 		internal SqliteConnection Inner { get { return inner; } }

@@ -8,13 +8,5 @@ namespace DbStandIn
 	/// </summary>
 	public class StandInDataAdapter : DbDataAdapter
 	{
-		public StandInDataAdapter()
-		{
-		}
-
-		public StandInDataAdapter(StandInCommand selectCommand)
-		{
-			SelectCommand = selectCommand;
-		}
 	}
 }

@@ -38,6 +38,12 @@ namespace SELVEVAN.Tests
             return client.PostAsync(site.Url + path, form).Result.Content.ReadAsStringAsync().Result;
         }
 
+        /// <summary>What a browser posts for a text area: its text without the one line break after the tag.</summary>
+        private static string TextArea(string html, string name)
+        {
+            return WebUtility.HtmlDecode(Regex.Match(html, "<textarea[^>]*name=\"" + name + "\"[^>]*>(?:\r?\n)?([^<]*)</textarea>").Groups[1].Value);
+        }
+
         [Fact]
         public void AddAnArticleWithAPictureAndAnAttachmentThenEditIt()
         {
@@ -54,9 +60,14 @@ namespace SELVEVAN.Tests
             Assert.Equal("<img src=\"http://example.invalid/a.jpg\" />", site.Sql("select Content from Article where ID=@p0", id));
             Assert.Equal("http://example.invalid/a.jpg", site.Sql("select PicUrl from Article where ID=@p0", id));
 
-            Assert.Contains("01/02/2020 03:04:05", browser.Get("Admin/Article_Add.aspx?ID=" + id));
-            Assert.Contains("新闻文章修改完成", browser.Post("Admin/Article_Add.aspx?ID=" + id, "tbx_Title", "六号文章改", "chkUpfiles", "on", "PicUrls", pic + ","));
+            string form = browser.Get("Admin/Article_Add.aspx?ID=" + id);
+            Assert.Contains("01/02/2020 03:04:05", form);
+            object intro = site.Sql("select Intro from Article where ID=@p0", id);
+            Assert.Contains("新闻文章修改完成", browser.Post("Admin/Article_Add.aspx?ID=" + id, "tbx_Title", "六号文章改", "chkUpfiles", "on", "PicUrls", pic + ",",
+                "tbx_Content", TextArea(form, "tbx_Content"), "tbx_Intro", TextArea(form, "tbx_Intro")));
             Assert.Equal("六号文章改", site.Sql("select Title from Article where ID=@p0", id));
+            Assert.Equal("<img src=\"http://example.invalid/a.jpg\" />", site.Sql("select Content from Article where ID=@p0", id));
+            Assert.Equal(intro, site.Sql("select Intro from Article where ID=@p0", id));
             Assert.Equal("1", site.Sql("select count(*) from Upfile where infoID=@p0", id).ToString());
         }
 

@@ -41,10 +41,10 @@ namespace SELVEVAN.Tests
             var user = new Browser(site);
 
             string html = Search(user, "0", "1", "标题 " + tag);
-            Assert.Contains(one + " ", html);
+            Assert.Contains("<a href=\"" + site.Sql("select FilePath from Article where Title=@p0", one) + ".html\">" + one + "</a>", html);
             Assert.DoesNotContain(two, html);
             html = Search(user, "0", "2", "内容 " + tag);
-            Assert.Contains("[i13乙" + tag + "] " + two, html);
+            Assert.Contains("[i13乙" + tag + "] <a", html);
             Assert.DoesNotContain(one, html);
             html = Search(user, b, "1", tag);
             Assert.Contains(two, html);
@@ -106,12 +106,5 @@ namespace SELVEVAN.Tests
             Assert.Equal("", user.Get("AjaxPost.aspx?t=addhit&ChannelID=2&id=" + id));
             Assert.Equal("传递的参数不正确", user.Get("AjaxPost.aspx?t=x"));
         }
-
-        [Fact]
-        public void ErrorPageShowsItsTitleAndPath()
-        {
-            Assert.Contains("-> 出错页面", new Browser(site).Get("Error.aspx"));
-        }
-
     }
 }

@@ -16,7 +16,7 @@ namespace SELVEVAN.Tests
         public void ErrorPageAndSignInPageAnswer()
         {
             var browser = new Browser(site);
-            Assert.Contains("出错页面", browser.Get("Error.aspx"));
+            Assert.Contains("-> 出错页面", browser.Get("Error.aspx"));
             Assert.Contains("tbxUserName", browser.Get("Admin/Admin_Login.aspx"));
         }
     }

@@ -35,8 +35,8 @@ function SetImgViewAfterUpload(path) {
 <asp:CheckBox ID="chkMake" runat="server" Text="生成静态页" /></td></tr>
 <tr id="trpic1" runat="server"><td runat="server">标题图片</td><td runat="server"><input type="text" id="PicUrl" runat="server" size="50" /></td></tr>
 <tr id="tr2" runat="server"><td runat="server">远程图片</td><td runat="server"><asp:CheckBox ID="chkFolderID" runat="server" Text="保存远程图片" /> <asp:CheckBox ID="chkWater" runat="server" Text="水印" /></td></tr>
-<tr id="trContent" runat="server"><td runat="server">内容</td><td runat="server"><FCKeditorV2:FCKeditor ID="tbx_Content" runat="server" Rows="12" Columns="80" /></td></tr>
-<tr id="trIntro" runat="server"><td runat="server">摘要</td><td runat="server"><asp:TextBox ID="tbx_Intro" runat="server" TextMode="MultiLine" Rows="3" Columns="60" /></td></tr>
+<tr id="trContent"><td>内容</td><td><FCKeditorV2:FCKeditor ID="tbx_Content" runat="server" Rows="12" Columns="80" /></td></tr>
+<tr id="trIntro"><td>摘要</td><td><asp:TextBox ID="tbx_Intro" runat="server" TextMode="MultiLine" Rows="3" Columns="60" /></td></tr>
 <tr><td>关键字</td><td><asp:TextBox ID="tbx_KeyWords" runat="server" /></td></tr>
 <tr><td>作者</td><td><asp:TextBox ID="tbx_Author" runat="server" /> 来源 <asp:TextBox ID="tbx_Source" runat="server" /> 编辑 <input type="text" id="tbx_Editor" runat="server" /></td></tr>
 <tr><td>时间</td><td><asp:TextBox ID="tbx_AddDate" runat="server" /> 点击 <asp:TextBox ID="tbx_Hits" runat="server" Text="0" /></td></tr>
