@@ -21,10 +21,8 @@ namespace Evratia.Common
         {
             //设置要加密的数据
             string MD5Data = str;
-            //将要加密的数据转换为ASCII的byte数组
-            System.Text.ASCIIEncoding ascii = new System.Text.ASCIIEncoding();
-
-            byte[] buff = ascii.GetBytes(MD5Data);
+            //将要加密的数据转换为UTF-8的byte数组
+            byte[] buff = Encoding.UTF8.GetBytes(MD5Data);
             //指定用MD5方式加密
             System.Security.Cryptography.MD5 md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
             byte[] md5Buff = md5.ComputeHash(buff);
@@ -50,7 +48,7 @@ namespace Evratia.Common
         /// <returns>生成的秘钥</returns>
         private static byte[] GetLegalKey()
         {
-            string sTemp = "_CJ!@#$%^&*()_LOVE?_20160510_SyderbMDCDHXANYOU_COM_";
+            string sTemp = ConfigHelper.GetStr("AESKey");
             SymmetricAlgorithm mCSP = new RijndaelManaged();
             mCSP.GenerateKey();
             int intLength = mCSP.Key.Length;
@@ -72,7 +70,7 @@ namespace Evratia.Common
         /// <returns>生成的向量</returns>
         private static byte[] GetLegalIV()
         {
-            string sTemp = "_CJ!@#$%^&*()_LOVE?_20160510_SyderbMDCDHXANYOU_COM";
+            string sTemp = ConfigHelper.GetStr("AESKey");
             SymmetricAlgorithm mCSP = new RijndaelManaged();
             mCSP.GenerateIV();
             byte[] ba = mCSP.IV;
@@ -156,7 +154,7 @@ namespace Evratia.Common
         public static string Encrypt(string strText)
 
         {
-            var s_Key = "jQueryX(";
+            var s_Key = ConfigHelper.GetStr("DESKey");
             byte[] key = new byte[0];
             byte[] keyIV = new byte[] { 0x7C, 0x2F, 0x16, 0x1B, 0x99, 0x82, 0xF1, 0xF2 };
             try
@@ -183,7 +181,7 @@ namespace Evratia.Common
         public static string Decrypt(string strText)
 
         {
-            var s_Key = "%4!w1@03";
+            var s_Key = ConfigHelper.GetStr("DESKey");
             byte[] key = new byte[0];
             byte[] keyIV = new byte[] { 0x7C, 0x2F, 0x16, 0x1B, 0x99, 0x82, 0xF1, 0xF2 };
             byte[] inputByteArray = new byte[strText.Length];
@@ -202,7 +200,7 @@ namespace Evratia.Common
 
             catch (Exception ex)
             {
-                return ex.Message;
+                return null;
             }
         }
 

@@ -70,7 +70,7 @@ namespace SELVEVAN.WebUI
             {
                 Message += "\\n※ 验证码不能为空!";
             }
-            if (Request.Cookies["CheckCode"] == null || BBScode != Request.Cookies["CheckCode"].Value.ToString())
+            if (Request.Cookies["CheckCode"] == null || BBScode != EncryptHelper.Decrypt(Request.Cookies["CheckCode"].Value.ToString()))
             {
                 Message += "\\n※ 验证码错误,请重输!";
             }
@@ -103,6 +103,7 @@ namespace SELVEVAN.WebUI
                 JsHelper.Alert(Message);
                 return;
             }
+            Response.Cookies["CheckCode"].Expires = DateTime.Now.AddDays(-1);
 
             modTool = new BBSModel();
             modTool.Title = Title;

@@ -126,7 +126,7 @@ namespace SELVEVAN.WebUI
         /// <returns></returns>
         public int CheckAuth(string funcname)
         {
-            EmpFlag = Convert.ToInt32(GetCookies(xml_Admin_CookiesVar, "IsManageGroup", false));
+            EmpFlag = Convert.ToInt32(GetCookies(xml_Admin_CookiesVar, "IsManageGroup", true));
 
 
             if (EmpFlag == 1)
@@ -153,7 +153,7 @@ namespace SELVEVAN.WebUI
         public void CheckLogin()
         {
 
-            EmpID = GetCookies(xml_Admin_CookiesVar, "UserID", false);
+            EmpID = GetCookies(xml_Admin_CookiesVar, "UserID", true);
 
             EmpName = GetCookies(xml_Admin_CookiesVar, "REALNAME", true);
 
@@ -173,7 +173,7 @@ namespace SELVEVAN.WebUI
         public void PageBegin()
         {
             CheckLogin();
-            EmpFlag = Convert.ToInt32(GetCookies(xml_Admin_CookiesVar, "IsManageGroup", false));
+            EmpFlag = Convert.ToInt32(GetCookies(xml_Admin_CookiesVar, "IsManageGroup", true));
             if ((EmpFlag != 1))
             {
                 Response.Redirect(xml_Folder_Install + "Admin/Error.aspx?t=4", true);
@@ -192,7 +192,7 @@ namespace SELVEVAN.WebUI
             this.FunctionName = fName;
             FunName = fName;
 
-            EmpFlag = Convert.ToInt32(GetCookies(xml_Admin_CookiesVar, "IsManageGroup", false));
+            EmpFlag = Convert.ToInt32(GetCookies(xml_Admin_CookiesVar, "IsManageGroup", true));
             bool flag = (EmpFlag == 1);
             if (!flag)//如果不是管理员
             {
@@ -246,13 +246,13 @@ namespace SELVEVAN.WebUI
             Exception exc = Server.GetLastError();
             if (exc is System.ApplicationException)
             {
-                Response.Write(this.WriteError(Request.Url.ToString(), exc.Message.ToString(), exc.ToString()));
+                Response.Write(this.WriteError(Server.HtmlEncode(Request.Url.ToString()), Server.HtmlEncode(exc.Message.ToString()), ""));
                 this.WriteError(exc);
                 Server.ClearError();
             }
             else
             {
-                Response.Write(this.WriteError(Request.Url.ToString(), exc.Message.ToString(), exc.ToString()));
+                Response.Write(this.WriteError(Server.HtmlEncode(Request.Url.ToString()), Server.HtmlEncode(exc.Message.ToString()), ""));
                 this.WriteError(exc);
                 Server.ClearError();
             }
@@ -414,7 +414,7 @@ namespace SELVEVAN.WebUI
 
         public static string Decrypt(string strText)
         {
-            string sDecrKey = "YOUR_DES_KEY";
+            string sDecrKey = ConfigHelper.GetStr("DESKey");
             byte[] key = { }; byte[] IV = {
 			                              0X12, 0X34, 0X56, 0X78, 0X90, 0XAB, 0XCD, 0XEF
 			                              };
@@ -433,7 +433,7 @@ namespace SELVEVAN.WebUI
             }
             catch (System.Exception error)
             {
-                return error.Message;
+                return null;
 
 
             }

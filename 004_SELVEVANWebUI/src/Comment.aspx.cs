@@ -114,7 +114,7 @@ namespace SELVEVAN.WebUI
 			{
 				strErrMsg += "";
 			}
-			if (strPasscode != Request.Cookies["CheckCode"].Value.ToString())
+			if (strPasscode != EncryptHelper.Decrypt(Request.Cookies["CheckCode"].Value.ToString()))
 				strErrMsg += "code_err";
 			if (ValidateHelper.IsBlank(strName))
 			{
@@ -142,6 +142,7 @@ namespace SELVEVAN.WebUI
 				JsHelper.Alert(strErrMsg);
 				return;
 			}
+			Response.Cookies["CheckCode"].Expires = DateTime.Now.AddDays(-1);
 
 			CommentModel m = new CommentModel();
 			m.InfoID = m_InfoID;

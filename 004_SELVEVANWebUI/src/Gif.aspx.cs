@@ -4,6 +4,7 @@ using System.Text;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using Evratia.Common;
 
 namespace SELVEVAN.WebUI
 {
@@ -39,7 +40,7 @@ namespace SELVEVAN.WebUI
 
                 checkCode += code.ToString();
             }
-            Response.Cookies.Add(new HttpCookie("CheckCode", checkCode));
+            Response.Cookies.Add(new HttpCookie("CheckCode", EncryptHelper.Encrypt(checkCode)));
             return checkCode;
         }
 

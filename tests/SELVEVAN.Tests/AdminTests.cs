@@ -17,6 +17,8 @@ namespace SELVEVAN.Tests
         {
             var browser = new Browser(site);
             Assert.Contains("frame_index.aspx", browser.SignIn("admin", "admin"));
+            Assert.Null(browser.Cookie("CheckCode"));
+            Assert.DoesNotMatch("(UserID|IsManageGroup)=1(&|$)", browser.Cookie("SELVEVANAdmin"));
             Assert.Contains("Frame_Top.aspx", browser.Get("Admin/frame_index.aspx"));
             Assert.Contains("Article_Add.aspx", browser.Get("Admin/Frame_Top.aspx"));
             Assert.Contains("showsubmenu", browser.Get("Admin/Frame_Menu.aspx"));
@@ -36,8 +38,9 @@ namespace SELVEVAN.Tests
         {
             var browser = new Browser(site);
             browser.Get("Gif.aspx");
+            Assert.DoesNotMatch("^[0-9]{4}$", browser.Cookie("CheckCode"));
             browser.Get("Admin/Admin_Login.aspx");
-            Assert.Contains("验证码错误", browser.Post("Admin/Admin_Login.aspx", "tbxUserName", "admin", "tbxPassword", "admin", "tbxPasscode", "x" + browser.Cookie("CheckCode"), "btnLogin.x", "1", "btnLogin.y", "1"));
+            Assert.Contains("验证码错误", browser.Post("Admin/Admin_Login.aspx", "tbxUserName", "admin", "tbxPassword", "admin", "tbxPasscode", "x" + browser.Captcha(), "btnLogin.x", "1", "btnLogin.y", "1"));
             Assert.DoesNotContain("frame_index.aspx", browser.SignIn("admin", "wrong"));
             Assert.Null(browser.Cookie("SELVEVANAdmin"));
             Assert.Contains("top.location='/Admin/Admin_Login.aspx'", browser.Get("Admin/frame_index.aspx"));

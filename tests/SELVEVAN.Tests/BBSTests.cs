@@ -23,7 +23,7 @@ namespace SELVEVAN.Tests
             b.Get("Gif.aspx");
             b.Get("BBS_Write.aspx");
             return b.Post("BBS_Write.aspx", P + "tbx_Title", title, P + "tbx_NickName", title, P + "tbx_Email", "i9@x.y", P + "tbx_Msg", msg,
-                P + "tbxPasscode", code ?? b.Cookie("CheckCode"), P + "rbl_Face", "s_2.gif", P + "pic", "3.gif", P + "btn_BBS_Write", "x");
+                P + "tbxPasscode", code ?? b.Captcha(), P + "rbl_Face", "s_2.gif", P + "pic", "3.gif", P + "btn_BBS_Write", "x");
         }
 
         [Fact]

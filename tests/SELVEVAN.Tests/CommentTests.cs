@@ -29,7 +29,7 @@ namespace SELVEVAN.Tests
             b.Get("Gif.aspx");
             b.Get("Comment.aspx?InfoID=" + id);
             return b.Post("Comment.aspx?InfoID=" + id, P + "tbxName", name, P + "rblFace", "2", P + "tbxContent", content,
-                P + "tbxPasscode", code ?? b.Cookie("CheckCode"), P + "Submit1", "发表评论");
+                P + "tbxPasscode", code ?? b.Captcha(), P + "Submit1", "发表评论");
         }
 
         /// <summary>Searches Admin/Comment.aspx (sort 1 content, 2 id, 3 article id), checks every row found and runs the action; returns the rows checked.</summary>

@@ -5,6 +5,8 @@ using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Mono.Data.Sqlite;
@@ -149,12 +151,21 @@ namespace SELVEVAN.Tests
             return c == null ? null : c.Value;
         }
 
+        /// <summary>The captcha answer that Gif.aspx set, read from its cookie with the site's DESKey.</summary>
+        public string Captcha()
+        {
+            string key = Regex.Match(File.ReadAllText(Path.Combine(site.Root, "Web.config")), "\"DESKey\" value=\"(.{8})").Groups[1].Value;
+            byte[] data = Convert.FromBase64String(Cookie("CheckCode"));
+            var des = new DESCryptoServiceProvider().CreateDecryptor(Encoding.UTF8.GetBytes(key), new byte[] { 0x7C, 0x2F, 0x16, 0x1B, 0x99, 0x82, 0xF1, 0xF2 });
+            return Encoding.UTF8.GetString(des.TransformFinalBlock(data, 0, data.Length));
+        }
+
         /// <summary>Signs in on Admin_Login.aspx with the captcha that Gif.aspx set; returns the answer.</summary>
         public string SignIn(string user, string password)
         {
             Get("Gif.aspx");
             Get("Admin/Admin_Login.aspx");
-            return Post("Admin/Admin_Login.aspx", "tbxUserName", user, "tbxPassword", password, "tbxPasscode", Cookie("CheckCode"), "btnLogin.x", "1", "btnLogin.y", "1");
+            return Post("Admin/Admin_Login.aspx", "tbxUserName", user, "tbxPassword", password, "tbxPasscode", Captcha(), "btnLogin.x", "1", "btnLogin.y", "1");
         }
 
         /// <summary>Adds a top-level class on Admin/Class_Add.aspx; returns its ClassID.</summary>

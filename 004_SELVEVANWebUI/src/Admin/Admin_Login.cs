@@ -48,8 +48,9 @@ namespace SELVEVAN.WebUI.Admin
         private void btnLogin_ServerClick(object sender, ImageClickEventArgs e)
         {
             string[] ret;
-            if (StrHelper.BadChar(tbxPasscode.Text.ToString()) == Request.Cookies["CheckCode"].Value.ToString())
+            if (StrHelper.BadChar(tbxPasscode.Text.ToString()) == EncryptHelper.Decrypt(Request.Cookies["CheckCode"].Value.ToString()))
             {
+                Response.Cookies["CheckCode"].Expires = DateTime.Now.AddDays(-1);
                 string UserName = StrHelper.BadChar(tbxUserName.Text.ToString());
                 string Password = Evratia.Common.EncryptHelper.MD5(StrHelper.BadChar(tbxPassword.Text.ToString()));
                 ret = userBll.Login(UserName, Password);
@@ -57,9 +58,9 @@ namespace SELVEVAN.WebUI.Admin
                 {
                     case "0":
                         userModel = userBll.GetModel(Convert.ToInt32(ret[2]));
-                        Response.Cookies[xml_Admin_CookiesVar].Values["UserID"] = ret[2];
+                        Response.Cookies[xml_Admin_CookiesVar].Values["UserID"] = Encrypt(ret[2]);
                         Response.Cookies[xml_Admin_CookiesVar].Values["REALNAME"] = Encrypt(ret[1]);
-                        Response.Cookies[xml_Admin_CookiesVar].Values["IsManageGroup"] = userModel.Flag.ToString();
+                        Response.Cookies[xml_Admin_CookiesVar].Values["IsManageGroup"] = Encrypt(userModel.Flag.ToString());
                         Response.Cookies[xml_Admin_CookiesVar].Values["ssss"] = Encrypt(xml_Admin_CookiesVar);
                         Response.Cookies[xml_Admin_CookiesVar].Expires = DateTime.Now.AddMinutes(xml_Admin_CookiesTime);
                         init_Folder();
@@ -90,7 +91,7 @@ namespace SELVEVAN.WebUI.Admin
         }
         public static string Encrypt(string strText)
         {
-            string sKey = "YOUR_DES_KEY";
+            string sKey = ConfigHelper.GetStr("DESKey");
             byte[] Key = new byte[0];
             byte[] IV = new byte[] { 0x12, 0x34, 0x56, 0x78, 0x90, 0xAB, 0xCD, 0xEF };
 

@@ -29,7 +29,7 @@ namespace SELVEVAN.WebUI.Admin.Accounts
         protected void Page_Load(object sender, EventArgs e)
         {
             CheckLogin();
-            EmpFlag = Convert.ToInt32(GetCookies(xml_Admin_CookiesVar, "IsManageGroup", false));
+            EmpFlag = Convert.ToInt32(GetCookies(xml_Admin_CookiesVar, "IsManageGroup", true));
             UserID = Convert.ToInt32(this.EmpID);
             if (!Page.IsPostBack)
             {
