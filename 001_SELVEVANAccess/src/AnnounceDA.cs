@@ -60,7 +60,7 @@ namespace SELVEVAN.Access
         {
             db.AddPara("@ID", ID);
             DataRow dr = db.DataRow("SELECT ID,Title,Content,Author,IsPass,Hits,AddTime,FilePath FROM tb_Announce WHERE ID=@ID");
-            return Popuplate(dr);
+            return dr == null ? null : Popuplate(dr);
         }
 
         /// <summary>

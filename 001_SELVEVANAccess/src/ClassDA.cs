@@ -745,6 +745,7 @@ namespace SELVEVAN.Access
                 if (HaveChild(ClassID))
                 {                      
                     DataTable dt1 = GetList(0).Tables[0];
+                    strClassID = ClassID + ",";
                     CreateNode(ref strClassID, ClassID, dt1);
                     strClassID = strClassID.Substring(0, strClassID.Length - 1);
                     strClassID = "," + strClassID + ",";
@@ -775,7 +776,7 @@ namespace SELVEVAN.Access
                 }
                 strSQL = strSQL + " or NodeName='" + arrayClassID[i] + "'";
             }
-            strSQL = strSQL.Substring(0, strSQL.Length - 40);
+            strSQL = strSQL.Substring(4);
             return strSQL;
         }
 

@@ -31,7 +31,7 @@ namespace SELVEVAN.Access
         public LinkModel GetDetail(int ID)
         {		
 			DataRow dr = db.DataRow("SELECT * FROM Cms_Link WHERE ID=" + ID);		
-            return Popuplate(dr);
+            return dr == null ? null : Popuplate(dr);
         }
         #endregion
 

@@ -80,11 +80,13 @@ namespace SELVEVAN.Tests
             var browser = new Browser(site);
             browser.SignIn("admin", "admin");
             string html = browser.Get("Admin/announce.aspx");
-            string link = Regex.Match(html, "mid=" + Id(a) + "\".*?__doPostBack\\(&#39;(.*?)&#39;", RegexOptions.Singleline).Groups[1].Value;
+            object gone = Id(a);
+            string link = Regex.Match(html, "mid=" + gone + "\".*?__doPostBack\\(&#39;(.*?)&#39;", RegexOptions.Singleline).Groups[1].Value;
             html = browser.Post("Admin/announce.aspx", "__EVENTTARGET", link, "__EVENTARGUMENT", "");
             Assert.DoesNotContain(a, html);
             browser.Post("Admin/announce.aspx", Box(html, b), "on", Box(html, c), "on", "rblAction", "批量删除", "btnAction", "执行");
             Assert.Equal(0L, site.Sql("select count(*) from tb_Announce where Title in (@p0,@p1,@p2)", a, b, c));
+            Assert.Contains("name=\"tbxTitle\"", browser.Get("Admin/Announce_Add.aspx?mid=" + gone));
         }
 
         [Fact]

@@ -85,8 +85,12 @@ namespace SELVEVAN.Tests
             browser.Post("Admin/" + url, row, "on", "hfClassID", to, "btn_Move", "移动");
             Assert.Equal(to, site.Sql("select ClassID from Article where ID=@p0", id).ToString());
 
+            // the class's list still finds its own article once the class has a sub-class
+            browser.Get("Admin/Class_Add.aspx");
+            browser.Post("Admin/Class_Add.aspx", "ddlParentID", to, "__EVENTTARGET", "ddlParentID");
+            browser.Post("Admin/Class_Add.aspx", "tbxClassList", "六丙子", "btnSave", "保存");
             string list = "Admin/Article.aspx?qid=六号列表&ClassID=" + to;
-            browser.Get(list);
+            Assert.Contains("Article_Add.aspx?ID=" + id + "\"", browser.Get(list));
             browser.Post(list, row, "on", "ddl_Action", "top", "btnAction", "执行");
             Assert.Contains("Article_Add.aspx?ID=" + id + "\"", browser.Get("Admin/Article.aspx?Top=1&ClassID=" + to));
 

@@ -57,9 +57,11 @@ namespace SELVEVAN.Tests
 
             b.Post("Admin/Link.aspx", "key", "i11 gone", "search1", "搜索");
             var count = (long)site.Sql("select count(*) from Cms_Link");
+            var gone = site.Sql("select ID from Cms_Link where Name='i11 gone2'");
             b.Post("Admin/Link.aspx", "key", "i11 gone", "__EVENTTARGET", "Dgd_friendlink$ctl01$ctl00");
             Assert.Equal(count - 1, site.Sql("select count(*) from Cms_Link"));
             Assert.Null(site.Sql("select ID from Cms_Link where Name='i11 gone2'"));
+            Assert.Contains("name=\"txtName\"", b.Get("Admin/Link_Add.aspx?id=" + gone));
         }
 
         [Fact]

@@ -4,6 +4,8 @@ using System.Configuration;
 using System.Data.SqlClient;
 using System.Web;
 using System.Collections;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Support.Text;
 
 namespace Evratia.Data
@@ -242,12 +244,12 @@ namespace Evratia.Data
 		{
 			if(ht!=null)
 			{
-				foreach (DictionaryEntry entry in ht)
+				foreach (DictionaryEntry entry in ht.Cast<DictionaryEntry>().OrderBy(e => Regex.Match(cmdText, "@" + Regex.Escape(e.Key.ToString()) + "\\b").Index))
 				{
 					System.Data.Common.DbParameter parameter = Cmd.CreateParameter();
 					// The "@" is prepended here, so keys must be given without it. Entries are
-					// added in the Hashtable's enumeration order, which is not the order they were
-					// inserted in.
+					// added in the order their names stand in cmdText, the order in which
+					// positional providers (OleDb, ODBC) bind them.
 					parameter.ParameterName = "@"+entry.Key.ToString();
 					parameter.Value = entry.Value;
 					Cmd.Parameters.Add(parameter);
@@ -347,7 +349,7 @@ namespace Evratia.Data
 			DataSet Ds=new DataSet();
 			if(ht!=null)
 			{
-				foreach (DictionaryEntry entry in ht)
+				foreach (DictionaryEntry entry in ht.Cast<DictionaryEntry>().OrderBy(e => Regex.Match(cmdText, "@" + Regex.Escape(e.Key.ToString()) + "\\b").Index))
 				{
 					System.Data.Common.DbParameter parameter = Cmd.CreateParameter();
 					parameter.ParameterName = "@"+entry.Key.ToString();
