@@ -12,19 +12,19 @@ namespace Evratia.Common
         public static void Save(string KeyName, string KeyValue)
         {
             XmlDocument Doc = new XmlDocument();
-            Doc.Load(HttpContext.Current.Server.MapPath("/Evratia/Web.config"));
+            Doc.Load(HttpContext.Current.Server.MapPath("~/Web.config"));
             XmlNodeList nodes = Doc.SelectSingleNode("configuration/appSettings").ChildNodes;
             try
             {
                 foreach (XmlNode node in nodes)
                 {
-                    if (node.ToString().IndexOf("add") > 0)
+                    if (node.Name == "add")
                     {
                         XmlElement ele = (XmlElement)node;
                         if (ele.Attributes["key"].InnerText == KeyName)
                         {
                             ele.Attributes["value"].InnerText = KeyValue;
-                            Doc.Save(HttpContext.Current.Server.MapPath("/Evratia/Web.Config"));
+                            Doc.Save(HttpContext.Current.Server.MapPath("~/Web.config"));
                         }
                     }
                 }

@@ -106,7 +106,7 @@ namespace Evratia.Common
             for (int i = 0; i < byte_Array.Length; i++)
             {
                 num = (int)byte_Array[i];
-                if (num <= 160)
+                if (num <= 160 || i == byte_Array.Length - 1)
                     //添加Ascii字符
                     var_Temp.Append((char)num);
                 else
@@ -580,7 +580,7 @@ namespace Evratia.Common
                 {
                     string[] word = string.Intern("'|;|,|--|==|and|or|exec|execute|insert|update|select|delete|drop|script").Split('|');
                     for (int i = 0; i <= word.Length - 1; i++)
-                        str = str.Replace(word[i], "");
+                        str = Regex.Replace(str, char.IsLetter(word[i][0]) ? "\\b" + word[i] + "\\b" : word[i], "", RegexOptions.IgnoreCase);
                     ReturnValue = str;
                 }
                 else
@@ -840,12 +840,12 @@ namespace Evratia.Common
         /// </summary>
         public static string chkImgUrl(string txt, string DomainUrla, string DomainUrlb)
         {
-            Regex regex = new Regex(string.Intern("<img.*[^\\s]*\\ssrc\\s*=\\s*[\"|\']?(?<picurl>[^\\\"\'\\'\r\n( )]*?)[\"|\']?\\s*[^>]*(>)"), RegexOptions.Compiled | RegexOptions.IgnoreCase);
+            Regex regex = new Regex(string.Intern("<img.*?[^\\s]*\\ssrc\\s*=\\s*[\"|\']?(?<picurl>[^\\\"\'\\'\r\n( )]+)[\"|\']?\\s*[^>]*(>)"), RegexOptions.Compiled | RegexOptions.IgnoreCase);
             Match m = regex.Match(txt);
             while (m.Success) //循环匹配项
             {
                 string k = m.Groups[string.Intern("picurl")].ToString();
-                txt = txt.Replace(k, StrHelper.chkurl(k, DomainUrla, DomainUrlb));
+                txt = txt.Replace(m.Value, m.Value.Replace(k, StrHelper.chkurl(k, DomainUrla, DomainUrlb)));
                 m = m.NextMatch();
             }
             return txt;
@@ -853,7 +853,7 @@ namespace Evratia.Common
 
         public static string chkurl(string txt, string DomainUrla, string DomainUrlb)
         {
-            if (txt.IndexOf(string.Intern("http://")) == 0)
+            if (txt.IndexOf(string.Intern("http://")) == 0 || txt.IndexOf(string.Intern("https://")) == 0)
             {
                 return txt;
             }

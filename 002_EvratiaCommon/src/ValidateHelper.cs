@@ -111,10 +111,10 @@ namespace Evratia.Common
 		{
 			if(IsBlank(str)) return false;
 			string s=@"and|execute|insert|select|delete|update|count|master|truncate|declare";
-			string[] A_SQL=System.Text.RegularExpressions.Regex.Split(s,"|");
+			string[] A_SQL=System.Text.RegularExpressions.Regex.Split(s,"\\|");
 			for (int i=0;i<A_SQL.Length ;i++)
 			{
-				if(str.ToString().IndexOf(A_SQL[i].ToString())!=-1){ 
+				if(Regex.IsMatch(str, "\\b" + A_SQL[i] + "\\b", RegexOptions.IgnoreCase)){ 
 					return true;
 				}
 			} 

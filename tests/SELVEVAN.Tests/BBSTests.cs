@@ -38,6 +38,10 @@ namespace SELVEVAN.Tests
             Assert.Contains("alert('留言成功');location.href='BBS.aspx'", Write(b, "i9 listed", "i9 listed text"));
             Assert.Equal("2,3", site.Sql("select Face||','||Pic from BBS where Title='i9 listed'"));
             Assert.Matches("BBS_Pic/3.gif\" alt=\"\" /> <b>i9 listed</b> <img src=\"BBS_Face/s_2.gif\"[^\n]*\n[^\n]*i9 listed text", b.Get("BBS.aspx"));
+
+            // words that hold a filtered keyword (or, select) are kept whole
+            Write(b, "i9 ordinary", "selected information in order");
+            Assert.Equal("selected information in order", site.Sql("select Msg from BBS where Title='i9 ordinary'"));
         }
 
         [Fact]
