@@ -207,6 +207,7 @@ namespace Evratia.Common
                 ss[2] = s1[2];
                 ss[3] = s1[3];
                 ss[4] = o.Width + "x" + o.Height;
+                o.Dispose();
             }
             return ss;
         }
@@ -257,7 +258,7 @@ namespace Evratia.Common
 
                     //图片后缀，以"."分隔
                     string _FileLastName = StrHelper.GetLastStr(url, ".");
-                    string strFileName = StrHelper.DateTimeRandom("yyyyMMddhhmmssffff", 6) + "a" + _FileLastName;
+                    string strFileName = StrHelper.DateTimeRandom("yyyyMMddhhmmssffff", 6) + "a." + _FileLastName;
                     string s32 = SavePath + "s" + strFileName;
                     string s321 = SavePath + "water_s" + strFileName;
                     string s322 = SavePath + "water" + strFileName;
@@ -276,6 +277,7 @@ namespace Evratia.Common
                     if (FileSize > _MaxSize)
                     {
                         ss[1] = "文件大小超过(" + _MaxSize + "KB)限制！";
+                        FsoHelper.DeleteFile(strFileName);
                         wc.Dispose();
                         return ss;
                     }
@@ -369,6 +371,10 @@ namespace Evratia.Common
                             continue;
                         }
                         string _FileLastName = StrHelper.GetLastStr(url, ".");
+                        if (StrHelper.CheckExtName("jpg,jpeg,gif,png,bmp", _FileLastName) == false)
+                        {
+                            continue;
+                        }
 
                         string strFileName = SavePath + StrHelper.DateTimeRandom("yyyyMMddhhmmssffff", 6) + "_baoliu." + _FileLastName;
                         string s32 = SavePath + "s" + Path.GetFileName(strFileName);
@@ -469,9 +475,13 @@ namespace Evratia.Common
         /// <param name="mode">生成缩略图的方式(HW,W,H)</param>
         public static string MakeThumbnail(string SourcePath, int width, int height, string mode)
         {
+            if (SourcePath.IndexOf("://") != -1)
+            {
+                return "";
+            }
             FileInfo downloadFile = new FileInfo(System.Web.HttpContext.Current.Server.MapPath(SourcePath));
             string _FileName = downloadFile.Name;
-            MakeThumbnail(SourcePath, "s" + _FileName, width, height, mode, 0, "", "");
+            MakeThumbnail(SourcePath, SourcePath.Replace(_FileName, "s" + _FileName), width, height, mode, 0, "", "");
             return SourcePath.Replace(_FileName, "s" + _FileName);
         }
         #endregion

@@ -72,6 +72,19 @@ namespace SELVEVAN.Tests
         }
 
         [Fact]
+        public void SavingRemotePicturesSavesImagesOnlyWithTheThumbnailBesideThem()
+        {
+            string classId = browser.AddClass("六戊"), remote = site.Url.Replace("127.0.0.1", "localhost");
+            File.Copy(Path.Combine(site.Root, "images", "logo.gif"), Path.Combine(site.Root, "r.jpg"), true);
+            string id = browser.AddArticle(classId, "六号远程图", "<img src=\"" + remote + "Gif.aspx\" />", "chkFolderID", "on");
+            Assert.Equal("<img src=\"" + remote + "Gif.aspx\" />", site.Sql("select Content from Article where ID=@p0", id));
+            Assert.Empty(Directory.GetFiles(Path.Combine(site.Root, "Upload"), "*.aspx", SearchOption.AllDirectories));
+
+            id = browser.AddArticle(classId, "六号远程图二", "<img src=\"" + remote + "r.jpg\" />", "chkFolderID", "on");
+            Assert.True(File.Exists(site.Root + site.Sql("select PicUrl from Article where ID=@p0", id)));
+        }
+
+        [Fact]
         public void TheListFindsAnArticleByClassThenMovesTopsAndDeletesIt()
         {
             string from = browser.AddClass("六乙"), to = browser.AddClass("六丙");
@@ -110,6 +123,17 @@ namespace SELVEVAN.Tests
             Assert.Contains("文件类型不在许可上传", Upload("Admin/UploadPicForm.aspx", "a.txt", new byte[] { 65 }, "btnSave", ""));
             string answer = Upload("Admin/UploadPicForm.aspx", "a.gif", File.ReadAllBytes(Path.Combine(site.Root, "images", "logo.gif")), "btnSave", "");
             Assert.True(File.Exists(site.Root + Regex.Match(answer, "photos_label.value \\+= '([^']*)'").Groups[1].Value));
+
+            string remote = site.Url.Replace("127.0.0.1", "localhost");
+            File.Copy(Path.Combine(site.Root, "images", "logo.gif"), Path.Combine(site.Root, "r.jpg"), true);
+            File.WriteAllBytes(Path.Combine(site.Root, "big.jpg"), new byte[1100 * 1024]);
+            browser.Get("Admin/UploadPicForm.aspx");
+            string pic = Regex.Match(browser.Post("Admin/UploadPicForm.aspx", "checkfrom", "remote", "tbxRemate", remote + "r.jpg", "chkThumbnail", "on", "btnSave", ""), "photos_label.value \\+= '([^']*)'").Groups[1].Value;
+            Assert.EndsWith(".jpg", pic);
+            Assert.True(File.Exists(site.Root + Path.GetDirectoryName(pic) + "/s" + Path.GetFileName(pic)));
+            browser.Get("Admin/UploadPicForm.aspx");
+            Assert.Contains("文件大小超过", browser.Post("Admin/UploadPicForm.aspx", "checkfrom", "remote", "tbxRemate", remote + "big.jpg", "btnSave", ""));
+            Assert.DoesNotContain(Directory.GetFiles(Path.Combine(site.Root, "Upload"), "*", SearchOption.AllDirectories), f => new FileInfo(f).Length > 1024 * 1024);
         }
     }
 }
