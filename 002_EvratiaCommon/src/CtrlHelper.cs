@@ -231,7 +231,7 @@ namespace Evratia.Common
             }
             else if (listctrl is RadioButtonList)
             {
-                ((RadioButtonList)listctrl).Items[0].Selected = false; //首项空项选择为false
+                if (((RadioButtonList)listctrl).Items.Count > 0) ((RadioButtonList)listctrl).Items[0].Selected = false; //首项空项选择为false
                 for (int i = 0; i < ((RadioButtonList)listctrl).Items.Count; i++)
                     if (strValueField == ((RadioButtonList)listctrl).Items[i].Value)
                     {
@@ -249,7 +249,7 @@ namespace Evratia.Common
             }
             else if (listctrl is DropDownList)
             {
-                ((DropDownList)listctrl).Items[0].Selected = false; //首项空项选择为false
+                if (((DropDownList)listctrl).Items.Count > 0) ((DropDownList)listctrl).Items[0].Selected = false; //首项空项选择为false
                 for (int i = 0; i < ((DropDownList)listctrl).Items.Count; i++)
                     if (strValueField == ((DropDownList)listctrl).Items[i].Value)
                     {
@@ -438,8 +438,8 @@ namespace Evratia.Common
             {
                 for (int i = 0; i < vals.Length; i++)
                 {
-                    // This uses an exact comparison with the whole stored value, so even in a
-                    // CheckBoxList or ListBox a comma list such as "1,2" selects nothing.
+                    // This uses an exact comparison with the whole stored value; the CheckBoxList
+                    // and ListBox branches below select each value of a comma list such as "1,2".
                     if (strValueField == vals[i].ToString())
                     {
                         ListItem li = new ListItem(txts[i], vals[i]);
@@ -458,7 +458,7 @@ namespace Evratia.Common
 
                 for (int i = 0; i < vals.Length; i++)
                 {
-                    if (strValueField == vals[i].ToString())
+                    if (("," + strValueField + ",").IndexOf("," + vals[i] + ",") != -1)
                     {
                         ListItem li = new ListItem(txts[i], vals[i]);
                         li.Selected = true;
@@ -475,7 +475,7 @@ namespace Evratia.Common
             {
                 for (int i = 0; i < vals.Length; i++)
                 {
-                    if (strValueField == vals[i].ToString())
+                    if (("," + strValueField + ",").IndexOf("," + vals[i] + ",") != -1)
                     {
                         ListItem li = new ListItem(txts[i], vals[i]);
                         li.Selected = true;

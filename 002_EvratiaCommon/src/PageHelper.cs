@@ -21,8 +21,8 @@ namespace Evratia.Common
             string tmp = "";
             string[] ret = new string[2];
 
-            // 扣除空格等符号，求出实际大小
-            str = str.Replace(" ", "");
+            // 扣除首尾空格，求出实际大小
+            str = str.Trim();
             len = str.Length;//获取文章的长度
             m = len / pagesize;
             if (pagesize * m < len)
@@ -30,7 +30,7 @@ namespace Evratia.Common
 
             if (ct <= 0)
                 ct = 1;
-            if (ct >= m)
+            if (ct >= m && m > 0)
                 ct = m;
 
             ret[0] = "";
