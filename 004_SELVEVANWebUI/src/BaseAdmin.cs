@@ -102,6 +102,15 @@ namespace SELVEVAN.WebUI
             }
         }
         /// <summary>
+        /// 判断路径是否在模板目录之内,write为true时扩展名还须是模板目录的文件类型
+        /// </summary>
+        public bool IsTemplatePath(string path, bool write)
+        {
+            string folder = Path.GetFullPath(Server.MapPath(xml_Folder_Template)).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            string file = Path.GetFullPath(Server.MapPath(path));
+            return file.StartsWith(folder, StringComparison.Ordinal) && (!write || Array.IndexOf(new string[] { ".htm", ".css", ".js", ".gif", ".jpg", ".png", ".rar", ".zip", ".info" }, Path.GetExtension(file).ToLower()) >= 0);
+        }
+        /// <summary>
         /// 判断用户权限
         /// </summary>
         /// <returns></returns>

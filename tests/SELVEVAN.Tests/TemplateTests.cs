@@ -113,9 +113,12 @@ namespace SELVEVAN.Tests
         {
             string dir = Path.Combine(site.Root, "Template", "default");
             browser.Get("Admin/Template_Add.aspx?" + Skin);
-            browser.Post("Admin/Template_Add.aspx?" + Skin, "tbxTitle", "i7_new.htm", "tbxContent", "<p>i7 新</p>");
-            Assert.Equal("<p>i7 新</p>", File.ReadAllText(Path.Combine(dir, "i7_new.htm")));
+            browser.Post("Admin/Template_Add.aspx?" + Skin, "tbxTitle", "i7_new.htm", "tbxContent", "<p>i7 新</p><img src=\"i7.gif\" /><img src=\"http://i7.example/i7.gif\" />");
+            Assert.Equal("<p>i7 新</p><img src=\"i7.gif\" /><img src=\"http://i7.example/i7.gif\" />", File.ReadAllText(Path.Combine(dir, "i7_new.htm")));
             Assert.Contains("Name=i7_new.htm", browser.Get("Admin/Template_List.aspx?" + Skin));
+            // activation puts the skin folder before each relative address, inside its quotes
+            browser.Get(Activate);
+            Assert.Contains("<p>i7 新</p><img src=\"/Template/default/i7.gif\" /><img src=\"http://i7.example/i7.gif\" />", File.ReadAllText(Path.Combine(site.Root, "www", "default", "i7_new.htm")));
 
             Assert.Contains("重命名操作成功", browser.Get("Admin/Template_List.aspx?action=rename&" + Skin + "&fname=i7_new.htm&newname2=i7_old.htm"));
             Assert.True(File.Exists(Path.Combine(dir, "i7_old.htm")));

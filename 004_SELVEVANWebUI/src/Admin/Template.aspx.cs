@@ -236,10 +236,8 @@ namespace SELVEVAN.WebUI.Admin
                         ret = Regex.Replace(match.Value, @"(http:\\/\\/)(?!http\:)", "", RegexOptions.Compiled | RegexOptions.IgnoreCase);
                     }
                 }
-                if (!ret.StartsWith("//", StringComparison.CurrentCultureIgnoreCase))
-                {
-                    ret = xml_Folder_Template + StrHelper.GetStr(this, "SkinSpaceName") + "/" + ret;
-                }
+                //相对地址(不以//或http:等开头)在引号之后、地址之前加上模板目录
+                ret = Regex.Replace(ret, @"=[\s]*['""](?!//|[a-zA-Z]+:)", m => m.Value + xml_Folder_Template + StrHelper.GetStr(this, "SkinSpaceName") + "/");
             }
             catch (Exception ex)
             {

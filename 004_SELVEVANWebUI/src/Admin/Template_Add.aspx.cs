@@ -52,7 +52,11 @@ namespace SELVEVAN.WebUI.Admin
         }
         private void Insert()
         {
-            if (!File.Exists(Server.MapPath(CurrPath + tbxTitle.Text)))
+            if (!IsTemplatePath(CurrPath + tbxTitle.Text, true))
+            {
+                JsHelper.Alert("模板文件名无效");
+            }
+            else if (!File.Exists(Server.MapPath(CurrPath + tbxTitle.Text)))
             {
                 bll.MakeFile(CurrPath + tbxTitle.Text, tbxContent.Text);
                 Response.Write("ok");
@@ -67,10 +71,20 @@ namespace SELVEVAN.WebUI.Admin
             tbxTitle.Text = FileName;
             tbxTitle.ReadOnly = true;
             ddlTemplate.Visible = false;
+            if (!IsTemplatePath(CurrPath + FileName, false))
+            {
+                JsHelper.Alert("模板文件不存在");
+                return;
+            }
             tbxContent.Text = File.ReadAllText(Server.MapPath(CurrPath + FileName), System.Text.Encoding.GetEncoding("utf-8"));
         }
         private void Update()
         {
+            if (!IsTemplatePath(CurrPath + tbxTitle.Text, true))
+            {
+                JsHelper.Alert("模板文件名无效");
+                return;
+            }
             bll.MakeFile(CurrPath + tbxTitle.Text, tbxContent.Text);
             Response.Write("ok");
         }

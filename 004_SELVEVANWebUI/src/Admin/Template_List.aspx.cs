@@ -56,9 +56,14 @@ namespace SELVEVAN.WebUI.Admin
         {
             try
             {
-                if (!System.IO.File.Exists(Server.MapPath(oldName)))
+                if (!IsTemplatePath(oldName, false) || !System.IO.File.Exists(Server.MapPath(oldName)))
                 {
                     JsHelper.Alert("抱歉,原文件不存在，请重试！");
+                    return;
+                }
+                if (!IsTemplatePath(newName, true))
+                {
+                    JsHelper.Alert("抱歉,新文件名不是模板文件，请重试！");
                     return;
                 }
                 if (System.IO.File.Exists(Server.MapPath(newName)))
@@ -82,7 +87,7 @@ namespace SELVEVAN.WebUI.Admin
             try
             {
                 //判断文件是否存在
-                if (System.IO.File.Exists(Server.MapPath(filename)))
+                if (IsTemplatePath(filename, false) && System.IO.File.Exists(Server.MapPath(filename)))
                 {
                     System.IO.File.Delete(Server.MapPath(filename));
                     JsHelper.AlertUrl("文件删除成功!", "?path=" + CurrPath);

@@ -55,7 +55,7 @@ namespace SELVEVAN.WebUI.Admin
             }
             else
             { //可以不允许解压
-                strReturn = UploadHelper.UploadFile(fu1, CurrPath, xml_Upload_DefaultFileSize, "rar,zip,htm,js,png,jpg,png,gif,css", false, false);
+                strReturn = IsTemplatePath(CurrPath, false) ? UploadHelper.UploadFile(fu1, CurrPath, xml_Upload_DefaultFileSize, "rar,zip,htm,js,png,jpg,png,gif,css", false, false) : new string[] { "Error", "" };
                 if (strReturn[0] != "Success")
                 {
                       Response.Write("<script type='text/javascript'>parent.document.getElementById('btnSave').disabled=false</script>");
