@@ -24,7 +24,7 @@ namespace SELVEVAN.Access
                         }
                 }
 
-                public void Insert(Model.ArticleModel model)
+                public int Insert(Model.ArticleModel model)
                 {
                         db.AddPara("ClassID", model.ClassID);
                         db.AddPara("Title", model.Title);
@@ -54,8 +54,9 @@ namespace SELVEVAN.Access
                         strsql +=",PicUrl,Hits,IsPic,IsTop,IsElite,IsPass,IsSlide,IsTitleNews,TitleUrl,AddTime,DatePath,FilePath,UserName)";
                         strsql += "values(@ClassID,@Title,@TitleColor,@SubTitle,@Author,@Source,@Editor,@KeyWords,@Intro,@Content,@PicUrl,@Hits,@IsPic";
                         strsql += ",@IsTop,@IsElite,@IsPass,@IsSlide,@IsTitleNews,@TitleUrl,@AddTime,@DatePath,@FilePath,@UserName)";
+                        strsql += "; SELECT @@IDENTITY";
 
-                        db.ExecuteNonQuery(strsql);
+                        return db.GetInt(strsql);
                 }
 
                 public int GetMaxID()

@@ -53,10 +53,13 @@ namespace SELVEVAN.Tests
             Assert.True(File.Exists(site.Root + pic.Split('|')[1]));
             string file = Regex.Match(Upload("Admin/Article_FileForm.aspx", "a.txt", new byte[] { 65 }, "btnSave", ""), "SetImgViewAfterUpload\\('([^']*)'").Groups[1].Value;
             Assert.True(File.Exists(site.Root + file));
+            browser.Get("Admin/Article_PicForm.aspx");
+            string remote = Regex.Match(browser.Post("Admin/Article_PicForm.aspx", "checkfrom", "1", "tbxTitle", "六号远程图", "tbxRemate", site.Url.Replace("127.0.0.1", "localhost") + "images/logo.gif", "btnSave", ""), "parent.LoadPic\\('([^']*)'").Groups[1].Value;
+            Assert.True(File.Exists(site.Root + remote.Split('|')[2]));
 
             string id = browser.AddArticle(classId, "六号文章", "<img src=http://example.invalid/a.jpg>", "tbx_AddDate", "01/02/2020 03:04:05",
-                "chkUpfiles", "on", "PicUrls", pic + "," + Path.GetFileName(file) + "||" + file + "|txt|0,");
-            Assert.Equal("2", site.Sql("select count(*) from Upfile where infoID=@p0", id).ToString());
+                "chkUpfiles", "on", "PicUrls", pic + "," + Path.GetFileName(file) + "||" + file + "|txt|0," + remote + ",");
+            Assert.Equal("3", site.Sql("select count(*) from Upfile where infoID=@p0", id).ToString());
             Assert.Equal("<img src=\"http://example.invalid/a.jpg\" />", site.Sql("select Content from Article where ID=@p0", id));
             Assert.Equal("http://example.invalid/a.jpg", site.Sql("select PicUrl from Article where ID=@p0", id));
 

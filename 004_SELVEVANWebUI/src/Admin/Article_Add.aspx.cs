@@ -208,8 +208,7 @@ model.DatePath = cBLL.Detail(ClassID).ClassDir + Evratia.Common.DateHelper.YearM
 model.FilePath = model.DatePath + Evratia.Common.StrHelper.DateTimeRandom("yyyyMMddHHmmss", 6);
 model.UserName = EmpName;
 
-xBLL.Insert(model);//模型传值
-ID = xBLL.GetMaxID();//取得插入后的最大ID
+ID = xBLL.Insert(model);//模型传值，取得插入的ID
 if (chkUpfiles.Checked == true)//上传文件
 {
 //添加文件
@@ -228,7 +227,7 @@ upFile.Title = upArr[0];
 upFile.SmallPic = upArr[1];
 upFile.Filename = upArr[2];
 upFile.FileType = upArr[3];
-upFile.FileSize = Convert.ToInt32(upArr[4]);
+upFile.FileSize = Evratia.Common.StrHelper.ToNum(upArr[4]);
 upFile.AddTime = Convert.ToDateTime(System.DateTime.Now);
 upFile.DownNum = 0;
 upFile.InfoID = ID;
@@ -445,7 +444,7 @@ upFile.Title = upArr[0];
 upFile.SmallPic = upArr[1];
 upFile.Filename = upArr[2];
 upFile.FileType = upArr[3];
-upFile.FileSize = Convert.ToInt32(upArr[4]);
+upFile.FileSize = Evratia.Common.StrHelper.ToNum(upArr[4]);
 upFile.AddTime = Convert.ToDateTime(System.DateTime.Now);
 upFile.DownNum = 0;
 upFile.InfoID = ID;

@@ -144,8 +144,8 @@ namespace SELVEVAN.BLL
 		/// <summary>
 		/// 增加一篇日志
 		/// </summary>
-		public void Insert(ArticleModel model)
-		{ dal.Insert(model); }
+		public int Insert(ArticleModel model)
+		{ return dal.Insert(model); }
 		/// <summary>
 		/// 获取ID最大值,用于新发布文章后返回的ID值
 		/// </summary>
