@@ -59,7 +59,13 @@ namespace SELVEVAN.Tests
         {
             Add("0", "五戊");
             string page = "Admin/Class_Update.aspx?ClassID=" + Id("五戊");
-            Assert.Contains("i5_list.htm", browser.Get(page));
+            site.Sql("update AY_Class set ClassTitle='i25标题', MetaKeyWord='i25词', MetaDescript='i25述', ClassNav='i25导航' where ClassName='五戊'");
+            string form = browser.Get(page);
+            Assert.Contains("i5_list.htm", form);
+            Assert.Contains("value=\"i25标题\"", form);
+            Assert.Contains("value=\"i25词\"", form);
+            Assert.Contains("value=\"i25述\"", form);
+            Assert.Matches(">\\s*i25导航</textarea>", form);
             Assert.Contains("Class.aspx", browser.Post(page, "tbxClassName", "五己", "tbxFolder", "wuji", "tbxClassDir", "/html/wuji/", "btnUpdate", "保存"));
             Assert.Equal("wuji", site.Sql("select FolderPath from AY_Class where ClassName='五己'"));
             Assert.True(Directory.Exists(Path.Combine(site.Root, "html", "wuji")));

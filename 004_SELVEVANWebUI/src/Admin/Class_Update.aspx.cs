@@ -130,15 +130,17 @@ namespace SELVEVAN.WebUI.Admin
                     tbxParentName.Text = "顶级目录";
                     hfClassPath.Value = xml_Folder_html;
                 }
+                Title_Nav(cmodel.ParentID);
                 tbxClassName.Text = cmodel.ClassName;
                 tbxFolder.Text = cmodel.FolderPath;
                 tbxClassDir.Text = cmodel.ClassDir;
+                tbxClassTitle.Text = cmodel.ClassTitle;
                 tbxMetaKeyWord.Text = cmodel.MetaKeyWord;
                 tbxMetaDescript.Text = cmodel.MetaDescript;
+                tbxClassNav.Text = cmodel.ClassNav;
                 ddlClassTemplate.SelectedIndex = ddlClassTemplate.Items.IndexOf(ddlClassTemplate.Items.FindByValue(cmodel.ClassTemplate));
                 ddlFileTemplate.SelectedIndex = ddlFileTemplate.Items.IndexOf(ddlFileTemplate.Items.FindByValue(cmodel.FileTemplate));
                 hfParentID.Value = cmodel.ParentID.ToString();
-                Title_Nav(cmodel.ParentID);
             }
         }
 
