@@ -25,7 +25,7 @@ namespace SELVEVAN.Tests
             var old = Form(b.Get("Admin/Config.aspx"));
             try
             {
-                var saved = b.Post("Admin/Config.aspx", With(old, "WebSite_WebTitle", "i15标题", "BBS_PageSize", "7", "btnSave", "保存"));
+                var saved = b.Post("Admin/Config.aspx", With(old, "WebSite_WebTitle", "i15标题", "BBS_PageSize", "7", "WebSite_MailUserPass", "i25pw", "btnSave", "保存"));
                 Assert.StartsWith("<script>top.frames['main'].document.location.reload();", saved);
                 Assert.DoesNotContain("alert(", saved);
                 Assert.Contains("<WebTitle>i15标题</WebTitle>", File.ReadAllText(Path.Combine(site.Root, "glb", "SiteSetting.xml")));
@@ -39,6 +39,8 @@ namespace SELVEVAN.Tests
                 Assert.Contains("value=\"index\" checked=\"checked\"", page);
                 Assert.Contains("<option selected=\"selected\" value=\".html\">", page);
                 Assert.Contains("<option selected=\"selected\" value=\"Default\">", page);
+                b.Post("Admin/Config.aspx", With(Form(page), "btnSave", "保存"));
+                Assert.Contains("<MailUserPass>i25pw</MailUserPass>", File.ReadAllText(Path.Combine(site.Root, "glb", "SiteSetting.xml")));
             }
             finally
             {

@@ -122,7 +122,7 @@ namespace SELVEVAN.WebUI.Admin
                     root.GetElementsByTagName("WebMasterEmail")[0].InnerText = WebSite_WebMasterEmail.Value;
                     root.GetElementsByTagName("MailServer")[0].InnerText = WebSite_MailServer.Value;
                     root.GetElementsByTagName("MailUserName")[0].InnerText = WebSite_MailUserName.Value;
-                    root.GetElementsByTagName("MailUserPass")[0].InnerText = WebSite_MailUserPass.Value;
+                    if (WebSite_MailUserPass.Value != "") root.GetElementsByTagName("MailUserPass")[0].InnerText = WebSite_MailUserPass.Value;
                     root.GetElementsByTagName("ICP")[0].InnerText = WebSite_ICP.Text;
                     root.GetElementsByTagName("ICPUrl")[0].InnerText = WebSite_ICPUrl.Text;
                     root.GetElementsByTagName("MetaKeyWords")[0].InnerText = WebSite_MetaKeyWords.Value;
