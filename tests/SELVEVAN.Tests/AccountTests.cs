@@ -67,6 +67,12 @@ namespace SELVEVAN.Tests
             admin.Post(page, "dgd_RoleFunc$ctl01$DelBtn.x", "1", "dgd_RoleFunc$ctl01$DelBtn.y", "1");
             user.Get("Admin/Link_Add.aspx");
             Assert.EndsWith("Error.aspx?t=4&m=友情链接", System.Uri.UnescapeDataString(user.Location.AbsoluteUri));
+
+            admin.Post(page, "RoleFuncDrop", func, "AddFunc", "添加功能");
+            string html = admin.Post(page, "dgd_RoleFunc$ctl01$Check", "on", "BtnFuncDel", "删除所选");
+            Assert.Contains("删除成功", html);
+            Assert.DoesNotContain("dgd_RoleFunc$ctl01$Check", html);
+            Assert.Null(site.Sql("select FuncID from AY_FUNCROLE where RoleID=@p0", role));
         }
 
         [Fact]

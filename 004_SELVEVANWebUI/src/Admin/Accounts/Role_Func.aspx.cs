@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Web;
 using System.Web.UI.WebControls;
 using SELVEVAN.BLL.Accounts;
@@ -212,7 +213,7 @@ namespace SELVEVAN.WebUI.Admin.Accounts
 
         protected void BtnFuncDel_Click(object sender, System.EventArgs e)
         {
-            if (dgd_RoleFunc.SelectedIndex >= 0)
+            if (dgd_RoleFunc.Items.Cast<DataGridItem>().Any(item => ((CheckBox)item.FindControl("Check")).Checked))
             {
                 for (int i = 0; i < dgd_RoleFunc.Items.Count; i++)
                 {
@@ -222,6 +223,7 @@ namespace SELVEVAN.WebUI.Admin.Accounts
                         funcbll.AddFuncRole(k, RoleID, 1);
                     }
                 }
+                BindFuncData();
                 JsHelper.Alert("删除成功!");
             }
             else
