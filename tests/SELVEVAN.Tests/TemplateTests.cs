@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
@@ -57,7 +58,8 @@ namespace SELVEVAN.Tests
             // the skin's index shows vote 1: edit it to show this vote, activate again (the menu then lists the class) and generate
             string page = "Admin/Template_Add.aspx?" + Skin + "&Name=index.htm";
             string tpl = WebUtility.HtmlDecode(Regex.Match(browser.Get(page), "<textarea[^>]*>\r\n([^<]*)").Groups[1].Value);
-            Assert.StartsWith("ok", browser.Post(page, "tbxContent", tpl.Replace("vote infoid=01", "vote infoid=0" + vote)));
+            Assert.StartsWith("ok", browser.Post(page, "tbxContent", tpl.Replace("vote infoid=01", "vote infoid=0" + vote)
+                .Replace("[@Include Footer]", "<div id=\"grid\"><cms:articlelist classid=0" + cid + " rows=02 cols=03>{$Title}</cms:articlelist></div>[@Include Footer]")));
             browser.Get(Activate);
             Assert.Contains("生成成功", browser.Get("Admin/Make_Index.aspx?Act=Index"));
             browser.Get("Admin/Make_Article.aspx");
@@ -74,6 +76,7 @@ namespace SELVEVAN.Tests
             Assert.Contains("action=\"/Vote.aspx?id=" + vote + "\">i7 vote", index);
             Assert.Contains("name=\"voteOpt\" value=\"1\" />i7 blue", index);
             Assert.Matches("</html>\\s*$", index);
+            Assert.Contains("<div id=\"grid\"><table width=\"100%\"><tr><td width=33%>i7 second</td><td width=33%>i7 first</td><td width=33%></td></tr><tr><td width=33%></td><td width=33%></td><td width=33%></td></tr></table></div>", index);
             Assert.Contains("i7 first</a>", browser.Get("html/qijia/"));
             Assert.Matches("七丁</a></h2>\\s*<a href=\"/html/qiding/qibing/[^\"]*\\.html\">i7 child</a>", index);
             Assert.Contains("i7 child</a>", browser.Get("html/qiding/"));
@@ -93,12 +96,17 @@ namespace SELVEVAN.Tests
         [Fact]
         public void MakeArticleGeneratesTheArticlesOfADateRangeOnly()
         {
+            string page = "Admin/Template_Add.aspx?" + Skin + "&Name=tpl_Article_File.htm";
+            string tpl = WebUtility.HtmlDecode(Regex.Match(browser.Get(page), "<textarea[^>]*>\r\n([^<]*)").Groups[1].Value);
+            Assert.StartsWith("ok", browser.Post(page, "tbxContent", tpl.Replace("</title>", "</title><PageTitle></PageTitle>")));
             browser.Get(Activate);
             browser.Get("Admin/Class_Add.aspx");
             browser.Post("Admin/Class_Add.aspx", "tbxClassList", "七乙", "btnSave", "保存");
             browser.Get("Admin/Article_Add.aspx");
             browser.Post("Admin/Article_Add.aspx", "ddlParentID", Id("select ClassID from AY_Class where ClassName=@p0", "七乙"), "tbx_Title", "i7 dated", "tbx_Content", "<p>i7</p>");
             string file = site.Root + site.Sql("select FilePath from Article where Title='i7 dated'") + ".html";
+            browser.AddArticle(Id("select ClassID from AY_Class where ClassName=@p0", "七乙"), "i7 ten", "<p>i7</p>" + string.Concat(Enumerable.Repeat("[#NextPage]<p>i7</p>", 9)));
+            string ten = site.Root + site.Sql("select FilePath from Article where Title='i7 ten'");
 
             browser.Get("Admin/Make_Article.aspx");
             Assert.Contains("成功生成0个页面", browser.Post("Admin/Make_Article.aspx", "txtBegin", "01/01/1990 00:00:00", "txtEnd", "01/01/1991 00:00:00", "btn_Show", "x"));
@@ -106,6 +114,10 @@ namespace SELVEVAN.Tests
             browser.Get("Admin/Make_Article.aspx");
             browser.Post("Admin/Make_Article.aspx", "btn_Show", "x");
             Assert.Contains("i7 dated", File.ReadAllText(file));
+            Assert.Matches("<PageTitle>[^\\r\\n]* - i7 dated - 示例站点</PageTitle>", File.ReadAllText(file));
+            // ten pages with a step of ten: the bar links page 10 and nothing past it
+            Assert.Contains("_10.html\">10</a>", File.ReadAllText(ten + ".html"));
+            Assert.DoesNotContain("_11.html", File.ReadAllText(ten + ".html"));
         }
 
         [Fact]

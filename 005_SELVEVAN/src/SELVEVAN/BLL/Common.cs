@@ -463,13 +463,13 @@ namespace SELVEVAN.BLL
        public string GetRows(int j, int Cols, string tdW, string input)
        {
            string str = "";
-           if (j == 0)
+           if ((j % Cols) == 0)
            {
                str = "<tr><td width=" + tdW + ">" + input + "</td>";
            }
            else
            {
-               if (((j) % Cols) == 0)
+               if (((j + 1) % Cols) == 0)
                {
                    str = "<td width=" + tdW + ">" + input + "</td></tr>";
 

@@ -115,7 +115,7 @@ namespace SELVEVAN.BLL
                         }
                         for (int i = 0; i < MaxResults - Models.Length; i++)
                         {
-                            tagVal += GetRows(i, pSize, Width, ItemTemplateB);
+                            tagVal += GetRows(Models.Length + i, pSize, Width, ItemTemplateB);
                         }
                     }
                     tagVal = Loc.LabTableSart + tagVal + Loc.LabTableEnd;
@@ -191,7 +191,7 @@ namespace SELVEVAN.BLL
                     }
                     for (int i = 0; i < MaxResults - Models.Length; i++)
                     {
-                        tagVal += GetRows(i, pSize, Width, ItemTemplateB);
+                        tagVal += GetRows(Models.Length + i, pSize, Width, ItemTemplateB);
                     }
                 }
                 tagVal = Loc.LabTableSart + tagVal + Loc.LabTableEnd;
@@ -284,7 +284,7 @@ namespace SELVEVAN.BLL
                             }
                             for (int i = 0; i < MaxResults - Models.Length; i++)
                             {
-                                tagVal += GetRows(i, pSize, Width, ItemTemplateB);
+                                tagVal += GetRows(Models.Length + i, pSize, Width, ItemTemplateB);
                             }
                         }
                         tagVal = Loc.LabTableSart + tagVal + Loc.LabTableEnd;
@@ -996,7 +996,7 @@ namespace SELVEVAN.BLL
                     {
                         GroupStr = GroupStr + LabPage.LinkStart + GetFileName(ClassPath, i) + LabPage.LinkMiddle + i + LabPage.LinkEnd;
                     }
-                    if ((i % PageStep) == 0)
+                    if (((i % PageStep) == 0) && (i < PageCount))
                     {
                         GroupStr = GroupStr + LabPage.NextGroup + GetFileName(ClassPath, i + 1) + LabPage.NextGroupEnd;
                     }

@@ -253,7 +253,7 @@ namespace SELVEVAN.BLL
             content = Regex.Replace(content, "\\[@Title\\]", cs.ClassTitle + "-" + cs.Title, RegexOptions.IgnoreCase);
             content = Regex.Replace(content, "\\[@metaKeyWord\\]", cs.MetaKeyWord + "-" + cs.Title, RegexOptions.IgnoreCase);
             content = Regex.Replace(content, "<%Docmetakeyword></%Docmetakeyword>", cs.MetaDescript + "-" + cs.Title, RegexOptions.IgnoreCase);
-            content = Regex.Replace(content, "PageTitle>(.*?)</PageTitle>", cs.ClassNav + " - " + sUrl + " - " + StrHelper.Left(cs.Title, 15, true) + " - 示例站点</PageTitle>", RegexOptions.IgnoreCase);
+            content = Regex.Replace(content, "PageTitle>(.*?)</PageTitle>", "PageTitle>" + cs.ClassNav + " - " + sUrl + " - " + StrHelper.Left(cs.Title, 15, true) + " - 示例站点</PageTitle>", RegexOptions.IgnoreCase);
             content = DataFormat.GetData(content, cs);
 
             //分割 分页符
