@@ -66,7 +66,7 @@ namespace SELVEVAN.WebUI
 			int SortID=StrHelper.ToNum(ddlSort.SelectedValue);//该排序条件
 			string KeyWord=StrHelper.BadChar(tbxKeyWord.Text);
 
-			if (SortID==0 || KeyWord=="")
+			if (SortID==0 || KeyWord=="" || (SortID==3 && !ChkDate(KeyWord)))
 			{
 				ltl_Key.Text="请输入查询关键字或有效的排序条件。";
 				rp_Article.Visible=false;

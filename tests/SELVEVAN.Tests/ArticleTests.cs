@@ -92,6 +92,12 @@ namespace SELVEVAN.Tests
 
             browser.Post("Admin/Article.aspx?Top=1&ClassID=" + to, row, "on", "btn_DelAll", "删除所选");
             Assert.Null(site.Sql("select ID from Article where ID=@p0", id));
+
+            // the search form carries a keyword with an ampersand whole
+            string amp = browser.AddArticle(from, "六号A&B", "<p>六号</p>");
+            browser.Get("Admin/Article_SearchForm.aspx");
+            url = Regex.Match(browser.Post("Admin/Article_SearchForm.aspx", "ddlClassID", from, "tbxKeyWord", "六号A&B", "Submit1", "搜索"), "location.replace\\('([^']*)'").Groups[1].Value;
+            Assert.Contains("Article_Add.aspx?ID=" + amp + "\"", browser.Get("Admin/" + url));
         }
 
         [Fact]

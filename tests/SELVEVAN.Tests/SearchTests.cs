@@ -50,6 +50,9 @@ namespace SELVEVAN.Tests
             Assert.Contains(two, html);
             Assert.DoesNotContain(one, html);
 
+            Assert.Contains(one, Search(user, a, "3", "2000-01-01"));
+            Assert.Contains("请输入查询关键字或有效的排序条件", Search(user, "0", "3", "昨天"));
+
             Assert.Contains("搜索条件不能为空", Search(user, "0", "1", " "));
             Assert.Contains("请输入查询关键字或有效的排序条件", user.Get("Search.aspx"));
         }

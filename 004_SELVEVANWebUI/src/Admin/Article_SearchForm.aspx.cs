@@ -45,7 +45,7 @@ namespace SELVEVAN.WebUI.Admin
                 if (sort != "" && keyword != "")
                 {
                     query = query + "&Sort=" + sort;
-                    query = query + "&QID=" + keyword;
+                    query = query + "&QID=" + Server.UrlEncode(keyword);
                 }
             }
             else
