@@ -46,6 +46,7 @@ namespace SELVEVAN.Tests
                     if (browser.Get("Error.aspx").Contains("</html>")) return;
                 }
                 catch (HttpRequestException) { }
+                catch (AggregateException) { }
                 Thread.Sleep(500);
             }
             throw new Exception("the site did not start");
