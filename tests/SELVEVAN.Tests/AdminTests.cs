@@ -28,6 +28,9 @@ namespace SELVEVAN.Tests
             browser.Get("Admin/List_FrameRightTop.aspx");
             browser.Get("Admin/Tag.aspx");
             Assert.Contains("非法操作", browser.Get("Admin/Error.aspx?t=4&m=x"));
+            string error = browser.Get("Admin/Template_List.aspx?path=/Template/gone/&a=1");
+            Assert.Contains("Template_List.aspx?path=/Template/gone/&amp;a=1", error);
+            Assert.DoesNotContain("DirectoryNotFoundException", error);
 
             Assert.Contains("Admin_Login.aspx", browser.Get("Admin/Admin_Logout.aspx"));
             Assert.Contains("top.location='/Admin/Admin_Login.aspx'", browser.Get("Admin/Frame_Top.aspx"));
