@@ -69,7 +69,7 @@ namespace SELVEVAN.Access
 		public BBSModel GetModel(int ID)
 		{
 			DataRow dr = db.DataRow("SELECT * FROM [BBS] WHERE ID="+ID.ToString());
-			return Popuplate(dr);
+			return dr == null ? null : Popuplate(dr);
 		}
 		#endregion
 

@@ -117,6 +117,7 @@ namespace SELVEVAN.Tests
             string del = Regex.Match(html, "__doPostBack\\(&#39;(dgd_User\\$ctl01\\$ctl\\d+)&#39;").Groups[1].Value;
             Assert.DoesNotContain(">i14gone</td>", admin.Post("Admin/Accounts/User.aspx", "__EVENTTARGET", del, "key", "i14gone"));
             Assert.Null(site.Sql("select UserID from AC_User where UserID=@p0", uid));
+            Assert.Contains("name=\"htbx_UserName\"", admin.Get("Admin/Accounts/User_Add.aspx?ID=" + uid));
         }
 
         [Fact]

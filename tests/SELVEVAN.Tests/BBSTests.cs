@@ -106,6 +106,8 @@ namespace SELVEVAN.Tests
             string list = b.Get("BBS.aspx");
             Assert.Contains("贴子已屏蔽", list);
             Assert.DoesNotContain("i9 replied text", list);
+            site.Sql("delete from BBS where ID=@p0", id);
+            Assert.Contains("name=\"tbxReply\"", admin.Get("Admin/BBS_Write.aspx?id=" + id));
         }
 
     }

@@ -56,7 +56,7 @@ namespace SELVEVAN.Access.Accounts
         {
             string _select = "select AC_User.*,Acc_Role.RoleName from AC_User left join Acc_Role on AC_User.RoleID=Acc_Role.RoleID where UserID = " + ID.ToString();
             System.Data.DataRow dr = this._db.DataRow(_select);
-            return Popuplate(dr);
+            return dr == null ? null : Popuplate(dr);
         }
 
         /// <summary>
