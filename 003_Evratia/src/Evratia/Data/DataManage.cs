@@ -397,7 +397,7 @@ namespace Evratia.Data
 		    // Passing zeros and no Hashtable fills every row, using only parameters already added
 		    // through AddPara.
 		    DataSet ds = this.ExecuteDataSet(cmdText, 0, 0, null);
-             while(ds.Tables.Count>0)
+             if(ds.Tables.Count>0)
 		        return ds;
         // This is null when the command yields no result set. The DataTable, DataRow and DataView
         // overloads built on this method then fail when they index Tables[0].
