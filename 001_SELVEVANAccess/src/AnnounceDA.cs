@@ -40,8 +40,7 @@ namespace SELVEVAN.Access
 
             string sqlCmd = "INSERT INTO tb_Announce(Title,Content,Author,IsPass,AddTime,FilePath) Values(@Title,@Content,@Author,@IsPass,@AddTime,@FilePath)";
             int rows = db.ExecuteNonQuery(sqlCmd);
-            bool isNullOrZero = (rows <= 0);
-			if (isNullOrZero)
+			if (rows <= 0)
 			{
 				return false;
 			}
@@ -78,8 +77,7 @@ namespace SELVEVAN.Access
             string sqlCmd = "UPDATE tb_Announce SET Title=@Title,Content=@Content,IsPass=@IsPass,AddTime=@AddTime WHERE ID=@ID";
 
             int rows = db.ExecuteNonQuery(sqlCmd);
-            bool isNullOrZero = (rows <= 0);
-            if (isNullOrZero)
+            if (rows <= 0)
             {
                 return false;
             }
@@ -163,8 +161,7 @@ namespace SELVEVAN.Access
         {
             object[] ns = new object[2];
             string cmdText = string.Intern("SELECT count(*) FROM tb_Announce");
-            bool isBlank = ValidateHelper.IsBlank(sWhere);
-            if (!isBlank)
+            if (!ValidateHelper.IsBlank(sWhere))
             {
                 cmdText += " WHERE " + sWhere;
             }
