@@ -160,7 +160,7 @@ namespace SELVEVAN.Access
         public object[] GetList(string sWhere, int CurrentPageIndex, int PageSize)
         {
             object[] ns = new object[2];
-            string cmdText = string.Intern("SELECT count(*) FROM tb_Announce");
+            string cmdText = "SELECT count(*) FROM tb_Announce";
             if (!ValidateHelper.IsBlank(sWhere))
             {
                 cmdText += " WHERE " + sWhere;
