@@ -53,7 +53,6 @@ namespace SELVEVAN.Access
 		}
         public VoteModel GetDetail(int ID)
         {
-            VoteModel model = new VoteModel();
             VoteModel modelObj=null;
             string sql = "select * from sfzVote where id=" + ID.ToString();
             DataRow dr= database.DataRow(sql);
@@ -177,8 +176,7 @@ namespace SELVEVAN.Access
 		/// </summary>
 		public string ToStr(object str,string DefaultValue)
 		{
-			bool isValueExist = (str != null && str.Equals(DBNull.Value) == false);
-			return isValueExist == true ? Convert.ToString(str) : DefaultValue;
+			return (str != null && str.Equals(DBNull.Value) == false) ? Convert.ToString(str) : DefaultValue;
 		}
 		/// <summary>
 		/// 转换成数字
