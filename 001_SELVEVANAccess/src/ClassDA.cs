@@ -257,7 +257,6 @@ namespace SELVEVAN.Access
         public string ChangClass(int Depth, int NextID, bool[] arrShowLine, string ClassName)
         {
             string strPrefix = "";
-            string strClassName;
             for (int i = 1; i <= Depth; i++)
             {
                 if (i == Depth)
@@ -283,8 +282,7 @@ namespace SELVEVAN.Access
                     }
                 }
             }
-            strClassName = strPrefix + ClassName;
-            return strClassName;
+            return strPrefix + ClassName;
         }
 
         public void Update(SELVEVAN.Model.ClassModel model)
@@ -318,8 +316,7 @@ namespace SELVEVAN.Access
                 cmdText += "from AY_SpecialClass ";
             }
             cmdText += "order by RootID,[Order],NextID";
-            DataSet ds = dbMS.ExecuteDataSet(cmdText);
-            return ds;
+            return dbMS.ExecuteDataSet(cmdText);
         }
 
         public DataView dgBind()
@@ -500,7 +497,6 @@ namespace SELVEVAN.Access
 
         public int ClassCount(string ClassID)
         {
-            int counter = 0;
             string sql = "select count(*) from Article";
 
             if (ClassID != null)
@@ -509,20 +505,16 @@ namespace SELVEVAN.Access
                 int.TryParse(ClassID, out intClassID);
                 sql = sql + " where ClassID=" + intClassID + "";
             }
-            counter = dbMS.GetInt(sql);
-            return counter;
+            return dbMS.GetInt(sql);
         }
 
         public DataSet ClassPath(int ClassID)
         {
-            DataSet ds;
             string strWP = System.Convert.ToString(dbMS.GetStr("select ParentPath from AY_Class where ClassID=" + ClassID.ToString()));
 
             string cmdText = "select ClassID, ClassName, ClassDir from AY_Class where (ParentPath like '" + strWP + ",%' or ClassID=" + ClassID + ") and Depth>0 order by ParentPath, [Order]";
 
-            ds = dbMS.ExecuteDataSet(cmdText);
-
-            return ds;
+            return dbMS.ExecuteDataSet(cmdText);
         }
 
         public DataTable ClassBrowse()
@@ -724,16 +716,12 @@ namespace SELVEVAN.Access
 
         public int ClassIDByName(string ClassName)
         {
-            int num;
-            num = dbMS.GetInt("select ClassID from AY_Class where ClassName='" + SqlText(ClassName) + "'");
-            return num;
+            return dbMS.GetInt("select ClassID from AY_Class where ClassName='" + SqlText(ClassName) + "'");
         }
 
         public string ClassName(int ClassID)
         {
-            string ClassName;
-            ClassName = dbMS.GetStr("select ClassName from AY_Class where ClassID=" + ClassID + "");
-            return ClassName;
+            return dbMS.GetStr("select ClassName from AY_Class where ClassID=" + ClassID + "");
         }
 
         // 生成自己和自己的子栏目
