@@ -117,7 +117,6 @@ namespace SELVEVAN.Access.Accounts
 		public DataView Accounts_Get(int PKID, string Type)
 		{
 			string strSql = "";
-			DataView dv = null;
 			if (Type==Caption.PageManage.ModelDeleteEnum.Role.ToString())
 			{
 				strSql = "SELECT FuncID AS PKID,FuncName AS Name,RightFlag FROM AY_FUNCROLE WHERE RoleID=" + PKID + "  AND 1=1 ";
@@ -135,8 +134,7 @@ namespace SELVEVAN.Access.Accounts
 					strSql = "SELECT Acc_Role.RoleID AS PKID,RoleName AS Name FROM AC_UserRole,Acc_Role WHERE AC_UserRole.RoleID=Acc_Role.RoleID AND UserID=@UserID";
 				}
 			}
-			dv= this.oDatabase.DataView(strSql);
-			return dv;
+			return this.oDatabase.DataView(strSql);
 
 		}
 		#endregion
