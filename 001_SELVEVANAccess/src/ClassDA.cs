@@ -510,7 +510,7 @@ namespace SELVEVAN.Access
 
         public DataSet ClassPath(int ClassID)
         {
-            string strWP = System.Convert.ToString(dbMS.GetStr("select ParentPath from AY_Class where ClassID=" + ClassID.ToString()));
+            string strWP = dbMS.GetStr("select ParentPath from AY_Class where ClassID=" + ClassID.ToString());
 
             string cmdText = "select ClassID, ClassName, ClassDir from AY_Class where (ParentPath like '" + strWP + ",%' or ClassID=" + ClassID + ") and Depth>0 order by ParentPath, [Order]";
 
@@ -692,7 +692,7 @@ namespace SELVEVAN.Access
         public string ClassPath(int ClassID, string PagePath)
         {
             string retValue;
-            string strWP = System.Convert.ToString(dbMS.GetStr("select ParentPath from AY_Class where ClassID=" + ClassID.ToString()));
+            string strWP = dbMS.GetStr("select ParentPath from AY_Class where ClassID=" + ClassID.ToString());
             string cmdText = "select ClassID, ClassName from AY_Class where (ParentPath like '" + strWP + ",%' or ClassID=" + ClassID + ") and Depth>0  order by ParentPath, [Order]";
 
             DataTable dt = dbMS.DataTable(cmdText);
@@ -758,7 +758,7 @@ namespace SELVEVAN.Access
             string[] arrayClassID = strClassID.Split(',');
             for (int i = 0; i < arrayClassID.Length; i++)
             {
-                if (arrayClassID[i].ToString() == "")
+                if (arrayClassID[i] == "")
                 {
                     continue;
                 }

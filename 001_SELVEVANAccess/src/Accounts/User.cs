@@ -74,7 +74,7 @@ namespace SELVEVAN.Access.Accounts
             _update += " update  AC_User  set  Nickname = @Nickname , Locked=@Locked , OnlyLogin=@OnlyLogin ,  Flag=@Flag , RoleID=@RoleID where UserID = @UserID";
 
             this._db.ExecuteNonQuery(_update);
-            if (Convert.ToString(model.Password) != "")
+            if (model.Password != "")
             {
                 this._db.AddPara("@Password",model.Password);
                 this._db.ExecuteNonQuery("update AC_User set Password=@Password where UserID=" + model.UserID);
