@@ -453,22 +453,22 @@ namespace SELVEVAN.Access
 
         public string strMoveType(int Depth, string strType)
         {
-            string s = "";
-            string i = "";
+            string strIndent = "";
+            string strStep = "";
             if (strType == "top")
             {
-                i = "&nbsp;&nbsp;";
+                strStep = "&nbsp;&nbsp;";
             }
             else
             {
-                i = "&nbsp;";
+                strStep = "&nbsp;";
             }
-            s = i;
+            strIndent = strStep;
             for (int j = 1; j <= Depth; j++)
             {
-                s = s + i;
+                strIndent = strIndent + strStep;
             }
-            return s;
+            return strIndent;
         }
 
         protected SELVEVAN.Model.ClassModel Popuplate(DataRow dr)
