@@ -24,8 +24,8 @@ namespace SELVEVAN.Access.Accounts
         {
             this._db.AddPara("@UserName",UserName);
             string _select = "select count(*) from AC_User where UserName = @UserName ";
-            int _cr = this._db.GetInt(_select);
-            if(_cr>0)
+            int _count = this._db.GetInt(_select);
+            if(_count>0)
                 return true;
             else
                 return false;
@@ -207,17 +207,17 @@ namespace SELVEVAN.Access.Accounts
             string _strSQL = "select r.RightFlag from AC_UserRole u,AY_FUNCROLE r where " +
              "u.RoleID = r.RoleID    and  u.UserID=" + UserID + "    and r.FuncName=@FuncName";
 
-            int chr;
+            int rightFlag;
             if (UserID != 0)
             {
                 this._db.AddPara("@FuncName", FuncName);
-                chr = this._db.GetInt(_strSQL);
+                rightFlag = this._db.GetInt(_strSQL);
             }
             else
             {
-                chr = -1;
+                rightFlag = -1;
             }
-            return chr;
+            return rightFlag;
         }
 
 
