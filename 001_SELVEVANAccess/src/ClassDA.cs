@@ -676,17 +676,8 @@ namespace SELVEVAN.Access
 
         public bool HaveChild(int ClassID)
         {
-            bool HaveChild;
             string strChild = "select Child from AY_Class where ClassID=" + ClassID.ToString();
-            if (dbMS.GetInt(strChild) > 0)
-            {
-                HaveChild = true;
-            }
-            else
-            {
-                HaveChild = false;
-            }
-            return HaveChild;
+            return dbMS.GetInt(strChild) > 0;
         }
 
         public string ClassPath(int ClassID, string PagePath)
