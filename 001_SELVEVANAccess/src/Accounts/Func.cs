@@ -21,14 +21,9 @@ namespace SELVEVAN.Access.Accounts
 		{
 			db.AddPara("@FuncName", FuncName);
 			//只允许添加类型是没有被删除过的功能点名称
-			while (true)
-			{
-				int cnt = db.GetInt("select count(*) from AY_FUNC where FuncName=@FuncName");
-				if (cnt <= 0)
-					break;
-				else
-					return false;
-			}
+			int cnt = db.GetInt("select count(*) from AY_FUNC where FuncName=@FuncName");
+			if (cnt > 0)
+				return false;
 			db.AddPara("@FuncName", FuncName);
 			db.AddPara("@Description", Description);
 			db.ExecuteNonQuery("insert into AY_FUNC(FuncName,Description)values (@FuncName,@Description)");
@@ -62,14 +57,9 @@ namespace SELVEVAN.Access.Accounts
 			db.AddPara("@FuncName", FuncName);
 			//修改目标已删除的功能点名称可覆盖[支持后续重置功能点]
 			db.AddPara("@FuncID", FuncID);
-			while (true)
-			{
-				int cnt = db.GetInt("select count(*) from AY_FUNC where FuncName=@FuncName and FuncID<>@FuncID and DelFlag=0");
-				if (cnt <= 0)
-					break;
-				else
-					return false;
-			}
+			int cnt = db.GetInt("select count(*) from AY_FUNC where FuncName=@FuncName and FuncID<>@FuncID and DelFlag=0");
+			if (cnt > 0)
+				return false;
 			db.AddPara("@FuncName", FuncName);
 			db.AddPara("@Description", Description);
 			db.AddPara("@DelFlag", DelFlag);
