@@ -17,39 +17,25 @@ namespace SELVEVAN.Access
 		/// </summary>
 		public Boolean Insert(VoteModel model)
 		{
-			Boolean result = false;
+			string sql ="";
+			sql +=" insert into sfzVote(VoteTitle,VoteType,VoteOption,VoteCount,StartDate,ExpiresDate,IsExpires,TimeSpan,AddTime)";
+			sql +=" values(@VoteTitle,@VoteType,@VoteOption,@VoteCount,@StartDate,@ExpiresDate,@IsExpires,@TimeSpan,@AddTime)";
+			database.AddPara("AddTime", model.AddTime);
+			database.AddPara("IsExpires",model.IsExpires);
+			database.AddPara("TimeSpan",model.TimeSpan);
 			
-			int num = 1;
-			if (num > 0 )
-			{
-				string sql ="";
-				sql +=" insert into sfzVote(VoteTitle,VoteType,VoteOption,VoteCount,StartDate,ExpiresDate,IsExpires,TimeSpan,AddTime)";
-				sql +=" values(@VoteTitle,@VoteType,@VoteOption,@VoteCount,@StartDate,@ExpiresDate,@IsExpires,@TimeSpan,@AddTime)";
-				database.AddPara("AddTime", model.AddTime);
-				database.AddPara("IsExpires",model.IsExpires);
-				database.AddPara("TimeSpan",model.TimeSpan);
-				
 
-				database.AddPara("VoteTitle", model.VoteTitle);
-				database.AddPara("VoteType",model.VoteType);
-				
-				database.AddPara("VoteOption",model.VoteOption);
-				database.AddPara("VoteCount",model.VoteCount);
-				database.AddPara("StartDate",model.StartDate);
-				database.AddPara("ExpiresDate",model.ExpiresDate);
-				
+			database.AddPara("VoteTitle", model.VoteTitle);
+			database.AddPara("VoteType",model.VoteType);
+			
+			database.AddPara("VoteOption",model.VoteOption);
+			database.AddPara("VoteCount",model.VoteCount);
+			database.AddPara("StartDate",model.StartDate);
+			database.AddPara("ExpiresDate",model.ExpiresDate);
+			
 
-				database.ExecuteNonQuery(sql);
-				result=true;
-
-			}
-			else
-			{
-				result=false;
-			}
-		
-		
-			return result;
+			database.ExecuteNonQuery(sql);
+			return true;
 		}
         public VoteModel GetDetail(int ID)
         {
