@@ -52,26 +52,26 @@ namespace SELVEVAN.WebUI
             Response.AppendCookie(ck);
 
 
-            string[] s = model.VoteOption.Split('|');
-            string[] v = model.VoteCount.Split('|');
+            string[] options = model.VoteOption.Split('|');
+            string[] counts = model.VoteCount.Split('|');
             string VCount = "";
             int VoteType = model.VoteType;
             if (VoteType == 0)
             {
                 int VoteOption = StrHelper.ToNum(Request.Form["voteOpt"]);
-                for (int s_num = 0; s_num < s.Length; s_num++)
+                for (int s_num = 0; s_num < options.Length; s_num++)
                 {
                     
                     if (s_num == VoteOption)
                     {
-                        int fff = StrHelper.ToNum(v[s_num]);
+                        int votes = StrHelper.ToNum(counts[s_num]);
                         
-                        fff = fff+1;
-                        VCount = VCount + fff.ToString() + "|";
+                        votes = votes+1;
+                        VCount = VCount + votes.ToString() + "|";
                     }
                     else
                     {
-                        VCount = VCount + v[s_num].ToString() + "|";
+                        VCount = VCount + counts[s_num].ToString() + "|";
                     }
                 }
                 bll.Update(id, StrHelper.TrimEnd(VCount));
@@ -80,24 +80,24 @@ namespace SELVEVAN.WebUI
             else
             {
                 string checkedOptions = Request.Form["CheckboxGroup"] ?? "";
-                string[] c = checkedOptions.Split(',');
-                for (int s_num = 0; s_num < s.Length; s_num++)
+                string[] checkedIndexes = checkedOptions.Split(',');
+                for (int s_num = 0; s_num < options.Length; s_num++)
                 {
                     bool isChecked = false;
-                    for (int c_num = 0; c_num < c.Length; c_num++)
+                    for (int c_num = 0; c_num < checkedIndexes.Length; c_num++)
                     {
-                        if (c[c_num].ToString().Equals(s_num.ToString()))
+                        if (checkedIndexes[c_num].ToString().Equals(s_num.ToString()))
                             isChecked = true;
                     }
                     if (isChecked)
                     {
-                        int fff = StrHelper.ToNum(v[s_num]);
-                        fff = fff + 1;
-                        VCount = VCount + fff.ToString() + "|";
+                        int votes = StrHelper.ToNum(counts[s_num]);
+                        votes = votes + 1;
+                        VCount = VCount + votes.ToString() + "|";
                     }
                     else
                     {
-                        VCount = VCount + v[s_num].ToString() + "|";
+                        VCount = VCount + counts[s_num].ToString() + "|";
                     }
                 }
                 bll.Update(id, StrHelper.TrimEnd(VCount));
