@@ -22,15 +22,15 @@ namespace SELVEVAN.WebUI
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            int num = StrHelper.GetNum(this, "ID");
-            SELVEVAN.Model.UpfileModel upfilemodel = upfileBll.GetModel(num);
+            int id = StrHelper.GetNum(this, "ID");
+            SELVEVAN.Model.UpfileModel upfilemodel = upfileBll.GetModel(id);
             if (upfilemodel == null)
             {
                 Response.Write("<Script language=javascript>alert('资料编号不正确！');history.go(-1);</Script>");
                 Response.End();
                 return;
             }
-            upfileBll.DownNum(num);
+            upfileBll.DownNum(id);
             string filename = upfilemodel.Filename;
             if (filename.StartsWith(xml_Upload_Folder))
             {
