@@ -22,8 +22,8 @@ namespace SELVEVAN.WebUI
             {
                 //基本属性
                 string pagetitle = "";
-                int strVoteID = StrHelper.GetNum(this, "ID");//获取ID
-                 model = bll.GetDetail(strVoteID); //读取表单
+                int voteID = StrHelper.GetNum(this, "ID");//获取ID
+                 model = bll.GetDetail(voteID); //读取表单
                  if (model == null)
                 {
                     JsHelper.AlertUrl("链接错误！", xml_Folder_IndexName); return;
