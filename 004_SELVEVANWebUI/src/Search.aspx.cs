@@ -24,7 +24,7 @@ namespace SELVEVAN.WebUI
 		protected  AspNetPager Pager;
 		ClassBLL bll=new ClassBLL();
 
-		ArticleBLL bar=new ArticleBLL();
+		ArticleBLL articleBll=new ArticleBLL();
 
 		protected void Page_Load(object sender, System.EventArgs e)
 		{
@@ -88,7 +88,7 @@ namespace SELVEVAN.WebUI
 							
 				strWhere+=" "+GetWhere(SortID,KeyWord);
 
-				object[] obj=bar.GetList(strWhere,Pager.CurrentPageIndex,Pager.PageSize);
+				object[] obj=articleBll.GetList(strWhere,Pager.CurrentPageIndex,Pager.PageSize);
 				
 				CtrlHelper.BindCtrl(StrHelper.ToNum(obj[1].ToString()),(ArticleModel[])obj[0],rp_Article,Pager);
 			}
