@@ -33,17 +33,17 @@ namespace SELVEVAN.WebUI
                     }
                     break;
                 case "adddown": //下载/影视文件
-                    UpfileBLL upLL = new UpfileBLL();
-                    UpfileModel upModel = upLL.GetModel(StrHelper.GetNum(this, "id"));
-                    Response.Write(upModel.DownNum);
+                    UpfileBLL upfileBll = new UpfileBLL();
+                    UpfileModel upfileModel = upfileBll.GetModel(StrHelper.GetNum(this, "id"));
+                    Response.Write(upfileModel.DownNum);
                     break;
                 #endregion
                 #region 增加一次访问数 
                 case "addaccess": //通告
-                    AnnounceBLL baLL = new AnnounceBLL();
-                    baLL.Hit(StrHelper.GetNum(this, "id"));
-                    AnnounceModel baModel = baLL.GetDetail(StrHelper.GetNum(this, "id"));
-                    Response.Write(baModel.Hits);
+                    AnnounceBLL announceBll = new AnnounceBLL();
+                    announceBll.Hit(StrHelper.GetNum(this, "id"));
+                    AnnounceModel announceModel = announceBll.GetDetail(StrHelper.GetNum(this, "id"));
+                    Response.Write(announceModel.Hits);
                     break;
                 #endregion
                 default:
