@@ -57,7 +57,7 @@ namespace SELVEVAN.WebUI
 			Font f,tf;
 			int w,h,dw,dh;
 			Rectangle rectPie;
-			ArrayList pens;
+			ArrayList brushes;
 			Random r;
 			Color color1;
 			Bitmap bmp;
@@ -80,7 +80,7 @@ namespace SELVEVAN.WebUI
 
 			rectPie=new Rectangle(0,dh,w,w);//饼图区域
 
-			pens = new ArrayList();
+			brushes = new ArrayList();
 
 			//数值
 			for(int n=0;n<VoteOption.Length;n++)
@@ -94,7 +94,7 @@ namespace SELVEVAN.WebUI
 			for(int n=0;n<VoteOption.Length;n++)
 			{
 				color1 = Color.FromArgb(r.Next(255),r.Next(255),r.Next(255));
-				pens.Add(new SolidBrush(color1));
+				brushes.Add(new SolidBrush(color1));
 			}
 
 
@@ -112,7 +112,7 @@ namespace SELVEVAN.WebUI
 			if(sumVoteCount > 0)
 			for(int n=0;n<VoteOption.Length;n++)
 			{
-				g.FillPie((SolidBrush)pens[n],rectPie,pieStartR,(Convert.ToSingle(VoteCount[n])/sumVoteCount )*360f);
+				g.FillPie((SolidBrush)brushes[n],rectPie,pieStartR,(Convert.ToSingle(VoteCount[n])/sumVoteCount )*360f);
 				
 				pieStartR += (Convert.ToSingle(VoteCount[n])/sumVoteCount )*360f;
 			}
@@ -132,7 +132,7 @@ namespace SELVEVAN.WebUI
 			//绘制投票选项的图例;
 			for(int n=0;n<VoteOption.Length;n++)
 			{
-				g.FillRectangle((SolidBrush)pens[n],5,h-dw+f.Height*n+5,10,10);
+				g.FillRectangle((SolidBrush)brushes[n],5,h-dw+f.Height*n+5,10,10);
 				g.DrawString(VoteOption[n]+" "+Convert.ToString(VoteCount[n]),f,fontBrush,20,h-dw+f.Height*n+1);
 			}
 
