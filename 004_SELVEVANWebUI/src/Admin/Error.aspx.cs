@@ -17,10 +17,10 @@ namespace SELVEVAN.WebUI.Admin
             CheckLogin();
             if (!Page.IsPostBack)
             {
-                int i = int.Parse(StrHelper.GetStr(this, "t"));
+                int type = int.Parse(StrHelper.GetStr(this, "t"));
                 string message = Server.HtmlEncode(Server.UrlDecode(StrHelper.GetStr(this, "m")));
                 string errmess = "";
-                switch (i)
+                switch (type)
                 {
                     case 4:
                         errmess = "非法操作！<bR>" + message + "";
@@ -44,7 +44,7 @@ namespace SELVEVAN.WebUI.Admin
                         break;
 
                 }
-                if (i != 8)
+                if (type != 8)
                 {
                     errmess += "[message-tail]";
                 }
