@@ -35,16 +35,16 @@ namespace SELVEVAN.WebUI.Admin
 
         private void Init_Data()
         {
-            string strSoft = "";
-            string BadChar = this.key.Text;
-            string SQT = Evratia.Common.StrHelper.BadChar(this.ddlSort.SelectedValue);
+            string strWhere = "";
+            string keyword = this.key.Text;
+            string field = Evratia.Common.StrHelper.BadChar(this.ddlSort.SelectedValue);
 
-            if (SQT != "" && BadChar != "")
+            if (field != "" && keyword != "")
             {
-                strSoft = strSoft + " " + SQT + "='" + SqlEscape(BadChar) + "'";
+                strWhere = strWhere + " " + field + "='" + SqlEscape(keyword) + "'";
             }
-            object[] objArray2 = this.bll.GetList(strSoft, this.Pager.CurrentPageIndex, this.Pager.PageSize);
-            CtrlHelper.BindCtrl(Evratia.Common.StrHelper.ToNum(objArray2[1].ToString()), (AnnounceModel[])objArray2[0], this.dgd_note, this.Pager);
+            object[] objArr = this.bll.GetList(strWhere, this.Pager.CurrentPageIndex, this.Pager.PageSize);
+            CtrlHelper.BindCtrl(Evratia.Common.StrHelper.ToNum(objArr[1].ToString()), (AnnounceModel[])objArr[0], this.dgd_note, this.Pager);
         }
 
         private static string SqlEscape(string value)
@@ -76,24 +76,24 @@ namespace SELVEVAN.WebUI.Admin
         protected void btnAction_Click(object sender, EventArgs e)
         {
             IsDel();
-            string SQT = this.rblAction.SelectedItem.Value;
-            string Sqt = "";
-            if (SQT == "")
+            string action = this.rblAction.SelectedItem.Value;
+            string ids = "";
+            if (action == "")
             {
                 Response.Redirect("Error.aspx?t=2&m=" + Server.UrlEncode("announce.aspx"));
             }
-            for (int ICS = 0; ICS < this.dgd_note.Items.Count; ICS++)
+            for (int i = 0; i < this.dgd_note.Items.Count; i++)
             {
-                if (((CheckBox)this.dgd_note.Items[ICS].FindControl("check")).Checked)
+                if (((CheckBox)this.dgd_note.Items[i].FindControl("check")).Checked)
                 {
-                    Sqt += this.dgd_note.DataKeys[ICS].ToString() + ",";
+                    ids += this.dgd_note.DataKeys[i].ToString() + ",";
                 }
             }
-            if (Sqt != "")
+            if (ids != "")
             {
-                Sqt = Sqt.Substring(0, Sqt.Length - 1);
-                bll.Action(SQT, Sqt);
-                JsHelper.AlertUrl(SQT + "成功", "announce.aspx");
+                ids = ids.Substring(0, ids.Length - 1);
+                bll.Action(action, ids);
+                JsHelper.AlertUrl(action + "成功", "announce.aspx");
                 return;
             }
             Response.Redirect("Error.aspx?t=2&m=" + Server.UrlEncode("announce.aspx"));
