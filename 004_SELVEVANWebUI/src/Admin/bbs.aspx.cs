@@ -38,28 +38,28 @@ namespace SELVEVAN.WebUI.Admin
 
         private void Init_Data()
         {
-            string Keyword = "";
-            string Str = Evratia.Common.StrHelper.BadChar(this.tbxKeyword.Text);
-            int sValue = Evratia.Common.StrHelper.ToNum(this.ddlSort.SelectedValue);
+            string strWhere = "";
+            string keyword = Evratia.Common.StrHelper.BadChar(this.tbxKeyword.Text);
+            int sortType = Evratia.Common.StrHelper.ToNum(this.ddlSort.SelectedValue);
 
-            if (sValue != 0 && Str != "")
+            if (sortType != 0 && keyword != "")
             {
-                switch (sValue)
+                switch (sortType)
                 {
                     case 1:
-                        Keyword = "IP='" + SqlEscape(Str) + "'";
+                        strWhere = "IP='" + SqlEscape(keyword) + "'";
                         break;
                     case 2:
-                        Keyword = "NickName='" + SqlEscape(Str) + "'";
+                        strWhere = "NickName='" + SqlEscape(keyword) + "'";
                         break;
                     case 3:
-                        Keyword = "title='" + SqlEscape(Str) + "'";
+                        strWhere = "title='" + SqlEscape(keyword) + "'";
                         break;
                 }
             }
 
-            object[] objArray2 = bll.GetList(Keyword, this.Pager.CurrentPageIndex, this.Pager.PageSize);
-            CtrlHelper.BindCtrl(Evratia.Common.StrHelper.ToNum(objArray2[1].ToString()), (BBSModel[])objArray2[0], this.article_list, this.Pager);
+            object[] objArr = bll.GetList(strWhere, this.Pager.CurrentPageIndex, this.Pager.PageSize);
+            CtrlHelper.BindCtrl(Evratia.Common.StrHelper.ToNum(objArr[1].ToString()), (BBSModel[])objArr[0], this.article_list, this.Pager);
         }
 
         private static string SqlEscape(string value)
@@ -79,28 +79,28 @@ namespace SELVEVAN.WebUI.Admin
 
         protected void btnAction_Click(object sender, EventArgs e)
         {
-            string item;
+            string action;
 
             IsDel();
-            if ((item = this.ddlAction.SelectedItem.Value) == "")
+            if ((action = this.ddlAction.SelectedItem.Value) == "")
             {
                 ScriptManager.RegisterClientScriptBlock(this.UpdatePanel1, typeof(UpdatePanel), "message", "alert('请选择操作类型！');", true);
                 return;
             }
 
-            string ID = "";
-            for (int num = 0; num < this.article_list.Items.Count; num++)
+            string ids = "";
+            for (int i = 0; i < this.article_list.Items.Count; i++)
             {
-                if (((CheckBox)this.article_list.Items[num].FindControl("check")).Checked)
+                if (((CheckBox)this.article_list.Items[i].FindControl("check")).Checked)
                 {
-                    ID += this.article_list.DataKeys[num].ToString() + ",";
-                    bll.Action(item, this.article_list.DataKeys[num].ToString());
+                    ids += this.article_list.DataKeys[i].ToString() + ",";
+                    bll.Action(action, this.article_list.DataKeys[i].ToString());
                 }
             }
 
-            if (ID != "")
+            if (ids != "")
             {
-                ID = ID.Substring(0, ID.Length - 1);
+                ids = ids.Substring(0, ids.Length - 1);
                 Init_Data();
                 ScriptManager.RegisterClientScriptBlock(this.UpdatePanel1, typeof(UpdatePanel), "message", "alert('" + this.ddlAction.SelectedItem.Text + "成功！');", true);
             }
