@@ -88,38 +88,38 @@ namespace SELVEVAN.WebUI.Admin
             // Splitting on both '\r' and '\n' leaves an empty entry between each CR and LF.
             // Options and counts are paired by that raw index, so both boxes must use the same
             // line breaks. Example: "A\r\nB" and "5\r\n7" give "A|B|" and "5|7|".
-            string[] s1 = voteoption.Split('\r', '\n');
-            string[] s2 = votecount.Split('\r', '\n');
-            string sss = "";
-            string sss2 = "";
-            for (int i = 0; i < s1.Length; i++)
+            string[] optionLines = voteoption.Split('\r', '\n');
+            string[] countLines = votecount.Split('\r', '\n');
+            string options = "";
+            string counts = "";
+            for (int i = 0; i < optionLines.Length; i++)
             {
 				// Blank option lines are dropped, but the count at the same raw index is skipped
 				// with them, so later counts stay aligned to their options.
-				if(s1[i].Trim().Length > 0){
-                    sss = sss + s1[i] + "|";
+				if(optionLines[i].Trim().Length > 0){
+                    options = options + optionLines[i] + "|";
                     // A missing or blank count becomes 0, so there is one count for every kept
                     // option.
-                    if (i < s2.Length)
+                    if (i < countLines.Length)
                     {
-                        if (s2[i].Trim().Length > 0)
+                        if (countLines[i].Trim().Length > 0)
                         {
-							sss2 = sss2 + s2[i].ToString() + "|";
+							counts = counts + countLines[i].ToString() + "|";
                         }
                         else
                         {
-                            sss2 = sss2 + "0|";
+                            counts = counts + "0|";
                         }
                     }
                     else
                     {
-                        sss2 = sss2 + "0|";
+                        counts = counts + "0|";
                     }
 				}
             }
 
-            model.VoteOption = StrHelper.TrimEnd(sss);
-            model.VoteCount = StrHelper.TrimEnd(sss2);
+            model.VoteOption = StrHelper.TrimEnd(options);
+            model.VoteCount = StrHelper.TrimEnd(counts);
 
             bool b = bll.Insert(model);
             if (b)
@@ -152,35 +152,35 @@ namespace SELVEVAN.WebUI.Admin
 
             // Same pairing rules as insert: counts are matched to options by raw split index, and
             // missing counts become 0.
-            string[] s1 = voteoption.Split('\r','\n');
-            string[] s2 = votecount.Split('\r','\n');
-            string sss = "";
-            string sss2 = "";
-            for (int i = 0; i < s1.Length; i++)
+            string[] optionLines = voteoption.Split('\r','\n');
+            string[] countLines = votecount.Split('\r','\n');
+            string options = "";
+            string counts = "";
+            for (int i = 0; i < optionLines.Length; i++)
             {
-                if (s1[i].Trim().Length > 0)
+                if (optionLines[i].Trim().Length > 0)
                 {
-                    sss = sss + s1[i] + "|";
-                    if (i < s2.Length)
+                    options = options + optionLines[i] + "|";
+                    if (i < countLines.Length)
                     {
-                        if (s2[i].Trim().Length > 0)
+                        if (countLines[i].Trim().Length > 0)
                         {
-                            sss2 = sss2 + s2[i].ToString() + "|";
+                            counts = counts + countLines[i].ToString() + "|";
                         }
                         else
                         {
-							sss2 = sss2 + "0|";
+							counts = counts + "0|";
                         }
                     }
                     else
                     {
-                        sss2 = sss2 + "0|";
+                        counts = counts + "0|";
                     }
                 }
             }
 
-            model.VoteOption = StrHelper.TrimEnd(sss);
-            model.VoteCount = StrHelper.TrimEnd(sss2);
+            model.VoteOption = StrHelper.TrimEnd(options);
+            model.VoteCount = StrHelper.TrimEnd(counts);
 
             bll.Update(model);
             Response.Write("ssdasdas");  
