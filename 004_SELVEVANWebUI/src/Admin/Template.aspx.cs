@@ -259,8 +259,8 @@ namespace SELVEVAN.WebUI.Admin
                         ret = Regex.Replace(match.Value, @"(http:\\/\\/)(?!http\:)", "", RegexOptions.IgnoreCase | RegexOptions.Compiled);
                     }
                 }
-                string dd = xml_Folder_Install + xml_Folder_www + "\"";
-                ret = Regex.Replace(ret, dd, "", RegexOptions.IgnoreCase);
+                string wwwPattern = xml_Folder_Install + xml_Folder_www + "\"";
+                ret = Regex.Replace(ret, wwwPattern, "", RegexOptions.IgnoreCase);
             }
             catch (Exception ex)
             {
