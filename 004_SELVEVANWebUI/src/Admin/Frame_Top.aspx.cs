@@ -24,18 +24,18 @@ namespace SELVEVAN.WebUI.Admin
             CheckLogin();
             if (!Page.IsPostBack)
             {
-                ltlMenu.Text = Logo();
+                ltlMenu.Text = MenuHtml();
                 Page.Header.Title = xml_WebSite_WebTitle + "内容管理系统";
             }
         }
 
 
         /// <summary>
-        /// 标志
+        /// 菜单
         /// </summary>
         /// <returns></returns>
 
-        public string Logo()
+        public string MenuHtml()
         {
             StringBuilder sb = new StringBuilder("<ul class=\"menu\">");
             StringBuilder sb1 = new StringBuilder("var sideMenus = {");
