@@ -202,11 +202,9 @@ namespace SELVEVAN.WebUI
             FunName = fName;
 
             EmpFlag = Convert.ToInt32(GetCookies(xml_Admin_CookiesVar, "IsManageGroup", true));
-            bool flag = (EmpFlag == 1);
-            if (!flag)//如果不是管理员
+            if (EmpFlag != 1)//如果不是管理员
             {
-                flag = (this.CheckAuth() != -1);
-                if (!flag)
+                if (this.CheckAuth() == -1)
                 {
                     Response.Redirect(xml_Folder_Install + "Admin/Error.aspx?t=4&m=" + Server.UrlEncode(fName), true);
                 }
