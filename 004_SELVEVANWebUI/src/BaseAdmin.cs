@@ -183,7 +183,7 @@ namespace SELVEVAN.WebUI
         {
             CheckLogin();
             EmpFlag = Convert.ToInt32(GetCookies(xml_Admin_CookiesVar, "IsManageGroup", true));
-            if ((EmpFlag != 1))
+            if (EmpFlag != 1)
             {
                 Response.Redirect(xml_Folder_Install + "Admin/Error.aspx?t=4", true);
                 return;

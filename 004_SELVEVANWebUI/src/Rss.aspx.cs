@@ -65,7 +65,7 @@ namespace SELVEVAN.WebUI
                     msg = Server.HtmlEncode(msg.Replace("：", "").Replace("，", "").Replace("；", ""));
                     if (rc > 0)
                     {
-                        msg = StrHelper.Left(msg, (xml_RSS_DescriptNum), true);
+                        msg = StrHelper.Left(msg, xml_RSS_DescriptNum, true);
                     }
 
                     //连接字符串 

@@ -57,11 +57,11 @@ namespace SELVEVAN.WebUI.Admin
         {
             model = bll.GetDetail(ID);
             if (model == null) { return; }
-            edit_id.Value = (ID).ToString();
+            edit_id.Value = ID.ToString();
             tbxVoteTitle.Value = model.VoteTitle;
             rblVotetype.SelectedIndex = rblVotetype.Items.IndexOf(rblVotetype.Items.FindByValue(model.VoteType.ToString()));
-            tbxStartDate.Text = (model.StartDate).ToString();
-            tbxExpiresDate.Text = (model.ExpiresDate).ToString();
+            tbxStartDate.Text = model.StartDate.ToString();
+            tbxExpiresDate.Text = model.ExpiresDate.ToString();
             chkIsExpires.Checked = Convert.ToBoolean(model.IsExpires);
             tbxTimeSpan.Text = model.TimeSpan.ToString();
             // Options and counts are stored joined with "|". They are shown here one per line so
