@@ -35,7 +35,7 @@ namespace SELVEVAN.WebUI
             Pager.PageSize = xml_BBS_PageSize;
             object[] Bbss = bbsBLL.GetList("", Pager.CurrentPageIndex, Pager.PageSize);
             Pager.RecordCount = StrHelper.ToNum(Bbss[1].ToString());
-            CtrlHelper.BindCtrl(StrHelper.ToNum(Bbss[1].ToString()), (IList)(BBSModel[])Bbss[0] , bbs_show , Pager);
+            CtrlHelper.BindCtrl(StrHelper.ToNum(Bbss[1].ToString()), (BBSModel[])Bbss[0] , bbs_show , Pager);
         }
         protected void Pager_PageChanged(object src, EventArgs e)
         {

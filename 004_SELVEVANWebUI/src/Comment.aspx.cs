@@ -150,7 +150,7 @@ namespace SELVEVAN.WebUI
 			m.Face = iFace;
 			m.Content = strContent;
 			m.IP = Request.UserHostAddress.ToString();
-			m.AddTime = Convert.ToDateTime(System.DateTime.Now);
+			m.AddTime = System.DateTime.Now;
 			m.IsUser = 0;
 			m.UserName = "";
 

@@ -71,7 +71,7 @@ namespace SELVEVAN.WebUI
                     }
                     else
                     {
-                        VCount = VCount + counts[s_num].ToString() + "|";
+                        VCount = VCount + counts[s_num] + "|";
                     }
                 }
                 bll.Update(id, StrHelper.TrimEnd(VCount));
@@ -86,7 +86,7 @@ namespace SELVEVAN.WebUI
                     bool isChecked = false;
                     for (int c_num = 0; c_num < checkedIndexes.Length; c_num++)
                     {
-                        if (checkedIndexes[c_num].ToString().Equals(s_num.ToString()))
+                        if (checkedIndexes[c_num].Equals(s_num.ToString()))
                             isChecked = true;
                     }
                     if (isChecked)
@@ -97,7 +97,7 @@ namespace SELVEVAN.WebUI
                     }
                     else
                     {
-                        VCount = VCount + counts[s_num].ToString() + "|";
+                        VCount = VCount + counts[s_num] + "|";
                     }
                 }
                 bll.Update(id, StrHelper.TrimEnd(VCount));

@@ -133,7 +133,7 @@ namespace SELVEVAN.WebUI
 			for(int n=0;n<VoteOption.Length;n++)
 			{
 				g.FillRectangle((SolidBrush)brushes[n],5,h-dw+f.Height*n+5,10,10);
-				g.DrawString(VoteOption[n]+" "+Convert.ToString(VoteCount[n]),f,fontBrush,20,h-dw+f.Height*n+1);
+				g.DrawString(VoteOption[n]+" "+VoteCount[n],f,fontBrush,20,h-dw+f.Height*n+1);
 			}
 
 			g.DrawString("投票人数:"+Convert.ToString(sumVoteCount),f,fontBrush,5,h-f.Height);

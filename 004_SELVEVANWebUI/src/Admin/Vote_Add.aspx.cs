@@ -104,7 +104,7 @@ namespace SELVEVAN.WebUI.Admin
                     {
                         if (countLines[i].Trim().Length > 0)
                         {
-							counts = counts + countLines[i].ToString() + "|";
+							counts = counts + countLines[i] + "|";
                         }
                         else
                         {
@@ -165,7 +165,7 @@ namespace SELVEVAN.WebUI.Admin
                     {
                         if (countLines[i].Trim().Length > 0)
                         {
-                            counts = counts + countLines[i].ToString() + "|";
+                            counts = counts + countLines[i] + "|";
                         }
                         else
                         {
