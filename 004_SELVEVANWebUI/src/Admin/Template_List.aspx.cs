@@ -122,10 +122,8 @@ namespace SELVEVAN.WebUI.Admin
             tb.Columns.Add("issys", Type.GetType("System.Boolean"));//系统文件
             //获取文件数组,调用FsoHelper类的SortFile方法取得排序后的文件数组
             FileInfo[] fs = FsoHelper.SortFile(CurrPath, "files");
-            FileInfo fl;
-            foreach (FileInfo f in fs)
+            foreach (FileInfo fl in fs)
             {
-                fl = f;
                 rs = tb.NewRow();
                 rs["filename"] = fl.Name;
                 rs["path"] = CurrPath;

@@ -121,8 +121,7 @@ namespace SELVEVAN.WebUI.Admin
             model.VoteOption = StrHelper.TrimEnd(options);
             model.VoteCount = StrHelper.TrimEnd(counts);
 
-            bool b = bll.Insert(model);
-            if (b)
+            if (bll.Insert(model))
             {
                 JsHelper.AlertUrl("添加成功", "Vote.aspx");
                 return;
