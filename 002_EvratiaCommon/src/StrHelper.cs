@@ -63,7 +63,7 @@ namespace Evratia.Common
                 strTemp = tempStr.ToString();
                 if (IsPoint)
                 {
-                    strTemp = strTemp + string.Intern(".");
+                    strTemp = strTemp + ".";
                 }
             }
             return strTemp;
@@ -76,7 +76,7 @@ namespace Evratia.Common
             string vNum = "";
             int temp = -1;//记录上次随机数值,尽量避免生产几个一样的随机数
             Random rand = new Random();
-            string[] bb = string.Intern("0,1,2,3,4,5,6,7,8,9,a,b,c,d,e,f,g,h,i,j,k,l,m,n,o,p,q,r,s,t,u,v,w,x,y,z").Split(',');
+            string[] bb = "0,1,2,3,4,5,6,7,8,9,a,b,c,d,e,f,g,h,i,j,k,l,m,n,o,p,q,r,s,t,u,v,w,x,y,z".Split(',');
             for (int i = 1; i < VcodeNum + 1; i++)
             {
                 if (temp != -1)
@@ -140,403 +140,403 @@ namespace Evratia.Common
         private Hashtable hb()
         {
             Hashtable ht = new Hashtable();
-            ht.Add(int.Parse(string.Intern("-20319")), string.Intern("Ai "));
-            ht.Add(int.Parse(string.Intern("-20317")), string.Intern("Ang"));
-            ht.Add(int.Parse(string.Intern("-20304")), string.Intern("Ao "));
-            ht.Add(int.Parse(string.Intern("-20295")), string.Intern("Ba "));
-            ht.Add(int.Parse(string.Intern("-20292")), string.Intern("Bai"));
-            ht.Add(int.Parse(string.Intern("-20283")), string.Intern("Ban"));
-            ht.Add(int.Parse(string.Intern("-20265")), string.Intern("Bang"));
-            ht.Add(int.Parse(string.Intern("-20257")), string.Intern("Bao"));
-            ht.Add(int.Parse(string.Intern("-20242")), string.Intern("Bei"));
-            ht.Add(int.Parse(string.Intern("-20230")), string.Intern("Ben"));
-            ht.Add(int.Parse(string.Intern("-20051")), string.Intern("Beng"));
-            ht.Add(int.Parse(string.Intern("-20036")), string.Intern("Bi "));
-            ht.Add(int.Parse(string.Intern("-20032")), string.Intern("Bian"));
-            ht.Add(int.Parse(string.Intern("-20026")), string.Intern("Biao"));
-            ht.Add(int.Parse(string.Intern("-20002")), string.Intern("Bie"));
-            ht.Add(int.Parse(string.Intern("-19990")), string.Intern("Bin"));
-            ht.Add(int.Parse(string.Intern("-19986")), string.Intern("Bing"));
-            ht.Add(int.Parse(string.Intern("-19982")), string.Intern("Bo "));
-            ht.Add(int.Parse(string.Intern("-19976")), string.Intern("Bu "));
-            ht.Add(int.Parse(string.Intern("-19805")), string.Intern("Ca "));
-            ht.Add(int.Parse(string.Intern("-19784")), string.Intern("Cai"));
-            ht.Add(int.Parse(string.Intern("-19775")), string.Intern("Can"));
-            ht.Add(int.Parse(string.Intern("-19774")), string.Intern("Cang"));
-            ht.Add(int.Parse(string.Intern("-19763")), string.Intern("Cao"));
-            ht.Add(int.Parse(string.Intern("-19756")), string.Intern("Ce "));
-            ht.Add(int.Parse(string.Intern("-19751")), string.Intern("Ceng"));
-            ht.Add(int.Parse(string.Intern("-19746")), string.Intern("Cha"));
-            ht.Add(int.Parse(string.Intern("-19741")), string.Intern("Chai"));
-            ht.Add(int.Parse(string.Intern("-19739")), string.Intern("Chan"));
-            ht.Add(int.Parse(string.Intern("-19728")), string.Intern("Chang"));
-            ht.Add(int.Parse(string.Intern("-19725")), string.Intern("Chao"));
-            ht.Add(int.Parse(string.Intern("-19715")), string.Intern("Che "));
-            ht.Add(int.Parse(string.Intern("-19540")), string.Intern("Chen"));
-            ht.Add(int.Parse(string.Intern("-19531")), string.Intern("Cheng"));
-            ht.Add(int.Parse(string.Intern("-19525")), string.Intern("Chi"));
-            ht.Add(int.Parse(string.Intern("-19515")), string.Intern("Chong"));
-            ht.Add(int.Parse(string.Intern("-19500")), string.Intern("Chou"));
-            ht.Add(int.Parse(string.Intern("-19484")), string.Intern("Chu"));
-            ht.Add(int.Parse(string.Intern("-19479")), string.Intern("Chuai"));
-            ht.Add(int.Parse(string.Intern("-19467")), string.Intern("Chuan"));
-            ht.Add(int.Parse(string.Intern("-19289")), string.Intern("Chuang"));
-            ht.Add(int.Parse(string.Intern("-19288")), string.Intern("Chui"));
-            ht.Add(int.Parse(string.Intern("-19281")), string.Intern("Chun"));
-            ht.Add(int.Parse(string.Intern("-19275")), string.Intern("Chuo"));
-            ht.Add(int.Parse(string.Intern("-19270")), string.Intern("Ci "));
-            ht.Add(int.Parse(string.Intern("-19263")), string.Intern("Cong"));
-            ht.Add(int.Parse(string.Intern("-19261")), string.Intern("Cou"));
-            ht.Add(int.Parse(string.Intern("-19249")), string.Intern("Cu "));
-            ht.Add(int.Parse(string.Intern("-19243")), string.Intern("Cuan"));
-            ht.Add(int.Parse(string.Intern("-19242")), string.Intern("Cui"));
-            ht.Add(int.Parse(string.Intern("-19238")), string.Intern("Cun"));
-            ht.Add(int.Parse(string.Intern("-19235")), string.Intern("Cuo"));
-            ht.Add(int.Parse(string.Intern("-19227")), string.Intern("Da "));
-            ht.Add(int.Parse(string.Intern("-19224")), string.Intern("Dai"));
-            ht.Add(int.Parse(string.Intern("-19218")), string.Intern("Dan"));
-            ht.Add(int.Parse(string.Intern("-19212")), string.Intern("Dang"));
-            ht.Add(int.Parse(string.Intern("-19038")), string.Intern("Dao"));
-            ht.Add(int.Parse(string.Intern("-19023")), string.Intern("De "));
-            ht.Add(int.Parse(string.Intern("-19018")), string.Intern("Deng"));
-            ht.Add(int.Parse(string.Intern("-19006")), string.Intern("Di "));
-            ht.Add(int.Parse(string.Intern("-19003")), string.Intern("Dian"));
-            ht.Add(int.Parse(string.Intern("-18996")), string.Intern("Diao"));
-            ht.Add(int.Parse(string.Intern("-18977")), string.Intern("Die"));
-            ht.Add(int.Parse(string.Intern("-18961")), string.Intern("Ding"));
-            ht.Add(int.Parse(string.Intern("-18952")), string.Intern("Diu"));
-            ht.Add(int.Parse(string.Intern("-18783")), string.Intern("Dong"));
-            ht.Add(int.Parse(string.Intern("-18774")), string.Intern("Dou"));
-            ht.Add(int.Parse(string.Intern("-18773")), string.Intern("Du "));
-            ht.Add(int.Parse(string.Intern("-18763")), string.Intern("Duan"));
-            ht.Add(int.Parse(string.Intern("-18756")), string.Intern("Dui"));
-            ht.Add(int.Parse(string.Intern("-18741")), string.Intern("Dun"));
-            ht.Add(int.Parse(string.Intern("-18735")), string.Intern("Duo"));
-            ht.Add(int.Parse(string.Intern("-18731")), string.Intern("E "));
-            ht.Add(int.Parse(string.Intern("-18722")), string.Intern("En "));
-            ht.Add(int.Parse(string.Intern("-18710")), string.Intern("Er "));
-            ht.Add(int.Parse(string.Intern("-18697")), string.Intern("Fa "));
-            ht.Add(int.Parse(string.Intern("-18696")), string.Intern("Fan"));
-            ht.Add(int.Parse(string.Intern("-18526")), string.Intern("Fang"));
-            ht.Add(int.Parse(string.Intern("-18518")), string.Intern("Fei"));
-            ht.Add(int.Parse(string.Intern("-18501")), string.Intern("Fen"));
-            ht.Add(int.Parse(string.Intern("-18490")), string.Intern("Feng"));
-            ht.Add(int.Parse(string.Intern("-18478")), string.Intern("Fo "));
-            ht.Add(int.Parse(string.Intern("-18463")), string.Intern("Fou"));
-            ht.Add(int.Parse(string.Intern("-18448")), string.Intern("Fu "));
-            ht.Add(int.Parse(string.Intern("-18447")), string.Intern("Ga "));
-            ht.Add(int.Parse(string.Intern("-18446")), string.Intern("Gai"));
-            ht.Add(int.Parse(string.Intern("-18239")), string.Intern("Gan"));
-            ht.Add(int.Parse(string.Intern("-18237")), string.Intern("Gang"));
-            ht.Add(int.Parse(string.Intern("-18231")), string.Intern("Gao"));
-            ht.Add(int.Parse(string.Intern("-18220")), string.Intern("Ge "));
-            ht.Add(int.Parse(string.Intern("-18211")), string.Intern("Gei"));
-            ht.Add(int.Parse(string.Intern("-18201")), string.Intern("Gen"));
-            ht.Add(int.Parse(string.Intern("-18184")), string.Intern("Geng"));
-            ht.Add(int.Parse(string.Intern("-18183")), string.Intern("Gong"));
-            ht.Add(int.Parse(string.Intern("-18181")), string.Intern("Gou"));
-            ht.Add(int.Parse(string.Intern("-18012")), string.Intern("Gu "));
-            ht.Add(int.Parse(string.Intern("-17997")), string.Intern("Gua"));
-            ht.Add(int.Parse(string.Intern("-17988")), string.Intern("Guai"));
-            ht.Add(int.Parse(string.Intern("-17970")), string.Intern("Guan"));
-            ht.Add(int.Parse(string.Intern("-17964")), string.Intern("Guang"));
-            ht.Add(int.Parse(string.Intern("-17961")), string.Intern("Gui"));
-            ht.Add(int.Parse(string.Intern("-17950")), string.Intern("Gun"));
-            ht.Add(int.Parse(string.Intern("-17947")), string.Intern("Guo"));
-            ht.Add(int.Parse(string.Intern("-17931")), string.Intern("Ha "));
-            ht.Add(int.Parse(string.Intern("-17928")), string.Intern("Hai"));
-            ht.Add(int.Parse(string.Intern("-17922")), string.Intern("Han"));
-            ht.Add(int.Parse(string.Intern("-17759")), string.Intern("Hang"));
-            ht.Add(int.Parse(string.Intern("-17752")), string.Intern("Hao"));
-            ht.Add(int.Parse(string.Intern("-17733")), string.Intern("He "));
-            ht.Add(int.Parse(string.Intern("-17730")), string.Intern("Hei"));
-            ht.Add(int.Parse(string.Intern("-17721")), string.Intern("Hen"));
-            ht.Add(int.Parse(string.Intern("-17703")), string.Intern("Heng"));
-            ht.Add(int.Parse(string.Intern("-17701")), string.Intern("Hong"));
-            ht.Add(int.Parse(string.Intern("-17697")), string.Intern("Hou"));
-            ht.Add(int.Parse(string.Intern("-17692")), string.Intern("Hu "));
-            ht.Add(int.Parse(string.Intern("-17683")), string.Intern("Hua"));
-            ht.Add(int.Parse(string.Intern("-17676")), string.Intern("Huai"));
-            ht.Add(int.Parse(string.Intern("-17496")), string.Intern("Huan"));
-            ht.Add(int.Parse(string.Intern("-17487")), string.Intern("Huang"));
-            ht.Add(int.Parse(string.Intern("-17482")), string.Intern("Hui"));
-            ht.Add(int.Parse(string.Intern("-17468")), string.Intern("Hun"));
-            ht.Add(int.Parse(string.Intern("-17454")), string.Intern("Huo"));
-            ht.Add(int.Parse(string.Intern("-17433")), string.Intern("Ji "));
-            ht.Add(int.Parse(string.Intern("-17427")), string.Intern("Jia"));
-            ht.Add(int.Parse(string.Intern("-17417")), string.Intern("Jian"));
-            ht.Add(int.Parse(string.Intern("-17202")), string.Intern("Jiang"));
-            ht.Add(int.Parse(string.Intern("-17185")), string.Intern("Jiao"));
-            ht.Add(int.Parse(string.Intern("-16983")), string.Intern("Jie"));
-            ht.Add(int.Parse(string.Intern("-16970")), string.Intern("Jin"));
-            ht.Add(int.Parse(string.Intern("-16942")), string.Intern("Jing"));
-            ht.Add(int.Parse(string.Intern("-16915")), string.Intern("Jiong"));
-            ht.Add(int.Parse(string.Intern("-16733")), string.Intern("Jiu"));
-            ht.Add(int.Parse(string.Intern("-16708")), string.Intern("Ju "));
-            ht.Add(int.Parse(string.Intern("-16706")), string.Intern("Juan"));
-            ht.Add(int.Parse(string.Intern("-16689")), string.Intern("Jue"));
-            ht.Add(int.Parse(string.Intern("-16664")), string.Intern("Jun"));
-            ht.Add(int.Parse(string.Intern("-16657")), string.Intern("Ka "));
-            ht.Add(int.Parse(string.Intern("-16647")), string.Intern("Kai"));
-            ht.Add(int.Parse(string.Intern("-16474")), string.Intern("Kan"));
-            ht.Add(int.Parse(string.Intern("-16470")), string.Intern("Kang"));
-            ht.Add(int.Parse(string.Intern("-16465")), string.Intern("Kao"));
-            ht.Add(int.Parse(string.Intern("-16459")), string.Intern("Ke "));
-            ht.Add(int.Parse(string.Intern("-16452")), string.Intern("Ken"));
-            ht.Add(int.Parse(string.Intern("-16448")), string.Intern("Keng"));
-            ht.Add(int.Parse(string.Intern("-16433")), string.Intern("Kong"));
-            ht.Add(int.Parse(string.Intern("-16429")), string.Intern("Kou"));
-            ht.Add(int.Parse(string.Intern("-16427")), string.Intern("Ku "));
-            ht.Add(int.Parse(string.Intern("-16423")), string.Intern("Kua"));
-            ht.Add(int.Parse(string.Intern("-16419")), string.Intern("Kuai"));
-            ht.Add(int.Parse(string.Intern("-16412")), string.Intern("Kuan"));
-            ht.Add(int.Parse(string.Intern("-16407")), string.Intern("Kuang"));
-            ht.Add(int.Parse(string.Intern("-16403")), string.Intern("Kui"));
-            ht.Add(int.Parse(string.Intern("-16401")), string.Intern("Kun"));
-            ht.Add(int.Parse(string.Intern("-16393")), string.Intern("Kuo"));
-            ht.Add(int.Parse(string.Intern("-16220")), string.Intern("La "));
-            ht.Add(int.Parse(string.Intern("-16216")), string.Intern("Lai"));
-            ht.Add(int.Parse(string.Intern("-16212")), string.Intern("Lan"));
-            ht.Add(int.Parse(string.Intern("-16205")), string.Intern("Lang"));
-            ht.Add(int.Parse(string.Intern("-16202")), string.Intern("Lao"));
-            ht.Add(int.Parse(string.Intern("-16187")), string.Intern("Le "));
-            ht.Add(int.Parse(string.Intern("-16180")), string.Intern("Lei"));
-            ht.Add(int.Parse(string.Intern("-16171")), string.Intern("Leng"));
-            ht.Add(int.Parse(string.Intern("-16169")), string.Intern("Li "));
-            ht.Add(int.Parse(string.Intern("-16158")), string.Intern("Lia"));
-            ht.Add(int.Parse(string.Intern("-16155")), string.Intern("Lian"));
-            ht.Add(int.Parse(string.Intern("-15959")), string.Intern("Liang"));
-            ht.Add(int.Parse(string.Intern("-15958")), string.Intern("Liao"));
-            ht.Add(int.Parse(string.Intern("-15944")), string.Intern("Lie"));
-            ht.Add(int.Parse(string.Intern("-15933")), string.Intern("Lin"));
-            ht.Add(int.Parse(string.Intern("-15920")), string.Intern("Ling"));
-            ht.Add(int.Parse(string.Intern("-15915")), string.Intern("Liu"));
-            ht.Add(int.Parse(string.Intern("-15903")), string.Intern("Long"));
-            ht.Add(int.Parse(string.Intern("-15889")), string.Intern("Lou"));
-            ht.Add(int.Parse(string.Intern("-15878")), string.Intern("Lu "));
-            ht.Add(int.Parse(string.Intern("-15707")), string.Intern("Lv "));
-            ht.Add(int.Parse(string.Intern("-15701")), string.Intern("Luan"));
-            ht.Add(int.Parse(string.Intern("-15681")), string.Intern("Lue"));
-            ht.Add(int.Parse(string.Intern("-15667")), string.Intern("Lun"));
-            ht.Add(int.Parse(string.Intern("-15661")), string.Intern("Luo"));
-            ht.Add(int.Parse(string.Intern("-15659")), string.Intern("Ma "));
-            ht.Add(int.Parse(string.Intern("-15652")), string.Intern("Mai"));
-            ht.Add(int.Parse(string.Intern("-15640")), string.Intern("Man"));
-            ht.Add(int.Parse(string.Intern("-15631")), string.Intern("Mang"));
-            ht.Add(int.Parse(string.Intern("-15625")), string.Intern("Mao"));
-            ht.Add(int.Parse(string.Intern("-15454")), string.Intern("Me "));
-            ht.Add(int.Parse(string.Intern("-15448")), string.Intern("Mei"));
-            ht.Add(int.Parse(string.Intern("-15436")), string.Intern("Men"));
-            ht.Add(int.Parse(string.Intern("-15435")), string.Intern("Meng"));
-            ht.Add(int.Parse(string.Intern("-15419")), string.Intern("Mi "));
-            ht.Add(int.Parse(string.Intern("-15416")), string.Intern("Mian"));
-            ht.Add(int.Parse(string.Intern("-15408")), string.Intern("Miao"));
-            ht.Add(int.Parse(string.Intern("-15394")), string.Intern("Mie"));
-            ht.Add(int.Parse(string.Intern("-15385")), string.Intern("Min"));
-            ht.Add(int.Parse(string.Intern("-15377")), string.Intern("Ming"));
-            ht.Add(int.Parse(string.Intern("-15375")), string.Intern("Miu"));
-            ht.Add(int.Parse(string.Intern("-15369")), string.Intern("Mo "));
-            ht.Add(int.Parse(string.Intern("-15363")), string.Intern("Mou"));
-            ht.Add(int.Parse(string.Intern("-15362")), string.Intern("Mu "));
-            ht.Add(int.Parse(string.Intern("-15183")), string.Intern("Na "));
-            ht.Add(int.Parse(string.Intern("-15180")), string.Intern("Nai"));
-            ht.Add(int.Parse(string.Intern("-15165")), string.Intern("Nan"));
-            ht.Add(int.Parse(string.Intern("-15158")), string.Intern("Nang"));
-            ht.Add(int.Parse(string.Intern("-15153")), string.Intern("Nao"));
-            ht.Add(int.Parse(string.Intern("-15150")), string.Intern("Ne "));
-            ht.Add(int.Parse(string.Intern("-15149")), string.Intern("Nei"));
-            ht.Add(int.Parse(string.Intern("-15144")), string.Intern("Nen"));
-            ht.Add(int.Parse(string.Intern("-15143")), string.Intern("Neng"));
-            ht.Add(int.Parse(string.Intern("-15141")), string.Intern("Ni "));
-            ht.Add(int.Parse(string.Intern("-15140")), string.Intern("Nian"));
-            ht.Add(int.Parse(string.Intern("-15139")), string.Intern("Niang"));
-            ht.Add(int.Parse(string.Intern("-15128")), string.Intern("Niao"));
-            ht.Add(int.Parse(string.Intern("-15121")), string.Intern("Nie"));
-            ht.Add(int.Parse(string.Intern("-15119")), string.Intern("Nin"));
-            ht.Add(int.Parse(string.Intern("-15117")), string.Intern("Ning"));
-            ht.Add(int.Parse(string.Intern("-15110")), string.Intern("Niu"));
-            ht.Add(int.Parse(string.Intern("-15109")), string.Intern("Nong"));
-            ht.Add(int.Parse(string.Intern("-14941")), string.Intern("Nu "));
-            ht.Add(int.Parse(string.Intern("-14937")), string.Intern("Nv "));
-            ht.Add(int.Parse(string.Intern("-14933")), string.Intern("Nuan"));
-            ht.Add(int.Parse(string.Intern("-14930")), string.Intern("Nue"));
-            ht.Add(int.Parse(string.Intern("-14929")), string.Intern("Nuo"));
-            ht.Add(int.Parse(string.Intern("-14928")), string.Intern("Ou "));
-            ht.Add(int.Parse(string.Intern("-14926")), string.Intern("Pa "));
-            ht.Add(int.Parse(string.Intern("-14922")), string.Intern("Pai"));
-            ht.Add(int.Parse(string.Intern("-14921")), string.Intern("Pan"));
-            ht.Add(int.Parse(string.Intern("-14914")), string.Intern("Pang"));
-            ht.Add(int.Parse(string.Intern("-14908")), string.Intern("Pao"));
-            ht.Add(int.Parse(string.Intern("-14902")), string.Intern("Pei"));
-            ht.Add(int.Parse(string.Intern("-14894")), string.Intern("Pen"));
-            ht.Add(int.Parse(string.Intern("-14889")), string.Intern("Peng"));
-            ht.Add(int.Parse(string.Intern("-14882")), string.Intern("Pi "));
-            ht.Add(int.Parse(string.Intern("-14873")), string.Intern("Pian"));
-            ht.Add(int.Parse(string.Intern("-14871")), string.Intern("Piao"));
-            ht.Add(int.Parse(string.Intern("-14857")), string.Intern("Pie"));
-            ht.Add(int.Parse(string.Intern("-14678")), string.Intern("Pin"));
-            ht.Add(int.Parse(string.Intern("-14674")), string.Intern("Ping"));
-            ht.Add(int.Parse(string.Intern("-14670")), string.Intern("Po "));
-            ht.Add(int.Parse(string.Intern("-14668")), string.Intern("Pu "));
-            ht.Add(int.Parse(string.Intern("-14663")), string.Intern("Qi "));
-            ht.Add(int.Parse(string.Intern("-14654")), string.Intern("Qia"));
-            ht.Add(int.Parse(string.Intern("-14645")), string.Intern("Qian"));
-            ht.Add(int.Parse(string.Intern("-14630")), string.Intern("Qiang"));
-            ht.Add(int.Parse(string.Intern("-14594")), string.Intern("Qiao"));
-            ht.Add(int.Parse(string.Intern("-14429")), string.Intern("Qie"));
-            ht.Add(int.Parse(string.Intern("-14407")), string.Intern("Qin"));
-            ht.Add(int.Parse(string.Intern("-14399")), string.Intern("Qing"));
-            ht.Add(int.Parse(string.Intern("-14384")), string.Intern("Qiong"));
-            ht.Add(int.Parse(string.Intern("-14379")), string.Intern("Qiu"));
-            ht.Add(int.Parse(string.Intern("-14368")), string.Intern("Qu "));
-            ht.Add(int.Parse(string.Intern("-14355")), string.Intern("Quan"));
-            ht.Add(int.Parse(string.Intern("-14353")), string.Intern("Que"));
-            ht.Add(int.Parse(string.Intern("-14345")), string.Intern("Qun"));
-            ht.Add(int.Parse(string.Intern("-14170")), string.Intern("Ran"));
-            ht.Add(int.Parse(string.Intern("-14159")), string.Intern("Rang"));
-            ht.Add(int.Parse(string.Intern("-14151")), string.Intern("Rao"));
-            ht.Add(int.Parse(string.Intern("-14149")), string.Intern("Re "));
-            ht.Add(int.Parse(string.Intern("-14145")), string.Intern("Ren"));
-            ht.Add(int.Parse(string.Intern("-14140")), string.Intern("Reng"));
-            ht.Add(int.Parse(string.Intern("-14137")), string.Intern("Ri "));
-            ht.Add(int.Parse(string.Intern("-14135")), string.Intern("Rong"));
-            ht.Add(int.Parse(string.Intern("-14125")), string.Intern("Rou"));
-            ht.Add(int.Parse(string.Intern("-14123")), string.Intern("Ru "));
-            ht.Add(int.Parse(string.Intern("-14122")), string.Intern("Ruan"));
-            ht.Add(int.Parse(string.Intern("-14112")), string.Intern("Rui"));
-            ht.Add(int.Parse(string.Intern("-14109")), string.Intern("Run"));
-            ht.Add(int.Parse(string.Intern("-14099")), string.Intern("Ruo"));
-            ht.Add(int.Parse(string.Intern("-14097")), string.Intern("Sa "));
-            ht.Add(int.Parse(string.Intern("-14094")), string.Intern("Sai"));
-            ht.Add(int.Parse(string.Intern("-14092")), string.Intern("San"));
-            ht.Add(int.Parse(string.Intern("-14090")), string.Intern("Sang"));
-            ht.Add(int.Parse(string.Intern("-14087")), string.Intern("Sao"));
-            ht.Add(int.Parse(string.Intern("-14083")), string.Intern("Se "));
-            ht.Add(int.Parse(string.Intern("-13917")), string.Intern("Sen"));
-            ht.Add(int.Parse(string.Intern("-13914")), string.Intern("Seng"));
-            ht.Add(int.Parse(string.Intern("-13910")), string.Intern("Sha"));
-            ht.Add(int.Parse(string.Intern("-13907")), string.Intern("Shai"));
-            ht.Add(int.Parse(string.Intern("-13906")), string.Intern("Shan"));
-            ht.Add(int.Parse(string.Intern("-13905")), string.Intern("Shang"));
-            ht.Add(int.Parse(string.Intern("-13896")), string.Intern("Shao"));
-            ht.Add(int.Parse(string.Intern("-13894")), string.Intern("She"));
-            ht.Add(int.Parse(string.Intern("-13878")), string.Intern("Shen"));
-            ht.Add(int.Parse(string.Intern("-13870")), string.Intern("Sheng"));
-            ht.Add(int.Parse(string.Intern("-13859")), string.Intern("Shi"));
-            ht.Add(int.Parse(string.Intern("-13847")), string.Intern("Shou"));
-            ht.Add(int.Parse(string.Intern("-13831")), string.Intern("Shu"));
-            ht.Add(int.Parse(string.Intern("-13658")), string.Intern("Shua"));
-            ht.Add(int.Parse(string.Intern("-13611")), string.Intern("Shuai"));
-            ht.Add(int.Parse(string.Intern("-13601")), string.Intern("Shuan"));
-            ht.Add(int.Parse(string.Intern("-13406")), string.Intern("Shuang"));
-            ht.Add(int.Parse(string.Intern("-13404")), string.Intern("Shui"));
-            ht.Add(int.Parse(string.Intern("-13400")), string.Intern("Shun"));
-            ht.Add(int.Parse(string.Intern("-13398")), string.Intern("Shuo"));
-            ht.Add(int.Parse(string.Intern("-13395")), string.Intern("Si "));
-            ht.Add(int.Parse(string.Intern("-13391")), string.Intern("Song"));
-            ht.Add(int.Parse(string.Intern("-13387")), string.Intern("Sou"));
-            ht.Add(int.Parse(string.Intern("-13383")), string.Intern("Su "));
-            ht.Add(int.Parse(string.Intern("-13367")), string.Intern("Suan"));
-            ht.Add(int.Parse(string.Intern("-13359")), string.Intern("Sui"));
-            ht.Add(int.Parse(string.Intern("-13356")), string.Intern("Sun"));
-            ht.Add(int.Parse(string.Intern("-13343")), string.Intern("Suo"));
-            ht.Add(int.Parse(string.Intern("-13340")), string.Intern("Ta "));
-            ht.Add(int.Parse(string.Intern("-13329")), string.Intern("Tai"));
-            ht.Add(int.Parse(string.Intern("-13326")), string.Intern("Tan"));
-            ht.Add(int.Parse(string.Intern("-13318")), string.Intern("Tang"));
-            ht.Add(int.Parse(string.Intern("-13147")), string.Intern("Tao"));
-            ht.Add(int.Parse(string.Intern("-13138")), string.Intern("Te "));
-            ht.Add(int.Parse(string.Intern("-13120")), string.Intern("Teng"));
-            ht.Add(int.Parse(string.Intern("-13107")), string.Intern("Ti "));
-            ht.Add(int.Parse(string.Intern("-13096")), string.Intern("Tian"));
-            ht.Add(int.Parse(string.Intern("-13095")), string.Intern("Tiao"));
-            ht.Add(int.Parse(string.Intern("-13091")), string.Intern("Tie"));
-            ht.Add(int.Parse(string.Intern("-13076")), string.Intern("Ting"));
-            ht.Add(int.Parse(string.Intern("-13068")), string.Intern("Tong"));
-            ht.Add(int.Parse(string.Intern("-13063")), string.Intern("Tou"));
-            ht.Add(int.Parse(string.Intern("-13060")), string.Intern("Tu "));
-            ht.Add(int.Parse(string.Intern("-12888")), string.Intern("Tuan"));
-            ht.Add(int.Parse(string.Intern("-12875")), string.Intern("Tui"));
-            ht.Add(int.Parse(string.Intern("-12871")), string.Intern("Tun"));
-            ht.Add(int.Parse(string.Intern("-12860")), string.Intern("Tuo"));
-            ht.Add(int.Parse(string.Intern("-12858")), string.Intern("Wa "));
-            ht.Add(int.Parse(string.Intern("-12852")), string.Intern("Wai"));
-            ht.Add(int.Parse(string.Intern("-12849")), string.Intern("Wan"));
-            ht.Add(int.Parse(string.Intern("-12838")), string.Intern("Wang"));
-            ht.Add(int.Parse(string.Intern("-12831")), string.Intern("Wei"));
-            ht.Add(int.Parse(string.Intern("-12829")), string.Intern("Wen"));
-            ht.Add(int.Parse(string.Intern("-12812")), string.Intern("Weng"));
-            ht.Add(int.Parse(string.Intern("-12802")), string.Intern("Wo "));
-            ht.Add(int.Parse(string.Intern("-12607")), string.Intern("Wu "));
-            ht.Add(int.Parse(string.Intern("-12597")), string.Intern("Xi "));
-            ht.Add(int.Parse(string.Intern("-12594")), string.Intern("Xia"));
-            ht.Add(int.Parse(string.Intern("-12585")), string.Intern("Xian"));
-            ht.Add(int.Parse(string.Intern("-12556")), string.Intern("Xiang"));
-            ht.Add(int.Parse(string.Intern("-12359")), string.Intern("Xiao"));
-            ht.Add(int.Parse(string.Intern("-12346")), string.Intern("Xie"));
-            ht.Add(int.Parse(string.Intern("-12320")), string.Intern("Xin"));
-            ht.Add(int.Parse(string.Intern("-12300")), string.Intern("Xing"));
-            ht.Add(int.Parse(string.Intern("-12120")), string.Intern("Xiong"));
-            ht.Add(int.Parse(string.Intern("-12099")), string.Intern("Xiu"));
-            ht.Add(int.Parse(string.Intern("-12089")), string.Intern("Xu "));
-            ht.Add(int.Parse(string.Intern("-12074")), string.Intern("Xuan"));
-            ht.Add(int.Parse(string.Intern("-12067")), string.Intern("Xue"));
-            ht.Add(int.Parse(string.Intern("-12058")), string.Intern("Xun"));
-            ht.Add(int.Parse(string.Intern("-12039")), string.Intern("Ya "));
-            ht.Add(int.Parse(string.Intern("-11867")), string.Intern("Yai"));
-            ht.Add(int.Parse(string.Intern("-11861")), string.Intern("Yan"));
-            ht.Add(int.Parse(string.Intern("-11847")), string.Intern("Yang"));
-            ht.Add(int.Parse(string.Intern("-11831")), string.Intern("Yao"));
-            ht.Add(int.Parse(string.Intern("-11798")), string.Intern("Ye "));
-            ht.Add(int.Parse(string.Intern("-11781")), string.Intern("Yi "));
-            ht.Add(int.Parse(string.Intern("-11604")), string.Intern("Yin"));
-            ht.Add(int.Parse(string.Intern("-11589")), string.Intern("Ying"));
-            ht.Add(int.Parse(string.Intern("-11536")), string.Intern("Yo "));
-            ht.Add(int.Parse(string.Intern("-11358")), string.Intern("Yong"));
-            ht.Add(int.Parse(string.Intern("-11340")), string.Intern("You"));
-            ht.Add(int.Parse(string.Intern("-11339")), string.Intern("Yu "));
-            ht.Add(int.Parse(string.Intern("-11324")), string.Intern("Yuan"));
-            ht.Add(int.Parse(string.Intern("-11303")), string.Intern("Yue"));
-            ht.Add(int.Parse(string.Intern("-11097")), string.Intern("Yun"));
-            ht.Add(int.Parse(string.Intern("-11077")), string.Intern("Za "));
-            ht.Add(int.Parse(string.Intern("-11067")), string.Intern("Zai"));
-            ht.Add(int.Parse(string.Intern("-11055")), string.Intern("Zan"));
-            ht.Add(int.Parse(string.Intern("-11052")), string.Intern("Zang"));
-            ht.Add(int.Parse(string.Intern("-11045")), string.Intern("Zao"));
-            ht.Add(int.Parse(string.Intern("-11041")), string.Intern("Ze "));
-            ht.Add(int.Parse(string.Intern("-11038")), string.Intern("Zei"));
-            ht.Add(int.Parse(string.Intern("-11024")), string.Intern("Zen"));
-            ht.Add(int.Parse(string.Intern("-11020")), string.Intern("Zeng"));
-            ht.Add(int.Parse(string.Intern("-11019")), string.Intern("Zha"));
-            ht.Add(int.Parse(string.Intern("-11018")), string.Intern("Zhai"));
-            ht.Add(int.Parse(string.Intern("-11014")), string.Intern("Zhan"));
-            ht.Add(int.Parse(string.Intern("-10838")), string.Intern("Zhang"));
-            ht.Add(int.Parse(string.Intern("-10832")), string.Intern("Zhao"));
-            ht.Add(int.Parse(string.Intern("-10815")), string.Intern("Zhe "));
-            ht.Add(int.Parse(string.Intern("-10800")), string.Intern("Zhen"));
-            ht.Add(int.Parse(string.Intern("-10790")), string.Intern("Zheng"));
-            ht.Add(int.Parse(string.Intern("-10780")), string.Intern("Zhi "));
-            ht.Add(int.Parse(string.Intern("-10764")), string.Intern("Zhong"));
-            ht.Add(int.Parse(string.Intern("-10587")), string.Intern("Zhou"));
-            ht.Add(int.Parse(string.Intern("-10544")), string.Intern("Zhu "));
-            ht.Add(int.Parse(string.Intern("-10533")), string.Intern("Zhua"));
-            ht.Add(int.Parse(string.Intern("-10519")), string.Intern("Zhuai"));
-            ht.Add(int.Parse(string.Intern("-10331")), string.Intern("Zhuan"));
-            ht.Add(int.Parse(string.Intern("-10329")), string.Intern("Zhuang"));
-            ht.Add(int.Parse(string.Intern("-10328")), string.Intern("Zhui"));
-            ht.Add(int.Parse(string.Intern("-10322")), string.Intern("Zhun"));
-            ht.Add(int.Parse(string.Intern("-10315")), string.Intern("Zhuo"));
-            ht.Add(int.Parse(string.Intern("-10309")), string.Intern("Zi "));
-            ht.Add(int.Parse(string.Intern("-10307")), string.Intern("Zong"));
-            ht.Add(int.Parse(string.Intern("-10296")), string.Intern("Zou"));
-            ht.Add(int.Parse(string.Intern("-10281")), string.Intern("Zu "));
-            ht.Add(int.Parse(string.Intern("-10274")), string.Intern("Zuan"));
-            ht.Add(int.Parse(string.Intern("-10270")), string.Intern("Zui"));
-            ht.Add(int.Parse(string.Intern("-10262")), string.Intern("Zun"));
-            ht.Add(int.Parse(string.Intern("-10260")), string.Intern("Zuo"));
-            ht.Add(int.Parse(string.Intern("-10256")), string.Intern("Zha"));
-            ht.Add(int.Parse(string.Intern("-10254")), string.Intern("Zhi"));
-            ht.Add(int.Parse(string.Intern("-10247")), string.Intern("Zhu"));
+            ht.Add(int.Parse("-20319"), "Ai ");
+            ht.Add(int.Parse("-20317"), "Ang");
+            ht.Add(int.Parse("-20304"), "Ao ");
+            ht.Add(int.Parse("-20295"), "Ba ");
+            ht.Add(int.Parse("-20292"), "Bai");
+            ht.Add(int.Parse("-20283"), "Ban");
+            ht.Add(int.Parse("-20265"), "Bang");
+            ht.Add(int.Parse("-20257"), "Bao");
+            ht.Add(int.Parse("-20242"), "Bei");
+            ht.Add(int.Parse("-20230"), "Ben");
+            ht.Add(int.Parse("-20051"), "Beng");
+            ht.Add(int.Parse("-20036"), "Bi ");
+            ht.Add(int.Parse("-20032"), "Bian");
+            ht.Add(int.Parse("-20026"), "Biao");
+            ht.Add(int.Parse("-20002"), "Bie");
+            ht.Add(int.Parse("-19990"), "Bin");
+            ht.Add(int.Parse("-19986"), "Bing");
+            ht.Add(int.Parse("-19982"), "Bo ");
+            ht.Add(int.Parse("-19976"), "Bu ");
+            ht.Add(int.Parse("-19805"), "Ca ");
+            ht.Add(int.Parse("-19784"), "Cai");
+            ht.Add(int.Parse("-19775"), "Can");
+            ht.Add(int.Parse("-19774"), "Cang");
+            ht.Add(int.Parse("-19763"), "Cao");
+            ht.Add(int.Parse("-19756"), "Ce ");
+            ht.Add(int.Parse("-19751"), "Ceng");
+            ht.Add(int.Parse("-19746"), "Cha");
+            ht.Add(int.Parse("-19741"), "Chai");
+            ht.Add(int.Parse("-19739"), "Chan");
+            ht.Add(int.Parse("-19728"), "Chang");
+            ht.Add(int.Parse("-19725"), "Chao");
+            ht.Add(int.Parse("-19715"), "Che ");
+            ht.Add(int.Parse("-19540"), "Chen");
+            ht.Add(int.Parse("-19531"), "Cheng");
+            ht.Add(int.Parse("-19525"), "Chi");
+            ht.Add(int.Parse("-19515"), "Chong");
+            ht.Add(int.Parse("-19500"), "Chou");
+            ht.Add(int.Parse("-19484"), "Chu");
+            ht.Add(int.Parse("-19479"), "Chuai");
+            ht.Add(int.Parse("-19467"), "Chuan");
+            ht.Add(int.Parse("-19289"), "Chuang");
+            ht.Add(int.Parse("-19288"), "Chui");
+            ht.Add(int.Parse("-19281"), "Chun");
+            ht.Add(int.Parse("-19275"), "Chuo");
+            ht.Add(int.Parse("-19270"), "Ci ");
+            ht.Add(int.Parse("-19263"), "Cong");
+            ht.Add(int.Parse("-19261"), "Cou");
+            ht.Add(int.Parse("-19249"), "Cu ");
+            ht.Add(int.Parse("-19243"), "Cuan");
+            ht.Add(int.Parse("-19242"), "Cui");
+            ht.Add(int.Parse("-19238"), "Cun");
+            ht.Add(int.Parse("-19235"), "Cuo");
+            ht.Add(int.Parse("-19227"), "Da ");
+            ht.Add(int.Parse("-19224"), "Dai");
+            ht.Add(int.Parse("-19218"), "Dan");
+            ht.Add(int.Parse("-19212"), "Dang");
+            ht.Add(int.Parse("-19038"), "Dao");
+            ht.Add(int.Parse("-19023"), "De ");
+            ht.Add(int.Parse("-19018"), "Deng");
+            ht.Add(int.Parse("-19006"), "Di ");
+            ht.Add(int.Parse("-19003"), "Dian");
+            ht.Add(int.Parse("-18996"), "Diao");
+            ht.Add(int.Parse("-18977"), "Die");
+            ht.Add(int.Parse("-18961"), "Ding");
+            ht.Add(int.Parse("-18952"), "Diu");
+            ht.Add(int.Parse("-18783"), "Dong");
+            ht.Add(int.Parse("-18774"), "Dou");
+            ht.Add(int.Parse("-18773"), "Du ");
+            ht.Add(int.Parse("-18763"), "Duan");
+            ht.Add(int.Parse("-18756"), "Dui");
+            ht.Add(int.Parse("-18741"), "Dun");
+            ht.Add(int.Parse("-18735"), "Duo");
+            ht.Add(int.Parse("-18731"), "E ");
+            ht.Add(int.Parse("-18722"), "En ");
+            ht.Add(int.Parse("-18710"), "Er ");
+            ht.Add(int.Parse("-18697"), "Fa ");
+            ht.Add(int.Parse("-18696"), "Fan");
+            ht.Add(int.Parse("-18526"), "Fang");
+            ht.Add(int.Parse("-18518"), "Fei");
+            ht.Add(int.Parse("-18501"), "Fen");
+            ht.Add(int.Parse("-18490"), "Feng");
+            ht.Add(int.Parse("-18478"), "Fo ");
+            ht.Add(int.Parse("-18463"), "Fou");
+            ht.Add(int.Parse("-18448"), "Fu ");
+            ht.Add(int.Parse("-18447"), "Ga ");
+            ht.Add(int.Parse("-18446"), "Gai");
+            ht.Add(int.Parse("-18239"), "Gan");
+            ht.Add(int.Parse("-18237"), "Gang");
+            ht.Add(int.Parse("-18231"), "Gao");
+            ht.Add(int.Parse("-18220"), "Ge ");
+            ht.Add(int.Parse("-18211"), "Gei");
+            ht.Add(int.Parse("-18201"), "Gen");
+            ht.Add(int.Parse("-18184"), "Geng");
+            ht.Add(int.Parse("-18183"), "Gong");
+            ht.Add(int.Parse("-18181"), "Gou");
+            ht.Add(int.Parse("-18012"), "Gu ");
+            ht.Add(int.Parse("-17997"), "Gua");
+            ht.Add(int.Parse("-17988"), "Guai");
+            ht.Add(int.Parse("-17970"), "Guan");
+            ht.Add(int.Parse("-17964"), "Guang");
+            ht.Add(int.Parse("-17961"), "Gui");
+            ht.Add(int.Parse("-17950"), "Gun");
+            ht.Add(int.Parse("-17947"), "Guo");
+            ht.Add(int.Parse("-17931"), "Ha ");
+            ht.Add(int.Parse("-17928"), "Hai");
+            ht.Add(int.Parse("-17922"), "Han");
+            ht.Add(int.Parse("-17759"), "Hang");
+            ht.Add(int.Parse("-17752"), "Hao");
+            ht.Add(int.Parse("-17733"), "He ");
+            ht.Add(int.Parse("-17730"), "Hei");
+            ht.Add(int.Parse("-17721"), "Hen");
+            ht.Add(int.Parse("-17703"), "Heng");
+            ht.Add(int.Parse("-17701"), "Hong");
+            ht.Add(int.Parse("-17697"), "Hou");
+            ht.Add(int.Parse("-17692"), "Hu ");
+            ht.Add(int.Parse("-17683"), "Hua");
+            ht.Add(int.Parse("-17676"), "Huai");
+            ht.Add(int.Parse("-17496"), "Huan");
+            ht.Add(int.Parse("-17487"), "Huang");
+            ht.Add(int.Parse("-17482"), "Hui");
+            ht.Add(int.Parse("-17468"), "Hun");
+            ht.Add(int.Parse("-17454"), "Huo");
+            ht.Add(int.Parse("-17433"), "Ji ");
+            ht.Add(int.Parse("-17427"), "Jia");
+            ht.Add(int.Parse("-17417"), "Jian");
+            ht.Add(int.Parse("-17202"), "Jiang");
+            ht.Add(int.Parse("-17185"), "Jiao");
+            ht.Add(int.Parse("-16983"), "Jie");
+            ht.Add(int.Parse("-16970"), "Jin");
+            ht.Add(int.Parse("-16942"), "Jing");
+            ht.Add(int.Parse("-16915"), "Jiong");
+            ht.Add(int.Parse("-16733"), "Jiu");
+            ht.Add(int.Parse("-16708"), "Ju ");
+            ht.Add(int.Parse("-16706"), "Juan");
+            ht.Add(int.Parse("-16689"), "Jue");
+            ht.Add(int.Parse("-16664"), "Jun");
+            ht.Add(int.Parse("-16657"), "Ka ");
+            ht.Add(int.Parse("-16647"), "Kai");
+            ht.Add(int.Parse("-16474"), "Kan");
+            ht.Add(int.Parse("-16470"), "Kang");
+            ht.Add(int.Parse("-16465"), "Kao");
+            ht.Add(int.Parse("-16459"), "Ke ");
+            ht.Add(int.Parse("-16452"), "Ken");
+            ht.Add(int.Parse("-16448"), "Keng");
+            ht.Add(int.Parse("-16433"), "Kong");
+            ht.Add(int.Parse("-16429"), "Kou");
+            ht.Add(int.Parse("-16427"), "Ku ");
+            ht.Add(int.Parse("-16423"), "Kua");
+            ht.Add(int.Parse("-16419"), "Kuai");
+            ht.Add(int.Parse("-16412"), "Kuan");
+            ht.Add(int.Parse("-16407"), "Kuang");
+            ht.Add(int.Parse("-16403"), "Kui");
+            ht.Add(int.Parse("-16401"), "Kun");
+            ht.Add(int.Parse("-16393"), "Kuo");
+            ht.Add(int.Parse("-16220"), "La ");
+            ht.Add(int.Parse("-16216"), "Lai");
+            ht.Add(int.Parse("-16212"), "Lan");
+            ht.Add(int.Parse("-16205"), "Lang");
+            ht.Add(int.Parse("-16202"), "Lao");
+            ht.Add(int.Parse("-16187"), "Le ");
+            ht.Add(int.Parse("-16180"), "Lei");
+            ht.Add(int.Parse("-16171"), "Leng");
+            ht.Add(int.Parse("-16169"), "Li ");
+            ht.Add(int.Parse("-16158"), "Lia");
+            ht.Add(int.Parse("-16155"), "Lian");
+            ht.Add(int.Parse("-15959"), "Liang");
+            ht.Add(int.Parse("-15958"), "Liao");
+            ht.Add(int.Parse("-15944"), "Lie");
+            ht.Add(int.Parse("-15933"), "Lin");
+            ht.Add(int.Parse("-15920"), "Ling");
+            ht.Add(int.Parse("-15915"), "Liu");
+            ht.Add(int.Parse("-15903"), "Long");
+            ht.Add(int.Parse("-15889"), "Lou");
+            ht.Add(int.Parse("-15878"), "Lu ");
+            ht.Add(int.Parse("-15707"), "Lv ");
+            ht.Add(int.Parse("-15701"), "Luan");
+            ht.Add(int.Parse("-15681"), "Lue");
+            ht.Add(int.Parse("-15667"), "Lun");
+            ht.Add(int.Parse("-15661"), "Luo");
+            ht.Add(int.Parse("-15659"), "Ma ");
+            ht.Add(int.Parse("-15652"), "Mai");
+            ht.Add(int.Parse("-15640"), "Man");
+            ht.Add(int.Parse("-15631"), "Mang");
+            ht.Add(int.Parse("-15625"), "Mao");
+            ht.Add(int.Parse("-15454"), "Me ");
+            ht.Add(int.Parse("-15448"), "Mei");
+            ht.Add(int.Parse("-15436"), "Men");
+            ht.Add(int.Parse("-15435"), "Meng");
+            ht.Add(int.Parse("-15419"), "Mi ");
+            ht.Add(int.Parse("-15416"), "Mian");
+            ht.Add(int.Parse("-15408"), "Miao");
+            ht.Add(int.Parse("-15394"), "Mie");
+            ht.Add(int.Parse("-15385"), "Min");
+            ht.Add(int.Parse("-15377"), "Ming");
+            ht.Add(int.Parse("-15375"), "Miu");
+            ht.Add(int.Parse("-15369"), "Mo ");
+            ht.Add(int.Parse("-15363"), "Mou");
+            ht.Add(int.Parse("-15362"), "Mu ");
+            ht.Add(int.Parse("-15183"), "Na ");
+            ht.Add(int.Parse("-15180"), "Nai");
+            ht.Add(int.Parse("-15165"), "Nan");
+            ht.Add(int.Parse("-15158"), "Nang");
+            ht.Add(int.Parse("-15153"), "Nao");
+            ht.Add(int.Parse("-15150"), "Ne ");
+            ht.Add(int.Parse("-15149"), "Nei");
+            ht.Add(int.Parse("-15144"), "Nen");
+            ht.Add(int.Parse("-15143"), "Neng");
+            ht.Add(int.Parse("-15141"), "Ni ");
+            ht.Add(int.Parse("-15140"), "Nian");
+            ht.Add(int.Parse("-15139"), "Niang");
+            ht.Add(int.Parse("-15128"), "Niao");
+            ht.Add(int.Parse("-15121"), "Nie");
+            ht.Add(int.Parse("-15119"), "Nin");
+            ht.Add(int.Parse("-15117"), "Ning");
+            ht.Add(int.Parse("-15110"), "Niu");
+            ht.Add(int.Parse("-15109"), "Nong");
+            ht.Add(int.Parse("-14941"), "Nu ");
+            ht.Add(int.Parse("-14937"), "Nv ");
+            ht.Add(int.Parse("-14933"), "Nuan");
+            ht.Add(int.Parse("-14930"), "Nue");
+            ht.Add(int.Parse("-14929"), "Nuo");
+            ht.Add(int.Parse("-14928"), "Ou ");
+            ht.Add(int.Parse("-14926"), "Pa ");
+            ht.Add(int.Parse("-14922"), "Pai");
+            ht.Add(int.Parse("-14921"), "Pan");
+            ht.Add(int.Parse("-14914"), "Pang");
+            ht.Add(int.Parse("-14908"), "Pao");
+            ht.Add(int.Parse("-14902"), "Pei");
+            ht.Add(int.Parse("-14894"), "Pen");
+            ht.Add(int.Parse("-14889"), "Peng");
+            ht.Add(int.Parse("-14882"), "Pi ");
+            ht.Add(int.Parse("-14873"), "Pian");
+            ht.Add(int.Parse("-14871"), "Piao");
+            ht.Add(int.Parse("-14857"), "Pie");
+            ht.Add(int.Parse("-14678"), "Pin");
+            ht.Add(int.Parse("-14674"), "Ping");
+            ht.Add(int.Parse("-14670"), "Po ");
+            ht.Add(int.Parse("-14668"), "Pu ");
+            ht.Add(int.Parse("-14663"), "Qi ");
+            ht.Add(int.Parse("-14654"), "Qia");
+            ht.Add(int.Parse("-14645"), "Qian");
+            ht.Add(int.Parse("-14630"), "Qiang");
+            ht.Add(int.Parse("-14594"), "Qiao");
+            ht.Add(int.Parse("-14429"), "Qie");
+            ht.Add(int.Parse("-14407"), "Qin");
+            ht.Add(int.Parse("-14399"), "Qing");
+            ht.Add(int.Parse("-14384"), "Qiong");
+            ht.Add(int.Parse("-14379"), "Qiu");
+            ht.Add(int.Parse("-14368"), "Qu ");
+            ht.Add(int.Parse("-14355"), "Quan");
+            ht.Add(int.Parse("-14353"), "Que");
+            ht.Add(int.Parse("-14345"), "Qun");
+            ht.Add(int.Parse("-14170"), "Ran");
+            ht.Add(int.Parse("-14159"), "Rang");
+            ht.Add(int.Parse("-14151"), "Rao");
+            ht.Add(int.Parse("-14149"), "Re ");
+            ht.Add(int.Parse("-14145"), "Ren");
+            ht.Add(int.Parse("-14140"), "Reng");
+            ht.Add(int.Parse("-14137"), "Ri ");
+            ht.Add(int.Parse("-14135"), "Rong");
+            ht.Add(int.Parse("-14125"), "Rou");
+            ht.Add(int.Parse("-14123"), "Ru ");
+            ht.Add(int.Parse("-14122"), "Ruan");
+            ht.Add(int.Parse("-14112"), "Rui");
+            ht.Add(int.Parse("-14109"), "Run");
+            ht.Add(int.Parse("-14099"), "Ruo");
+            ht.Add(int.Parse("-14097"), "Sa ");
+            ht.Add(int.Parse("-14094"), "Sai");
+            ht.Add(int.Parse("-14092"), "San");
+            ht.Add(int.Parse("-14090"), "Sang");
+            ht.Add(int.Parse("-14087"), "Sao");
+            ht.Add(int.Parse("-14083"), "Se ");
+            ht.Add(int.Parse("-13917"), "Sen");
+            ht.Add(int.Parse("-13914"), "Seng");
+            ht.Add(int.Parse("-13910"), "Sha");
+            ht.Add(int.Parse("-13907"), "Shai");
+            ht.Add(int.Parse("-13906"), "Shan");
+            ht.Add(int.Parse("-13905"), "Shang");
+            ht.Add(int.Parse("-13896"), "Shao");
+            ht.Add(int.Parse("-13894"), "She");
+            ht.Add(int.Parse("-13878"), "Shen");
+            ht.Add(int.Parse("-13870"), "Sheng");
+            ht.Add(int.Parse("-13859"), "Shi");
+            ht.Add(int.Parse("-13847"), "Shou");
+            ht.Add(int.Parse("-13831"), "Shu");
+            ht.Add(int.Parse("-13658"), "Shua");
+            ht.Add(int.Parse("-13611"), "Shuai");
+            ht.Add(int.Parse("-13601"), "Shuan");
+            ht.Add(int.Parse("-13406"), "Shuang");
+            ht.Add(int.Parse("-13404"), "Shui");
+            ht.Add(int.Parse("-13400"), "Shun");
+            ht.Add(int.Parse("-13398"), "Shuo");
+            ht.Add(int.Parse("-13395"), "Si ");
+            ht.Add(int.Parse("-13391"), "Song");
+            ht.Add(int.Parse("-13387"), "Sou");
+            ht.Add(int.Parse("-13383"), "Su ");
+            ht.Add(int.Parse("-13367"), "Suan");
+            ht.Add(int.Parse("-13359"), "Sui");
+            ht.Add(int.Parse("-13356"), "Sun");
+            ht.Add(int.Parse("-13343"), "Suo");
+            ht.Add(int.Parse("-13340"), "Ta ");
+            ht.Add(int.Parse("-13329"), "Tai");
+            ht.Add(int.Parse("-13326"), "Tan");
+            ht.Add(int.Parse("-13318"), "Tang");
+            ht.Add(int.Parse("-13147"), "Tao");
+            ht.Add(int.Parse("-13138"), "Te ");
+            ht.Add(int.Parse("-13120"), "Teng");
+            ht.Add(int.Parse("-13107"), "Ti ");
+            ht.Add(int.Parse("-13096"), "Tian");
+            ht.Add(int.Parse("-13095"), "Tiao");
+            ht.Add(int.Parse("-13091"), "Tie");
+            ht.Add(int.Parse("-13076"), "Ting");
+            ht.Add(int.Parse("-13068"), "Tong");
+            ht.Add(int.Parse("-13063"), "Tou");
+            ht.Add(int.Parse("-13060"), "Tu ");
+            ht.Add(int.Parse("-12888"), "Tuan");
+            ht.Add(int.Parse("-12875"), "Tui");
+            ht.Add(int.Parse("-12871"), "Tun");
+            ht.Add(int.Parse("-12860"), "Tuo");
+            ht.Add(int.Parse("-12858"), "Wa ");
+            ht.Add(int.Parse("-12852"), "Wai");
+            ht.Add(int.Parse("-12849"), "Wan");
+            ht.Add(int.Parse("-12838"), "Wang");
+            ht.Add(int.Parse("-12831"), "Wei");
+            ht.Add(int.Parse("-12829"), "Wen");
+            ht.Add(int.Parse("-12812"), "Weng");
+            ht.Add(int.Parse("-12802"), "Wo ");
+            ht.Add(int.Parse("-12607"), "Wu ");
+            ht.Add(int.Parse("-12597"), "Xi ");
+            ht.Add(int.Parse("-12594"), "Xia");
+            ht.Add(int.Parse("-12585"), "Xian");
+            ht.Add(int.Parse("-12556"), "Xiang");
+            ht.Add(int.Parse("-12359"), "Xiao");
+            ht.Add(int.Parse("-12346"), "Xie");
+            ht.Add(int.Parse("-12320"), "Xin");
+            ht.Add(int.Parse("-12300"), "Xing");
+            ht.Add(int.Parse("-12120"), "Xiong");
+            ht.Add(int.Parse("-12099"), "Xiu");
+            ht.Add(int.Parse("-12089"), "Xu ");
+            ht.Add(int.Parse("-12074"), "Xuan");
+            ht.Add(int.Parse("-12067"), "Xue");
+            ht.Add(int.Parse("-12058"), "Xun");
+            ht.Add(int.Parse("-12039"), "Ya ");
+            ht.Add(int.Parse("-11867"), "Yai");
+            ht.Add(int.Parse("-11861"), "Yan");
+            ht.Add(int.Parse("-11847"), "Yang");
+            ht.Add(int.Parse("-11831"), "Yao");
+            ht.Add(int.Parse("-11798"), "Ye ");
+            ht.Add(int.Parse("-11781"), "Yi ");
+            ht.Add(int.Parse("-11604"), "Yin");
+            ht.Add(int.Parse("-11589"), "Ying");
+            ht.Add(int.Parse("-11536"), "Yo ");
+            ht.Add(int.Parse("-11358"), "Yong");
+            ht.Add(int.Parse("-11340"), "You");
+            ht.Add(int.Parse("-11339"), "Yu ");
+            ht.Add(int.Parse("-11324"), "Yuan");
+            ht.Add(int.Parse("-11303"), "Yue");
+            ht.Add(int.Parse("-11097"), "Yun");
+            ht.Add(int.Parse("-11077"), "Za ");
+            ht.Add(int.Parse("-11067"), "Zai");
+            ht.Add(int.Parse("-11055"), "Zan");
+            ht.Add(int.Parse("-11052"), "Zang");
+            ht.Add(int.Parse("-11045"), "Zao");
+            ht.Add(int.Parse("-11041"), "Ze ");
+            ht.Add(int.Parse("-11038"), "Zei");
+            ht.Add(int.Parse("-11024"), "Zen");
+            ht.Add(int.Parse("-11020"), "Zeng");
+            ht.Add(int.Parse("-11019"), "Zha");
+            ht.Add(int.Parse("-11018"), "Zhai");
+            ht.Add(int.Parse("-11014"), "Zhan");
+            ht.Add(int.Parse("-10838"), "Zhang");
+            ht.Add(int.Parse("-10832"), "Zhao");
+            ht.Add(int.Parse("-10815"), "Zhe ");
+            ht.Add(int.Parse("-10800"), "Zhen");
+            ht.Add(int.Parse("-10790"), "Zheng");
+            ht.Add(int.Parse("-10780"), "Zhi ");
+            ht.Add(int.Parse("-10764"), "Zhong");
+            ht.Add(int.Parse("-10587"), "Zhou");
+            ht.Add(int.Parse("-10544"), "Zhu ");
+            ht.Add(int.Parse("-10533"), "Zhua");
+            ht.Add(int.Parse("-10519"), "Zhuai");
+            ht.Add(int.Parse("-10331"), "Zhuan");
+            ht.Add(int.Parse("-10329"), "Zhuang");
+            ht.Add(int.Parse("-10328"), "Zhui");
+            ht.Add(int.Parse("-10322"), "Zhun");
+            ht.Add(int.Parse("-10315"), "Zhuo");
+            ht.Add(int.Parse("-10309"), "Zi ");
+            ht.Add(int.Parse("-10307"), "Zong");
+            ht.Add(int.Parse("-10296"), "Zou");
+            ht.Add(int.Parse("-10281"), "Zu ");
+            ht.Add(int.Parse("-10274"), "Zuan");
+            ht.Add(int.Parse("-10270"), "Zui");
+            ht.Add(int.Parse("-10262"), "Zun");
+            ht.Add(int.Parse("-10260"), "Zuo");
+            ht.Add(int.Parse("-10256"), "Zha");
+            ht.Add(int.Parse("-10254"), "Zhi");
+            ht.Add(int.Parse("-10247"), "Zhu");
             return ht;
         }
 
@@ -548,10 +548,10 @@ namespace Evratia.Common
         /// <returns>字符形式的IP</returns>
         public static string IP(System.Web.UI.Page p)
         {
-            if (p.Request.ServerVariables[string.Intern("HTTP_X_FORWARDED_FOR")] != null)
-                return p.Request.ServerVariables[string.Intern("HTTP_X_FORWARDED_FOR")].ToString();
+            if (p.Request.ServerVariables["HTTP_X_FORWARDED_FOR"] != null)
+                return p.Request.ServerVariables["HTTP_X_FORWARDED_FOR"].ToString();
             else
-                return p.Request.ServerVariables[string.Intern("REMOTE_ADDR")].ToString();
+                return p.Request.ServerVariables["REMOTE_ADDR"].ToString();
         }
 
         /// <summary>
@@ -578,7 +578,7 @@ namespace Evratia.Common
             {
                 if (!ValidateHelper.IsBlank(str))
                 {
-                    string[] word = string.Intern("'|;|,|--|==|and|or|exec|execute|insert|update|select|delete|drop|script").Split('|');
+                    string[] word = "'|;|,|--|==|and|or|exec|execute|insert|update|select|delete|drop|script".Split('|');
                     for (int i = 0; i <= word.Length - 1; i++)
                         str = Regex.Replace(str, char.IsLetter(word[i][0]) ? "\\b" + word[i] + "\\b" : word[i], "", RegexOptions.IgnoreCase);
                     ReturnValue = str;
@@ -683,7 +683,7 @@ namespace Evratia.Common
         /// <param name="page">Page对象</param>
         public static void GetFocus(string str_Ctl_Name, System.Web.UI.Page page)
         {
-            page.ClientScript.RegisterStartupScript(page.GetType(), "", string.Intern("<script> try{ document.getElementById('") + str_Ctl_Name + string.Intern("').select(); document.getElementById('") + str_Ctl_Name + string.Intern("').focus(); }catch(e){}; </script>"));
+            page.ClientScript.RegisterStartupScript(page.GetType(), "", "<script> try{ document.getElementById('" + str_Ctl_Name + "').select(); document.getElementById('" + str_Ctl_Name + "').focus(); }catch(e){}; </script>");
         }
 
         /// <summary>
@@ -775,9 +775,9 @@ namespace Evratia.Common
         public static string DateTimeRandom(string Format, int Count)
         {
             string sRandom = DateTime.Now.ToString(Format);
-            sRandom = sRandom.Replace(string.Intern(":"), "");
-            sRandom = sRandom.Replace(string.Intern("-"), "");
-            sRandom = sRandom.Replace(string.Intern(" "), "");
+            sRandom = sRandom.Replace(":", "");
+            sRandom = sRandom.Replace("-", "");
+            sRandom = sRandom.Replace(" ", "");
             sRandom += StrHelper.GetRandom(Count);//最后位数产生随机数
             return sRandom;
         }
@@ -788,11 +788,11 @@ namespace Evratia.Common
         /// <param name="Count">要产生的随机数位数</param>
         public static string GetRandom(int Count)
         {
-            string sRandom = string.Intern("1");
+            string sRandom = "1";
             int iRan, k;
             for (int i = 0; i < Count - 2; i++)
             {
-                sRandom += string.Intern("0");
+                sRandom += "0";
             }
             Random ran = new Random();
             iRan = ran.Next(int.Parse(sRandom));
@@ -802,7 +802,7 @@ namespace Evratia.Common
             {
                 for (int j = 0; j < k; j++)
                 {
-                    sRandom += string.Intern("0");
+                    sRandom += "0";
                 }
             }
             return sRandom;
@@ -813,7 +813,7 @@ namespace Evratia.Common
         /// </summary>
         public static string GetSource(string Url, string charset)
         {
-            string htmlResult = string.Intern("");
+            string htmlResult = "";
             // 设置URL和相关选项
             HttpWebRequest loHttp = (HttpWebRequest)HttpWebRequest.Create(Url);
             loHttp.KeepAlive = false;
@@ -830,7 +830,7 @@ namespace Evratia.Common
             }
             catch (WebException e)
             {
-                JsHelper.Alert(string.Intern("抓取网页有误!") + Url + string.Intern("  所抛错误如下:") + e.ToString());
+                JsHelper.Alert("抓取网页有误!" + Url + "  所抛错误如下:" + e.ToString());
             }
             return htmlResult;
         }
@@ -840,11 +840,11 @@ namespace Evratia.Common
         /// </summary>
         public static string chkImgUrl(string txt, string DomainUrla, string DomainUrlb)
         {
-            Regex regex = new Regex(string.Intern("<img.*?[^\\s]*\\ssrc\\s*=\\s*[\"|\']?(?<picurl>[^\\\"\'\\'\r\n( )]+)[\"|\']?\\s*[^>]*(>)"), RegexOptions.Compiled | RegexOptions.IgnoreCase);
+            Regex regex = new Regex("<img.*?[^\\s]*\\ssrc\\s*=\\s*[\"|\']?(?<picurl>[^\\\"\'\\'\r\n( )]+)[\"|\']?\\s*[^>]*(>)", RegexOptions.Compiled | RegexOptions.IgnoreCase);
             Match m = regex.Match(txt);
             while (m.Success) //循环匹配项
             {
-                string k = m.Groups[string.Intern("picurl")].ToString();
+                string k = m.Groups["picurl"].ToString();
                 txt = txt.Replace(m.Value, m.Value.Replace(k, StrHelper.chkurl(k, DomainUrla, DomainUrlb)));
                 m = m.NextMatch();
             }
@@ -853,18 +853,18 @@ namespace Evratia.Common
 
         public static string chkurl(string txt, string DomainUrla, string DomainUrlb)
         {
-            if (txt.IndexOf(string.Intern("http://")) == 0 || txt.IndexOf(string.Intern("https://")) == 0)
+            if (txt.IndexOf("http://") == 0 || txt.IndexOf("https://") == 0)
             {
                 return txt;
             }
-            else if (txt.IndexOf(string.Intern("/")) == 0)
+            else if (txt.IndexOf("/") == 0)
             {
                 txt = DomainUrlb + txt;
                 return txt;
             }
             else
             {
-                txt = DomainUrla + string.Intern("/") + txt;
+                txt = DomainUrla + "/" + txt;
                 return txt;
             }
         }
@@ -877,13 +877,13 @@ namespace Evratia.Common
             ArrayList list = new ArrayList();
             if (!ValidateHelper.IsBlank(txt))
             {
-                Regex regex = new Regex(string.Intern("<img.+?src=\"(?<picurl>[^\"]*)\""), RegexOptions.Compiled | RegexOptions.IgnoreCase);
+                Regex regex = new Regex("<img.+?src=\"(?<picurl>[^\"]*)\"", RegexOptions.Compiled | RegexOptions.IgnoreCase);
                 Match m = regex.Match(txt);
                 while (m.Success) //循环匹配项
                 {
                     string k;
-                    k = m.Groups[string.Intern("picurl")].ToString();
-                    if (k != string.Intern(""))
+                    k = m.Groups["picurl"].ToString();
+                    if (k != "")
                     {
                         list.Add(k);
                     }
@@ -904,7 +904,7 @@ namespace Evratia.Common
             {
                 if (strExtNameCheck.ToLower() == words[i]) return true;
             }
-            if (strExtNameCheck == string.Intern("*")) return true;
+            if (strExtNameCheck == "*") return true;
             return false;
         }
 
