@@ -271,7 +271,7 @@ namespace Evratia.Common
         // 中间页的索引ID
         public static int GetMidPageIndex(int pageCount)
         {
-            return (int)(Math.Ceiling((double)(pageCount / 2d)) - 1);
+            return (int)(Math.Ceiling(pageCount / 2d) - 1);
         }
 
         // 排序类型

@@ -105,7 +105,7 @@ namespace Evratia.Common
             Hashtable ht = hb();
             for (int i = 0; i < byte_Array.Length; i++)
             {
-                num = (int)byte_Array[i];
+                num = byte_Array[i];
                 if (num <= 160 || i == byte_Array.Length - 1)
                     //添加Ascii字符
                     var_Temp.Append((char)num);
@@ -113,7 +113,7 @@ namespace Evratia.Common
                 {
                     //拼音转换
                     ++i;
-                    num = num * 256 + (int)byte_Array[i] - 65536;
+                    num = num * 256 + byte_Array[i] - 65536;
                     var_Temp.Append(g(ht, num));
                 }
             }
@@ -918,11 +918,11 @@ namespace Evratia.Common
             {
                 if (IsEncode == true) //需要解密
                 {
-                    rev = EncryptHelper.Decrypt((string)HttpContext.Current.Session[paraName].ToString());
+                    rev = EncryptHelper.Decrypt(HttpContext.Current.Session[paraName].ToString());
                 }
                 else  //不需要解密
                 {
-                    rev = (string)HttpContext.Current.Session[paraName].ToString();
+                    rev = HttpContext.Current.Session[paraName].ToString();
                 }
             }
             catch (NullReferenceException e)
@@ -942,11 +942,11 @@ namespace Evratia.Common
             {
                 if (IsEncode == true) //需要解密
                 {
-                    rev = EncryptHelper.Decrypt((string)HttpContext.Current.Request[paraName]);
+                    rev = EncryptHelper.Decrypt(HttpContext.Current.Request[paraName]);
                 }
                 else  //不需要解密
                 {
-                    rev = (string)HttpContext.Current.Request[paraName];
+                    rev = HttpContext.Current.Request[paraName];
                 }
             }
             catch (NullReferenceException e)
@@ -966,11 +966,11 @@ namespace Evratia.Common
             {
                 if (IsEncode)
                 {
-                    rev = EncryptHelper.Decrypt((string)HttpContext.Current.Request.Cookies[paraName].Value);
+                    rev = EncryptHelper.Decrypt(HttpContext.Current.Request.Cookies[paraName].Value);
                 }
                 else
                 {
-                    rev = (string)HttpContext.Current.Request.Cookies[paraName].Value;
+                    rev = HttpContext.Current.Request.Cookies[paraName].Value;
                 }
             }
             return rev;

@@ -522,14 +522,14 @@ namespace Evratia.Common
                     > (double)tarW / (double)tarH)
                 {
                     srcH = iSource.Height;
-                    srcW = (int)(iSource.Height * tarW / tarH);
+                    srcW = iSource.Height * tarW / tarH;
                     tarY = 0;
                     tarX = (iSource.Width - srcW) / 2;
                 }
                 else
                 {
                     srcW = iSource.Width;
-                    srcH = (int)(iSource.Width * tarH / tarW);
+                    srcH = iSource.Width * tarH / tarW;
                     tarX = 0;
                     tarY = (iSource.Height - srcH) / 2;
                 }
@@ -537,12 +537,12 @@ namespace Evratia.Common
             else if (mode == "W")
             {
                 //等比拉伸图片宽度
-                tarW = (int)(iSource.Width * height / iSource.Height);
+                tarW = iSource.Width * height / iSource.Height;
             }
             else if (mode == "H")
             {
                 //等比拉伸图片高度
-                tarH = (int)(iSource.Height * width / iSource.Width);
+                tarH = iSource.Height * width / iSource.Width;
             }
 
             //创建位图
