@@ -134,28 +134,22 @@ namespace Evratia.Common
         /// </summary>
         public static int CutPage(float int1, float int2)
         {
-            int integer1 = 0;
-
             if ((int1 / int2) > 1 && (int1 % int2) / int2 >= 0.5)
             {
-                integer1 = Convert.ToInt32(Math.Ceiling(int1 / int2));
-                return integer1;
+                return Convert.ToInt32(Math.Ceiling(int1 / int2));
             }
 
             if ((int1 / int2) > 1 && (int1 % int2) == 0)
             {
-                integer1 = Convert.ToInt32(int1 / int2);
-                return integer1;
+                return Convert.ToInt32(int1 / int2);
             }
             else if ((int1 / int2) > 1)
             {
-                integer1 = Convert.ToInt32(int1 / int2 + 1);
-                return integer1;
+                return Convert.ToInt32(int1 / int2 + 1);
             }
             else
             {
-                integer1 = 1;
-                return integer1;
+                return 1;
             }
         }
 

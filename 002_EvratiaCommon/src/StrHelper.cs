@@ -23,8 +23,7 @@ namespace Evratia.Common
             if (ValidateHelper.IsBlank(str))
                 return 0;
             byte[] bytes = System.Text.Encoding.Default.GetBytes(str);
-            int length = bytes.Length;
-            return length;
+            return bytes.Length;
         }
 
         /// <summary>        

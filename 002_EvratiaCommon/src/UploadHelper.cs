@@ -156,9 +156,7 @@ namespace Evratia.Common
                 string s = s1[4] + "s_" + s1[5];
                 string s22 = s1[4] + "water_" + s1[5];
 
-                int wt1;
-                wt1 = _WaterType;
-                switch (wt1)
+                switch (_WaterType)
                 {
                     case 1:
                         try
@@ -284,8 +282,7 @@ namespace Evratia.Common
 
                     if (_FileLastName.ToLower() == "jpg" || _FileLastName.ToLower() == "jpeg")
                     {
-                        int _wt = _WaterType;
-                        switch (_wt)
+                        switch (_WaterType)
                         {
                             case 1:
                                 try
@@ -386,8 +383,7 @@ namespace Evratia.Common
                         {
                             continue;
                         }
-                        int _wt = _WaterType;
-                        switch (_wt)
+                        switch (_WaterType)
                         {
                             case 1:
                                 //文字方式
