@@ -42,7 +42,7 @@ namespace Evratia.Common
         public static int GetNum(string strKeyName)
         {
             string strKeyVal = ConfigurationManager.AppSettings[strKeyName];
-            while (ValidateHelper.IsNumeric(strKeyVal))
+            if (ValidateHelper.IsNumeric(strKeyVal))
             {
                 return Convert.ToInt32(strKeyVal);
             }

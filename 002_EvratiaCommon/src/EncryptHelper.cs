@@ -77,7 +77,7 @@ namespace Evratia.Common
 
             int intLength = ba.Length;
 
-            while (sTemp.Length < intLength)
+            if (sTemp.Length < intLength)
             {
                 sTemp = sTemp.PadRight(intLength, ' ');
             }

@@ -99,7 +99,7 @@ namespace Evratia.Common
 			// Values that clean down to empty never match.
 			if (StrHelper.BadChar(str1) != ""  && StrHelper.BadChar(str2) != "")
 			{
-				while (StrHelper.BadChar(str1) == StrHelper.BadChar(str2))
+				if (StrHelper.BadChar(str1) == StrHelper.BadChar(str2))
 				{
 					return true;
 				}
