@@ -282,7 +282,7 @@ namespace Evratia.Common
         // 是否升序
         public static bool IsAscending(string orderType)
         {
-            return ((orderType.ToUpper() != " DESC") ? true : false);
+            return orderType.ToUpper() != " DESC";
         }
 
     }

@@ -418,7 +418,7 @@ namespace Evratia.Common
                     Content = FormatRemoteImg(Content);
                 }
             }
-            return (Content);
+            return Content;
         }
 
         /// <summary>
