@@ -422,7 +422,7 @@ namespace Evratia.Common
             {
                 for (int i = 0; i < vals.Length; i++)
                 {
-                    if (strValueField == vals[i].ToString())
+                    if (strValueField == vals[i])
                     {
                         ListItem lis = new ListItem(txts[i], vals[i]);
                         ((DropDownList)listctrl).Items.Insert(0, lis);
@@ -440,7 +440,7 @@ namespace Evratia.Common
                 {
                     // This uses an exact comparison with the whole stored value; the CheckBoxList
                     // and ListBox branches below select each value of a comma list such as "1,2".
-                    if (strValueField == vals[i].ToString())
+                    if (strValueField == vals[i])
                     {
                         ListItem li = new ListItem(txts[i], vals[i]);
                         li.Selected = true;
@@ -507,7 +507,7 @@ namespace Evratia.Common
                     for (int j = 0; j < vals.Length; j++)
                     {
 
-                        if (vals[j].ToString().Equals(((CheckBoxList)listctrl).Items[i].Value.ToString()))
+                        if (vals[j].Equals(((CheckBoxList)listctrl).Items[i].Value.ToString()))
                         {
                             ((CheckBoxList)listctrl).Items[i].Selected = true;
                         }

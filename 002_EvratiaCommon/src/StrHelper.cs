@@ -732,7 +732,7 @@ namespace Evratia.Common
             for (int i = 0; i < aryReg.Length; i++)
             {
                 Regex regex = new Regex(aryReg[i], RegexOptions.IgnoreCase);
-                strOutput = regex.Replace(strOutput, strReplace[i].ToString());
+                strOutput = regex.Replace(strOutput, strReplace[i]);
             }
 
             strOutput = System.Web.HttpContext.Current.Server.HtmlEncode(strOutput).Trim();

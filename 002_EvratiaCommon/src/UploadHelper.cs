@@ -449,7 +449,7 @@ namespace Evratia.Common
                     {
                         continue;
                     }
-                    Content = Content.Replace(m.Value, "<img src=\"" + url.ToString() + "\" />");
+                    Content = Content.Replace(m.Value, "<img src=\"" + url + "\" />");
                 }
                 wc.Dispose();
             }
