@@ -132,20 +132,20 @@ namespace Evratia.Common
         /// <summary>
         /// 剪裁分页数
         /// </summary>
-        public static int CutPage(float int1, float int2)
+        public static int CutPage(float recordCount, float pageSize)
         {
-            if ((int1 / int2) > 1 && (int1 % int2) / int2 >= 0.5)
+            if ((recordCount / pageSize) > 1 && (recordCount % pageSize) / pageSize >= 0.5)
             {
-                return Convert.ToInt32(Math.Ceiling(int1 / int2));
+                return Convert.ToInt32(Math.Ceiling(recordCount / pageSize));
             }
 
-            if ((int1 / int2) > 1 && (int1 % int2) == 0)
+            if ((recordCount / pageSize) > 1 && (recordCount % pageSize) == 0)
             {
-                return Convert.ToInt32(int1 / int2);
+                return Convert.ToInt32(recordCount / pageSize);
             }
-            else if ((int1 / int2) > 1)
+            else if ((recordCount / pageSize) > 1)
             {
-                return Convert.ToInt32(int1 / int2 + 1);
+                return Convert.ToInt32(recordCount / pageSize + 1);
             }
             else
             {
