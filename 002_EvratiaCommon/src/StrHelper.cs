@@ -101,7 +101,7 @@ namespace Evratia.Common
             Byte[] byte_Array = System.Text.Encoding.Default.GetBytes(str_Spell);
             int num;
             StringBuilder var_Temp = new StringBuilder();
-            Hashtable ht = hb();
+            Hashtable ht = GetSpellTable();
             for (int i = 0; i < byte_Array.Length; i++)
             {
                 num = byte_Array[i];
@@ -113,7 +113,7 @@ namespace Evratia.Common
                     //拼音转换
                     ++i;
                     num = num * 256 + byte_Array[i] - 65536;
-                    var_Temp.Append(g(ht, num));
+                    var_Temp.Append(GetSpell(ht, num));
                 }
             }
             ht.Clear();
@@ -122,7 +122,7 @@ namespace Evratia.Common
         /// <summary>
         /// 获取拼音。
         /// </summary>
-        private string g(Hashtable ht, int num)
+        private string GetSpell(Hashtable ht, int num)
         {
             //拼音查询
             if (num >= -20319 && num <= -10247)
@@ -136,7 +136,7 @@ namespace Evratia.Common
                 return "";
             }
         }
-        private Hashtable hb()
+        private Hashtable GetSpellTable()
         {
             Hashtable ht = new Hashtable();
             ht.Add(int.Parse("-20319"), "Ai ");
