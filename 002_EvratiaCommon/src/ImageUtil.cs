@@ -30,10 +30,10 @@ namespace Evratia.Common
         /// <param name="stream"></param>
         public static byte[] ReadImage(Stream stream)
         {
-            Image i = Image.FromStream(stream);
+            Image image = Image.FromStream(stream);
             byte[] buffer = null;
             //判断是否是jpg或bmp图片
-            if (i.RawFormat.Guid == ImageFormat.Jpeg.Guid || i.RawFormat.Guid == ImageFormat.Bmp.Guid)
+            if (image.RawFormat.Guid == ImageFormat.Jpeg.Guid || image.RawFormat.Guid == ImageFormat.Bmp.Guid)
             {
                 stream.Position = 0;
                 buffer = new byte[stream.Length];
@@ -43,7 +43,7 @@ namespace Evratia.Common
             {
                 //因为image文件为只读，所以创建一个新的内存流，画相似图片
                 MemoryStream mStream = new MemoryStream();
-                i.Save(mStream, ImageFormat.Jpeg);
+                image.Save(mStream, ImageFormat.Jpeg);
                 buffer = mStream.GetBuffer();
                 mStream.Close();
             }

@@ -75,7 +75,7 @@ namespace Evratia.Common
             string vNum = "";
             int temp = -1;//记录上次随机数值,尽量避免生产几个一样的随机数
             Random rand = new Random();
-            string[] bb = "0,1,2,3,4,5,6,7,8,9,a,b,c,d,e,f,g,h,i,j,k,l,m,n,o,p,q,r,s,t,u,v,w,x,y,z".Split(',');
+            string[] chars = "0,1,2,3,4,5,6,7,8,9,a,b,c,d,e,f,g,h,i,j,k,l,m,n,o,p,q,r,s,t,u,v,w,x,y,z".Split(',');
             for (int i = 1; i < VcodeNum + 1; i++)
             {
                 if (temp != -1)
@@ -86,7 +86,7 @@ namespace Evratia.Common
                 if (temp == t)
                     return RndNum(VcodeNum);
                 temp = t;
-                vNum += bb[t];
+                vNum += chars[t];
             }
             return vNum;
         }
@@ -843,8 +843,8 @@ namespace Evratia.Common
             Match m = regex.Match(txt);
             while (m.Success) //循环匹配项
             {
-                string k = m.Groups["picurl"].ToString();
-                txt = txt.Replace(m.Value, m.Value.Replace(k, StrHelper.chkurl(k, DomainUrla, DomainUrlb)));
+                string picUrl = m.Groups["picurl"].ToString();
+                txt = txt.Replace(m.Value, m.Value.Replace(picUrl, StrHelper.chkurl(picUrl, DomainUrla, DomainUrlb)));
                 m = m.NextMatch();
             }
             return txt;
@@ -880,11 +880,11 @@ namespace Evratia.Common
                 Match m = regex.Match(txt);
                 while (m.Success) //循环匹配项
                 {
-                    string k;
-                    k = m.Groups["picurl"].ToString();
-                    if (k != "")
+                    string picUrl;
+                    picUrl = m.Groups["picurl"].ToString();
+                    if (picUrl != "")
                     {
-                        list.Add(k);
+                        list.Add(picUrl);
                     }
                     m = m.NextMatch();
                 }
