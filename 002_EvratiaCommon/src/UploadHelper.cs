@@ -153,8 +153,8 @@ namespace Evratia.Common
                 ss[0] = "Success";
                 string file = s1[1];
                 string filename = s1[4] + "s" + s1[5];
-                string s = s1[4] + "s_" + s1[5];
-                string s22 = s1[4] + "water_" + s1[5];
+                string waterTextFile = s1[4] + "s_" + s1[5];
+                string waterPhotoFile = s1[4] + "water_" + s1[5];
 
                 switch (_WaterType)
                 {
@@ -164,10 +164,10 @@ namespace Evratia.Common
                             //文字方式
                             if (s1[2].ToLower() == "jpg" || s1[2].ToLower() == "jpeg")
                             {
-                                MakeWaterText(file, s, _WaterText);
+                                MakeWaterText(file, waterTextFile, _WaterText);
                                 FsoHelper.DeleteFile(file);
-                                FsoHelper.RenameFile(s, file);
-                                ss[6] = s;//返回文字水印路径
+                                FsoHelper.RenameFile(waterTextFile, file);
+                                ss[6] = waterTextFile;//返回文字水印路径
                             }
                         }
                         catch
@@ -180,10 +180,10 @@ namespace Evratia.Common
                             //图片方式
                             if (s1[2].ToLower() == "jpg" || s1[2].ToLower() == "jpeg")
                             {
-                                MakeWaterPhoto(file, s22, _WaterPhoto);
+                                MakeWaterPhoto(file, waterPhotoFile, _WaterPhoto);
                                 FsoHelper.DeleteFile(file);
-                                FsoHelper.RenameFile(s22, file);
-                                ss[6] = s22;//返回图片水印路径
+                                FsoHelper.RenameFile(waterPhotoFile, file);
+                                ss[6] = waterPhotoFile;//返回图片水印路径
                             }
                         }
                         catch
@@ -200,12 +200,12 @@ namespace Evratia.Common
                 }
 
                 // 读取图片尺寸
-                System.Drawing.Image o = System.Drawing.Image.FromFile(System.Web.HttpContext.Current.Server.MapPath(file));
+                System.Drawing.Image image = System.Drawing.Image.FromFile(System.Web.HttpContext.Current.Server.MapPath(file));
                 ss[1] = file;
                 ss[2] = s1[2];
                 ss[3] = s1[3];
-                ss[4] = o.Width + "x" + o.Height;
-                o.Dispose();
+                ss[4] = image.Width + "x" + image.Height;
+                image.Dispose();
             }
             return ss;
         }
@@ -242,13 +242,13 @@ namespace Evratia.Common
                 {                        
                     WebClient wc = new WebClient();
 
-                    string _hh = System.Web.HttpContext.Current.Request.ServerVariables["HTTP_HOST"];
+                    string host = System.Web.HttpContext.Current.Request.ServerVariables["HTTP_HOST"];
                     if (url.IndexOf("http://") == -1)
                     {
                         wc.Dispose();
                         return ss;
                     }
-                    if (url.IndexOf(_hh, 1) != -1)
+                    if (url.IndexOf(host, 1) != -1)
                     {
                         wc.Dispose();
                         return ss;
@@ -257,9 +257,9 @@ namespace Evratia.Common
                     //图片后缀，以"."分隔
                     string _FileLastName = StrHelper.GetLastStr(url, ".");
                     string strFileName = StrHelper.DateTimeRandom("yyyyMMddhhmmssffff", 6) + "a." + _FileLastName;
-                    string s32 = SavePath + "s" + strFileName;
-                    string s321 = SavePath + "water_s" + strFileName;
-                    string s322 = SavePath + "water" + strFileName;
+                    string thumbFile = SavePath + "s" + strFileName;
+                    string waterTextFile = SavePath + "water_s" + strFileName;
+                    string waterPhotoFile = SavePath + "water" + strFileName;
                     strFileName = SavePath + strFileName;
 
                     if (StrHelper.CheckExtName(_FileType, _FileLastName) == false)
@@ -287,10 +287,10 @@ namespace Evratia.Common
                             case 1:
                                 try
                                 {
-                                    MakeWaterText(strFileName, s321, _WaterText);
+                                    MakeWaterText(strFileName, waterTextFile, _WaterText);
                                     FsoHelper.DeleteFile(strFileName);
-                                    FsoHelper.RenameFile(s321, strFileName);
-                                    ss[6] = s321;
+                                    FsoHelper.RenameFile(waterTextFile, strFileName);
+                                    ss[6] = waterTextFile;
                                 }
                                 catch
                                 { }
@@ -298,10 +298,10 @@ namespace Evratia.Common
                             case 2:
                                 try
                                 {
-                                    MakeWaterPhoto(strFileName, s322, _WaterPhoto);
+                                    MakeWaterPhoto(strFileName, waterPhotoFile, _WaterPhoto);
                                     FsoHelper.DeleteFile(strFileName);
-                                    FsoHelper.RenameFile(s322, strFileName);
-                                    ss[6] = s322;
+                                    FsoHelper.RenameFile(waterPhotoFile, strFileName);
+                                    ss[6] = waterPhotoFile;
                                 }
                                 catch
                                 { }
@@ -310,8 +310,8 @@ namespace Evratia.Common
 
                         if (IsMakeThumbnail == true)
                         {
-                            MakeThumbnail(strFileName, s32, _SmallW, _SmallH, _SmallType, 0, "", "");
-                            ss[5] = s32;
+                            MakeThumbnail(strFileName, thumbFile, _SmallW, _SmallH, _SmallType, 0, "", "");
+                            ss[5] = thumbFile;
                         }
                     }
 
@@ -349,7 +349,7 @@ namespace Evratia.Common
                 try
                 {
                     WebClient wc = new WebClient();
-                    string _hh = System.Web.HttpContext.Current.Request.ServerVariables["HTTP_HOST"];
+                    string host = System.Web.HttpContext.Current.Request.ServerVariables["HTTP_HOST"];
                     //遍历链接
                     Regex reTitle = new Regex(@"<img.[^>]*src=[""']?(?<src>[^""'\s>]*)[""']?[^>]*>",
                                                      RegexOptions.IgnoreCase | RegexOptions.Compiled);
@@ -363,7 +363,7 @@ namespace Evratia.Common
                         {
                             continue;
                         }
-                        if (url.IndexOf(_hh, 1) != -1)
+                        if (url.IndexOf(host, 1) != -1)
                         {
                             continue;
                         }
@@ -374,8 +374,8 @@ namespace Evratia.Common
                         }
 
                         string strFileName = SavePath + StrHelper.DateTimeRandom("yyyyMMddhhmmssffff", 6) + "_baoliu." + _FileLastName;
-                        string s32 = SavePath + "s" + Path.GetFileName(strFileName);
-                        string s321 = SavePath + "water_s" + Path.GetFileName(strFileName);
+                        string waterTextFile = SavePath + "s" + Path.GetFileName(strFileName);
+                        string waterPhotoFile = SavePath + "water_s" + Path.GetFileName(strFileName);
                         wc.DownloadFile(url, System.Web.HttpContext.Current.Server.MapPath(strFileName));
                         Content = Content.Replace(m.Value, "<img src=\"" + strFileName + "\" />");
 
@@ -389,9 +389,9 @@ namespace Evratia.Common
                                 //文字方式
                                 try
                                 {
-                                    MakeWaterText(strFileName, s32, _WaterText);
+                                    MakeWaterText(strFileName, waterTextFile, _WaterText);
                                     FsoHelper.DeleteFile(strFileName);
-                                    FsoHelper.RenameFile(s32, strFileName);
+                                    FsoHelper.RenameFile(waterTextFile, strFileName);
                                 }
                                 catch
                                 { }
@@ -400,9 +400,9 @@ namespace Evratia.Common
                                 //图片方式
                                 try
                                 {
-                                    MakeWaterPhoto(strFileName, s321, _WaterPhoto);
+                                    MakeWaterPhoto(strFileName, waterPhotoFile, _WaterPhoto);
                                     FsoHelper.DeleteFile(strFileName);
-                                    FsoHelper.RenameFile(s321, strFileName);
+                                    FsoHelper.RenameFile(waterPhotoFile, strFileName);
                                 }
                                 catch
                                 { }
@@ -431,7 +431,7 @@ namespace Evratia.Common
             try
             {
                 WebClient wc = new WebClient();
-                string _hh = System.Web.HttpContext.Current.Request.ServerVariables["HTTP_HOST"];
+                string host = System.Web.HttpContext.Current.Request.ServerVariables["HTTP_HOST"];
                 //遍历链接
                 Regex reTitle = new Regex(@"<img.[^>]*src=[""']?(?<src>[^""'\s>]*)[""']?[^>]*>",
                                                 RegexOptions.IgnoreCase | RegexOptions.Compiled);
@@ -445,7 +445,7 @@ namespace Evratia.Common
                     {
                         continue;
                     }
-                    if (url.IndexOf(_hh, 1) != -1)
+                    if (url.IndexOf(host, 1) != -1)
                     {
                         continue;
                     }
