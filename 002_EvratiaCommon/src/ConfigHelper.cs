@@ -55,8 +55,7 @@ namespace Evratia.Common
         /// <returns></returns>
         public static string GetStr(string strKeyName)
         {
-            string strKeyVal = ConfigurationManager.AppSettings[strKeyName];
-            return Convert.ToString(strKeyVal);
+            return ConfigurationManager.AppSettings[strKeyName];
         }
     }
 }
