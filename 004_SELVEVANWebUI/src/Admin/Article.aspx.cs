@@ -47,7 +47,7 @@ namespace SELVEVAN.WebUI.Admin
                 ddl_Action.Items.Add(new ListItem("修改是否置顶", "top"));
                 CtrlHelper.Pager(10, 10, Pager);
             }
-            queryId = StrHelper.GetStr((System.Web.UI.Page)this, "qid");
+            queryId = StrHelper.GetStr(this, "qid");
             if (!IsPostBack)
                 Init_Data();
         }
@@ -58,25 +58,25 @@ namespace SELVEVAN.WebUI.Admin
             if (queryId == null || queryId == "0" || queryId == "") sql += "  1=1 ";
             else sql += " Title = '" + Server.UrlDecode(queryId).Replace("'", "''") + "' ";
 
-            int classId = StrHelper.GetNum((System.Web.UI.Page)this, "ClassID");
+            int classId = StrHelper.GetNum(this, "ClassID");
             classIds = classBll.ClassIDByParentID(classId);
 
-            if (StrHelper.GetNum((System.Web.UI.Page)this, "Status") != 0)
-                sql += " and IsPass=" + StrHelper.GetNum((System.Web.UI.Page)this, "Status");
+            if (StrHelper.GetNum(this, "Status") != 0)
+                sql += " and IsPass=" + StrHelper.GetNum(this, "Status");
 
 
-            if (StrHelper.GetNum((System.Web.UI.Page)this, "Top") != 0)
-                sql += " and IsTop=" + StrHelper.GetNum((System.Web.UI.Page)this, "Top");
+            if (StrHelper.GetNum(this, "Top") != 0)
+                sql += " and IsTop=" + StrHelper.GetNum(this, "Top");
 
 
-            if (StrHelper.GetNum((System.Web.UI.Page)this, "IsRecommend") != 0)
-                sql += " and IsElite=" + StrHelper.GetNum((System.Web.UI.Page)this, "IsRecommend");
+            if (StrHelper.GetNum(this, "IsRecommend") != 0)
+                sql += " and IsElite=" + StrHelper.GetNum(this, "IsRecommend");
 
             if (classIds != "")
                 sql = sql + " and classid in (" + classIds.Trim(',') + ")";
 
             Object[] list = articleBll.GetList(sql, Pager.CurrentPageIndex, Pager.PageSize);
-            CtrlHelper.BindCtrl(StrHelper.ToNum(list[1].ToString()), (IList)list[0], (System.Web.UI.Control)dgArticle, Pager);
+            CtrlHelper.BindCtrl(StrHelper.ToNum(list[1].ToString()), (IList)list[0], dgArticle, Pager);
         }
 
         protected void search1_Click(Object Sender, System.EventArgs E)
