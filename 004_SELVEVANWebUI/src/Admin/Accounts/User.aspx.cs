@@ -35,8 +35,8 @@ namespace SELVEVAN.WebUI.Admin.Accounts
             string sql = "AC_User.RoleID=Acc_Role.RoleID";
             if (key.Text != "")
             {
-                string str = (string)key.Text;
-                sql += " and UserName like '%" + str.Replace("'", "''") + "%'" + "";
+                string str = key.Text;
+                sql += " and UserName like '%" + str.Replace("'", "''") + "%'";
             }
             object[] rss = bllUser.GetList(sql, Pager.CurrentPageIndex, Pager.PageSize);
             CtrlHelper.BindCtrl(StrHelper.ToNum(rss[1].ToString()), (SELVEVAN.Model.Accounts.User[])rss[0], dgd_User, Pager);
