@@ -34,7 +34,7 @@ namespace SELVEVAN.WebUI.Admin
                 while (FBut == false)
                 {
                     JsHelper.Alert("数据库不存在!备份失败!");
-                    return; ;
+                    return;
                 }
                 try
                 {
@@ -103,9 +103,9 @@ namespace SELVEVAN.WebUI.Admin
                 catch (Exception ex)
                 {
                     JsHelper.Alert("压缩数据库失败！" + ex.Message);
-                    return; ;
+                    return;
                 }
-                return; ;
+                return;
             }
             else
             {
@@ -127,13 +127,13 @@ namespace SELVEVAN.WebUI.Admin
                 catch (Exception ex)
                 {
                     JsHelper.Alert("压缩数据库失败！" + ex.Message);
-                    return; ;
+                    return;
                 }
             }
             else
             {
                 JsHelper.Alert("您输入的数据库不存在！");
-                return; ;
+                return;
             }
         }
         public void DownFile(string filePath)

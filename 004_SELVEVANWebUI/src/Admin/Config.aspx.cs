@@ -118,7 +118,7 @@ namespace SELVEVAN.WebUI.Admin
                     root.GetElementsByTagName("WebTitle")[0].InnerText = WebSite_WebTitle.Text;
                     root.GetElementsByTagName("WebUrl")[0].InnerText = WebSite_WebUrl.Text;
                     root.GetElementsByTagName("WebLogo")[0].InnerText = WebSite_WebLogo.Text;
-                    root.GetElementsByTagName("WebMaster")[0].InnerText = WebSite_WebMaster.Value; ;
+                    root.GetElementsByTagName("WebMaster")[0].InnerText = WebSite_WebMaster.Value;
                     root.GetElementsByTagName("WebMasterEmail")[0].InnerText = WebSite_WebMasterEmail.Value;
                     root.GetElementsByTagName("MailServer")[0].InnerText = WebSite_MailServer.Value;
                     root.GetElementsByTagName("MailUserName")[0].InnerText = WebSite_MailUserName.Value;
