@@ -151,7 +151,7 @@ namespace SELVEVAN.WebUI.Admin
             ArrayList list = new ArrayList();
             for (int i = 0; i < files.Length; i++)
             {
-                if (!(this.IsSystem(Path.GetFileName(files[i]))))
+                if (!this.IsSystem(Path.GetFileName(files[i])))
                 {
                     list.Add(Path.GetFileName(files[i]));
                 }
@@ -206,10 +206,10 @@ namespace SELVEVAN.WebUI.Admin
                 DataSet ds_Path = cbll.ClassPath(ParentID);
                 foreach (DataRow row in ds_Path.Tables[0].Rows)
                 {
-                    MetaTitle.Append((" - " + row["ClassName"]).ToString());
-                    MetaKeyWord.Append((" " + row["ClassName"]).ToString());
-                    MetaDescription.Append((" " + row["ClassName"]).ToString());
-                    MetaNav.Append(("<a href=\"" + row["ClassDir"] + "\">" + row["ClassName"]) + "</a>");
+                    MetaTitle.Append(" - " + row["ClassName"]);
+                    MetaKeyWord.Append(" " + row["ClassName"]);
+                    MetaDescription.Append(" " + row["ClassName"]);
+                    MetaNav.Append("<a href=\"" + row["ClassDir"] + "\">" + row["ClassName"] + "</a>");
                 }
             }
             if (tbxClassName.Text == "" || tbxFolder.Text=="")
