@@ -35,8 +35,7 @@ namespace SELVEVAN.WebUI.Admin
             //上传，参数按顺序为：上传控件名，目录文件名，大小限制，允许类型
             //结果 Array(0) = "Success" Array(1) = FileName Array(2) = FilesUrl  Array(3) = Err;
             string[] jg = Evratia.Common.UploadHelper.UploadFile(fu1, fileUrl, xml_Upload_DefaultFileSize, xml_Upload_DefaultFileType, true, true);
-            bool br = jg[0] == "Success";
-            if (br)
+            if (jg[0] == "Success")
             {
                 Response.Write("<script>;</script>");
                 Response.Write("<script language=javascript>parent.SetImgViewAfterUpload('" + jg[1] + "');</script>");
