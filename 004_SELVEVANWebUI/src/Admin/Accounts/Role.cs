@@ -81,7 +81,6 @@ namespace SELVEVAN.WebUI.Admin.Accounts
         }
         private void dg_Role_CancelCommand(object source, DataGridCommandEventArgs e)
         {
-            int editIndex = e.Item.ItemIndex;
             dg_Role.EditItemIndex = -1;
             BindData();
 
@@ -92,7 +91,7 @@ namespace SELVEVAN.WebUI.Admin.Accounts
             int FRoleID = Convert.ToInt32(dg_Role.DataKeys[editIndex].ToString());
             string FRoleName = ((TextBox)e.Item.Cells[1].Controls[0]).Text.ToString();
             string FDescription = ((TextBox)e.Item.Cells[2].Controls[0]).Text.ToString();
-            int FZoreClassID = CtrlHelper.TF(((CheckBox)e.Item.Cells[3].Controls[1]));
+            int FZoreClassID = CtrlHelper.TF((CheckBox)e.Item.Cells[3].Controls[1]);
 
             if (!roleBll.Update(FRoleID, FRoleName, FDescription,FZoreClassID))
             {
@@ -118,7 +117,7 @@ namespace SELVEVAN.WebUI.Admin.Accounts
                     ImageButton1.Attributes.Add("onclick", "javascript:return confirm('您确认删除此条目？')");
                     break;
                 case ListItemType.EditItem:
-                    Label label1=default(Label);
+                    Label label1;
                     CheckBox cb1;
                     cb1 = (CheckBox)e.Item.FindControl("cb_FZoreClassID");
                     label1 = (Label)e.Item.FindControl("FZoreClassID");
