@@ -91,9 +91,9 @@ namespace SELVEVAN.WebUI.Admin.Accounts
             int FRoleID = Convert.ToInt32(dg_Role.DataKeys[editIndex].ToString());
             string FRoleName = ((TextBox)e.Item.Cells[1].Controls[0]).Text.ToString();
             string FDescription = ((TextBox)e.Item.Cells[2].Controls[0]).Text.ToString();
-            int FZoreClassID = CtrlHelper.TF((CheckBox)e.Item.Cells[3].Controls[1]);
+            int FDelFlag = CtrlHelper.TF((CheckBox)e.Item.Cells[3].Controls[1]);
 
-            if (!roleBll.Update(FRoleID, FRoleName, FDescription,FZoreClassID))
+            if (!roleBll.Update(FRoleID, FRoleName, FDescription,FDelFlag))
             {
                 JsHelper.Alert(FRoleName + "已存在");
                 return;
