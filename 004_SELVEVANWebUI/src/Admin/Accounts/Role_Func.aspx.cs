@@ -234,7 +234,7 @@ namespace SELVEVAN.WebUI.Admin.Accounts
 
         private void dgd_RoleFunc_ItemDataBound(object sender, DataGridItemEventArgs e)
         {
-            if ((e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem))
+            if (e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem)
             {
                 ImageButton CBox = (ImageButton)e.Item.FindControl("EditBtn");
                 CBox.Attributes.Add("onclick", "if(onGoEdit() == false){return false;}");
