@@ -10,7 +10,7 @@ namespace SELVEVAN.WebUI.Admin.Accounts
 {
     public class Role_Func : BaseAdmin
     {
-        private BLL.Accounts.Role bll = new BLL.Accounts.Role();
+        private BLL.Accounts.Role roleBll = new BLL.Accounts.Role();
         BLL.Accounts.Func funcbll = new BLL.Accounts.Func();
 
         protected Label lbl_RoleName;
@@ -22,7 +22,7 @@ namespace SELVEVAN.WebUI.Admin.Accounts
         protected DataGrid dgd_RoleFunc;
         protected Button FuncRightOK;
         public int RoleID;
-        private BLL.Accounts.User _bll = new BLL.Accounts.User();
+        private BLL.Accounts.User userBll = new BLL.Accounts.User();
         private Model.Accounts.Role model = new Model.Accounts.Role();
         
         #region 初始化控件
@@ -49,7 +49,7 @@ namespace SELVEVAN.WebUI.Admin.Accounts
             }
             else
             {
-                model = bll.GetModel(RoleID);
+                model = roleBll.GetModel(RoleID);
             }
             if (!IsPostBack)
             {
@@ -70,7 +70,7 @@ namespace SELVEVAN.WebUI.Admin.Accounts
         {
             CtrlHelper.BindCtrl("FuncID", "FuncName", funcbll.GetList(), RoleFuncDrop);
 
-            CtrlHelper.BindCtrl(bll.Accounts_Get(RoleID, "Role"), dgd_RoleFunc);
+            CtrlHelper.BindCtrl(roleBll.Accounts_Get(RoleID, "Role"), dgd_RoleFunc);
 
             SetCheckListInfo();
         }
@@ -147,7 +147,7 @@ namespace SELVEVAN.WebUI.Admin.Accounts
                 int d;
                 d = int.Parse(((Label)dgd_RoleFunc.Items[i].FindControl("hiValue")).Text);
 
-                _bll.UpdateFuncRoleRight(m, RoleID, d);
+                userBll.UpdateFuncRoleRight(m, RoleID, d);
             }
         }
         #endregion
