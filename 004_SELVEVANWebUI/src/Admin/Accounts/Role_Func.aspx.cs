@@ -80,10 +80,10 @@ namespace SELVEVAN.WebUI.Admin.Accounts
             int i, j;
             for (i = 0; i < dgd_RoleFunc.Items.Count; i++)
             {
-                int m = int.Parse(((Label)dgd_RoleFunc.Items[i].FindControl("hiIndex")).Text);
+                int rightFlag = int.Parse(((Label)dgd_RoleFunc.Items[i].FindControl("hiIndex")).Text);
                 for (j = 0; j < ((CheckBoxList)dgd_RoleFunc.Items[i].FindControl("CheckGrp")).Items.Count; j++)
                 {
-                    if (j > m)
+                    if (j > rightFlag)
                     {
                         ((CheckBoxList)dgd_RoleFunc.Items[i].FindControl("CheckGrp")).Items[j].Selected = false;
                     }
@@ -102,14 +102,14 @@ namespace SELVEVAN.WebUI.Admin.Accounts
             int i, j;
             for (i = 0; i < dgd_RoleFunc.Items.Count; i++)
             {
-                int m = int.Parse(((Label)dgd_RoleFunc.Items[i].FindControl("hiIndex")).Text);
-                int g = GetCheckListInfo(i, m);
-                ((Label)dgd_RoleFunc.Items[i].FindControl("hiValue")).Text = g.ToString();
+                int rightFlag = int.Parse(((Label)dgd_RoleFunc.Items[i].FindControl("hiIndex")).Text);
+                int realIndex = GetCheckListInfo(i, rightFlag);
+                ((Label)dgd_RoleFunc.Items[i].FindControl("hiValue")).Text = realIndex.ToString();
 
 
                 for (j = 0; j < ((CheckBoxList)dgd_RoleFunc.Items[i].FindControl("CheckGrp")).Items.Count; j++)
                 {
-                    if (j > g)
+                    if (j > realIndex)
                     {
                         ((CheckBoxList)dgd_RoleFunc.Items[i].FindControl("CheckGrp")).Items[j].Selected = false;
                     }
@@ -143,11 +143,11 @@ namespace SELVEVAN.WebUI.Admin.Accounts
         {
             for (int i = 0; i < dgd_RoleFunc.Items.Count; i++)
             {
-                int m = (int)dgd_RoleFunc.DataKeys[i];
-                int d;
-                d = int.Parse(((Label)dgd_RoleFunc.Items[i].FindControl("hiValue")).Text);
+                int funcId = (int)dgd_RoleFunc.DataKeys[i];
+                int rightFlag;
+                rightFlag = int.Parse(((Label)dgd_RoleFunc.Items[i].FindControl("hiValue")).Text);
 
-                userBll.UpdateFuncRoleRight(m, RoleID, d);
+                userBll.UpdateFuncRoleRight(funcId, RoleID, rightFlag);
             }
         }
         #endregion
@@ -219,8 +219,8 @@ namespace SELVEVAN.WebUI.Admin.Accounts
                 {
                     if (((CheckBox)dgd_RoleFunc.Items[i].FindControl("Check")).Checked == true)
                     {
-                        int k = (int)dgd_RoleFunc.DataKeys[i];
-                        funcbll.AddFuncRole(k, RoleID, 1);
+                        int funcId = (int)dgd_RoleFunc.DataKeys[i];
+                        funcbll.AddFuncRole(funcId, RoleID, 1);
                     }
                 }
                 BindFuncData();
