@@ -56,10 +56,10 @@ namespace SELVEVAN.WebUI.Admin.Accounts
             {
                 for (i = 0; i < dgd_RoleFunc.Items.Count; i++)
                 {
-                    int m = int.Parse(((Label)dgd_RoleFunc.Items[i].FindControl("hiIndex")).Text);
+                    int rightFlag = int.Parse(((Label)dgd_RoleFunc.Items[i].FindControl("hiIndex")).Text);
                     for (j = 0; j < ((CheckBoxList)dgd_RoleFunc.Items[i].FindControl("CheckGrp")).Items.Count; j++)
                     {
-                        if (j > m)
+                        if (j > rightFlag)
                         {
                             ((CheckBoxList)dgd_RoleFunc.Items[i].FindControl("CheckGrp")).Items[j].Selected = false;
                         }
@@ -74,7 +74,7 @@ namespace SELVEVAN.WebUI.Admin.Accounts
             {
                 for (i = 0; i < dgd_RoleFunc.Items.Count; i++)
                 {
-                    int m = int.Parse(((Label)dgd_RoleFunc.Items[i].FindControl("hiIndex")).Text);
+                    int rightFlag = int.Parse(((Label)dgd_RoleFunc.Items[i].FindControl("hiIndex")).Text);
                     for (j = 0; j < ((CheckBoxList)dgd_RoleFunc.Items[i].FindControl("CheckGrp")).Items.Count; j++)
                     {
                         ((CheckBoxList)dgd_RoleFunc.Items[i].FindControl("CheckGrp")).Items[j].Selected = true;
