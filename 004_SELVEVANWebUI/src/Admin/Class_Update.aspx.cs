@@ -55,15 +55,15 @@ namespace SELVEVAN.WebUI.Admin
         {
             IsEdit();
             string ClassName = "";
-            int i = 0;
+            int IsExist = 0;
             string FolderPath="";
             ClassName = StrHelper.BadChar(tbxClassName.Text);
             FolderPath = StrHelper.BadChar(tbxFolder.Text);
-            i = cbll.IsExist(ClassID,ClassName, FolderPath);
+            IsExist = cbll.IsExist(ClassID,ClassName, FolderPath);
             string ClewStr = "";
-            if (i > 0)
+            if (IsExist > 0)
             {
-                ClewStr += GetMessage(ClassName, i);
+                ClewStr += GetMessage(ClassName, IsExist);
                 Response.Redirect("Error.aspx?t=3&m=" + Server.UrlEncode(ClewStr));
                 return;
             }
