@@ -61,7 +61,7 @@ namespace SELVEVAN.WebUI.Admin
         private void btnSave_Click(object sender, EventArgs e)
         {
             IsAdd();
-            bool IsSystemName = false;
+            bool isError = false;
             string strMessage = "";
             string ClassName;
             int ParentID = StrHelper.ToNum(ddlParentID.SelectedValue);
@@ -83,7 +83,7 @@ namespace SELVEVAN.WebUI.Admin
                         FolderPath = GetFolder(ClassName, CreateType, AFolderList, i);
                         if (HasDotSegment(tbxClassDir.Text + FolderPath))
                         {
-                            IsSystemName = true;
+                            isError = true;
                             strMessage += "栏目--<font color=red>" + ClassName + "</font>--生成目录无效！<br>";
                             continue;
                         }
@@ -106,7 +106,7 @@ namespace SELVEVAN.WebUI.Admin
                         }
                         else
                         {
-                            IsSystemName = true;
+                            isError = true;
                         }
                         strMessage += GetMessage(ClassName, IsExist);
                     }
@@ -114,10 +114,10 @@ namespace SELVEVAN.WebUI.Admin
             }
             else
             {
-                IsSystemName = true;
+                isError = true;
                 strMessage += "请输入栏目名称！<br>";
             }
-            if (IsSystemName)
+            if (isError)
             {
                 Response.Redirect("Error.aspx?t=3&m=" + Server.UrlEncode(strMessage));
             }
