@@ -29,9 +29,9 @@ namespace SELVEVAN.WebUI.Admin
                 //检测是否存在目录
                 FsoHelper.CreateFolder(BKFolder);
                 string BKName = txtBKName.Value.ToString();
-                bool FBut = System.IO.File.Exists(Server.MapPath(DB));
+                bool fileExists = System.IO.File.Exists(Server.MapPath(DB));
 
-                while (FBut == false)
+                while (fileExists == false)
                 {
                     JsHelper.Alert("数据库不存在!备份失败!");
                     return;
@@ -52,9 +52,9 @@ namespace SELVEVAN.WebUI.Admin
             //还原函数 只允许系统管理员操作
             string RP = txtRestorePath.Value.ToString();
             string DP = txtDestPath.Value.ToString();
-            bool FBut = System.IO.File.Exists(Server.MapPath(RP));
+            bool fileExists = System.IO.File.Exists(Server.MapPath(RP));
 
-            if (FBut)
+            if (fileExists)
             {
                 try
                 {
