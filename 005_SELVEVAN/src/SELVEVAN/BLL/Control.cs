@@ -67,9 +67,9 @@ namespace SELVEVAN.BLL
                 stSord = GetStr(tagStr, LabAttribute.OrderBy, Order.IDdesc);
                 stOrder = GetOrderBy(stType, stSord);
                 ht = new Hashtable();
-                ht.Add(Col.IsDelete, GetInt(tagStr, LabAttribute.IsDelete, 0));
-                ht.Add(Col.IsPass, GetInt(tagStr, LabAttribute.IsPass, 0));
-                ht.Add(Col.IsLock, GetInt(tagStr, LabAttribute.IsLock, 0));
+                ht.Add(Col.TitleLen, GetInt(tagStr, LabAttribute.TitleLen, 0));
+                ht.Add(Col.IntroLen, GetInt(tagStr, LabAttribute.IntroLen, 0));
+                ht.Add(Col.ContentLen, GetInt(tagStr, LabAttribute.ContentLen, 0));
                 st = LabAttribute.SelectTop + MaxResults + LabArticle.SelectFrom + Loc.Where + stWhere + LabArticle.Filter + stOrder;
                 Models = aldal.GetList(st);
 
@@ -237,9 +237,9 @@ namespace SELVEVAN.BLL
                 tagSort = TagVal(tagStr, LabAttribute.OrderBy);
                 SortStr = GetOrderBy(tagType, tagSort);
                 ht = new Hashtable();
-                ht.Add(Col.IsDelete, GetInt(tagStr, LabAttribute.IsDelete, 0));
-                ht.Add(Col.IsPass, GetInt(tagStr, LabAttribute.IsPass, 0));
-                ht.Add(Col.IsLock, GetInt(tagStr, LabAttribute.IsLock, 0));
+                ht.Add(Col.TitleLen, GetInt(tagStr, LabAttribute.TitleLen, 0));
+                ht.Add(Col.IntroLen, GetInt(tagStr, LabAttribute.IntroLen, 0));
+                ht.Add(Col.ContentLen, GetInt(tagStr, LabAttribute.ContentLen, 0));
                 tagSql = dt.GetKeyWordSql(LabAttribute.KeyWord, KeyWord, Loc.keys + tagId + "");
                 tagVal = "";
                 if ((KeyWord.Length >= 1) && (MaxResults > 0))

@@ -13,9 +13,9 @@ namespace SELVEVAN.BLL
     {
         #region 标签
         //Hashtable keys of the title, intro and content cut lengths (filled by Control under Col.*)
-        protected const string NameSpecialMaxNum_lbl = Col.IsDelete;
-        protected const string NameIntroMaxNum_lbl = Col.IsPass;
-        protected const string NameContentMaxNum_lbl = Col.IsLock;
+        protected const string NameSpecialMaxNum_lbl = Col.TitleLen;
+        protected const string NameIntroMaxNum_lbl = Col.IntroLen;
+        protected const string NameContentMaxNum_lbl = Col.ContentLen;
 
         //Article
         protected readonly string lbl_article_id = @"\{\$ArticleID\}";

@@ -60,9 +60,9 @@ namespace SELVEVAN.BLL
         public const string TypeID = "typeid";
         public const string SortType = "sorttype";
         public const string OrderBy = "orderby";
-        public const string IsDelete = "titlelen";
-        public const string IsPass = "introlen";
-        public const string IsLock = "contentlen";
+        public const string TitleLen = "titlelen";
+        public const string IntroLen = "introlen";
+        public const string ContentLen = "contentlen";
         public const string InstallDir = "infoid";
         public const string TagType = "none";
         public const string KeyWord = "KeyWords";
@@ -311,9 +311,9 @@ namespace SELVEVAN.BLL
         public const string ClassID = "ClassID";
         public const string ClassName = "ClassName";
         public const string ClassDir = "ClassDir";
-        public const string IsDelete = "titlelen";
-        public const string IsPass = "introlen";
-        public const string IsLock = "contentlen";
+        public const string TitleLen = "titlelen";
+        public const string IntroLen = "introlen";
+        public const string ContentLen = "contentlen";
     }
 
     /// <summary>

@@ -177,9 +177,9 @@ namespace SELVEVAN.BLL
                 ht.Add("PageMaxRows", GetInt(innerString, "PageMaxRows", 0));
                 ht.Add("PageNumerals", GetInt(innerString, "PageNumerals", 0));
                 ht.Add("PageNumbers", GetInt(innerString, "PageNumbers", 0));
-                ht.Add(Col.IsDelete, GetInt(innerString, LabAttribute.IsDelete, 0));
-                ht.Add(Col.IsPass, GetInt(innerString, LabAttribute.IsPass, 0));
-                ht.Add(Col.IsLock, GetInt(innerString, LabAttribute.IsLock, 0));
+                ht.Add(Col.TitleLen, GetInt(innerString, LabAttribute.TitleLen, 0));
+                ht.Add(Col.IntroLen, GetInt(innerString, LabAttribute.IntroLen, 0));
+                ht.Add(Col.ContentLen, GetInt(innerString, LabAttribute.ContentLen, 0));
 
                 #endregion
 
