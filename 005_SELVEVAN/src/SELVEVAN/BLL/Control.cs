@@ -54,8 +54,8 @@ namespace SELVEVAN.BLL
                 ItemTemplate = GetItemTemplate(tagInner, LabAttribute.ItemTemplate, tagInner);
                 ItemTemplateA = GetItemTemplate(tagInner, LabAttribute.ItemTemplateA, ItemTemplate);
                 ItemTemplateB = GetItemTemplate(tagInner, LabAttribute.ItemTemplateB, "");
-                Rows = GetInt(tagStr, LabAttribute.MaxLength, 10);
-                pSize = GetInt(tagStr, LabAttribute.Cell, 1);
+                Rows = GetInt(tagStr, LabAttribute.Rows, 10);
+                pSize = GetInt(tagStr, LabAttribute.Cols, 1);
                 Width = GetWidth(LabAttribute.Width, pSize);
                 MaxResults = Rows * pSize;
 
@@ -227,10 +227,10 @@ namespace SELVEVAN.BLL
                 ItemTemplate = GetItemTemplate(tagInner, LabAttribute.ItemTemplate, tagInner);
                 ItemTemplateA = GetItemTemplate(tagInner, LabAttribute.ItemTemplateA, ItemTemplate);
                 ItemTemplateB = GetItemTemplate(tagInner, LabAttribute.ItemTemplateB, "");
-                tagId = GetInt(tagStr, LabAttribute.InstallDir, 0);
+                tagId = GetInt(tagStr, LabAttribute.InfoID, 0);
                 KeyWord = TagVal(tagStr, LabAttribute.KeyWord);
-                CurrentRow = GetInt(tagStr, LabAttribute.MaxLength, 10);
-                pSize = GetInt(tagStr, LabAttribute.Cell, 1);
+                CurrentRow = GetInt(tagStr, LabAttribute.Rows, 10);
+                pSize = GetInt(tagStr, LabAttribute.Cols, 1);
                 Width = GetWidth(LabAttribute.Width, pSize);
                 MaxResults = CurrentRow * pSize;
                 tagType = TagVal(tagStr, LabAttribute.SortType);
@@ -315,8 +315,8 @@ namespace SELVEVAN.BLL
                 tagOld = m.Groups[0].Value.ToString();
                 tagStr = m.Groups["attr"].ToString();
                 tagInner = m.Groups["inner"].ToString();
-                tagId = GetInt(tagStr, LabAttribute.InstallDir, 0);
-                tagNone = GetStr(tagStr, LabAttribute.TagType, "");
+                tagId = GetInt(tagStr, LabAttribute.InfoID, 0);
+                tagNone = GetStr(tagStr, LabAttribute.None, "");
                 Model = aldal.GetModel(tagId);
                 if (Model != null)
                 {
@@ -350,10 +350,10 @@ namespace SELVEVAN.BLL
                 tagOld = m.Groups[0].Value.ToString();
                 tagStr = m.Groups["attr"].ToString();
                 tagInner = m.Groups["inner"].ToString();
-                tagId = GetInt(tagStr, LabAttribute.InstallDir, 0);
-                tagNone = GetStr(tagStr, LabAttribute.TagType, "");
-                CurrentRow = GetInt(tagStr, LabAttribute.MaxLength, 10);
-                CurrentCell = GetInt(tagStr, LabAttribute.Cell, 1);
+                tagId = GetInt(tagStr, LabAttribute.InfoID, 0);
+                tagNone = GetStr(tagStr, LabAttribute.None, "");
+                CurrentRow = GetInt(tagStr, LabAttribute.Rows, 10);
+                CurrentCell = GetInt(tagStr, LabAttribute.Cols, 1);
                 Width = GetWidth(LabAttribute.Width, CurrentCell);
                 MaxResults = CurrentRow * CurrentCell;
                 UpfileModel[] Models = updal.GetList(tagId);
@@ -409,10 +409,10 @@ namespace SELVEVAN.BLL
                 tagOld = m.Groups[0].Value.ToString();
                 tagStr = m.Groups["attr"].ToString();
                 ItemTemplate = m.Groups["inner"].ToString();
-                CurrentCell = GetInt(tagStr, LabAttribute.Cell, 1);
+                CurrentCell = GetInt(tagStr, LabAttribute.Cols, 1);
                 Width = GetWidth(LabAttribute.Width, CurrentCell);
-                tagClassID = GetInt(tagStr, LabAttribute.Locate, 0);
-                tagNone = GetStr(tagStr, LabAttribute.TagType, "");
+                tagClassID = GetInt(tagStr, LabAttribute.ParentID, 0);
+                tagNone = GetStr(tagStr, LabAttribute.None, "");
                 sql = sql + LabClass.WhereE + tagClassID;
                 sql += LabClass.AscA;
                 Models = dal.GetList(sql);
@@ -467,8 +467,8 @@ namespace SELVEVAN.BLL
                 tagOld = m.Groups[0].Value.ToString();
                 tagStr = m.Groups["attr"].ToString();
                 tagVal = m.Groups["inner"].ToString();
-                tagId = GetInt(tagStr, LabAttribute.InstallDir, 0);
-                tagNone = GetStr(tagStr, LabAttribute.TagType, "");
+                tagId = GetInt(tagStr, LabAttribute.InfoID, 0);
+                tagNone = GetStr(tagStr, LabAttribute.None, "");
                 Model = dal.Detail(tagId);
                 if (Model != null)
                 {
@@ -540,8 +540,8 @@ namespace SELVEVAN.BLL
                     tagItem = mm.Groups["inner"].ToString();
                 }
 
-                tagId = GetInt(tagAll, LabAttribute.InstallDir, 0);
-                NoneText = GetStr(tagAll, LabAttribute.TagType, "");
+                tagId = GetInt(tagAll, LabAttribute.InfoID, 0);
+                NoneText = GetStr(tagAll, LabAttribute.None, "");
                 Css = GetStr(tagAll, LabVote.Css, "");
                 Skins = GetStr(tagAll, LabVote.Skins, "");
                 ImgWidth = GetStr(tagAll, LabVote.ImgWidth, "");
@@ -639,11 +639,11 @@ namespace SELVEVAN.BLL
 				string tagOld = m.Groups[0].Value.ToString();
 				string tagStr = m.Groups["attr"].ToString();
 				string ItemTemplate = m.Groups["inner"].ToString();
-				int RowWidth = GetInt(tagStr, LabAttribute.RowWidth, 5);
-				int CurrentCell = GetInt(tagStr, LabAttribute.Cell, 1);
+				int RowWidth = GetInt(tagStr, LabAttribute.Rows, 5);
+				int CurrentCell = GetInt(tagStr, LabAttribute.Cols, 1);
 				string Width = GetWidth(LabAttribute.Width, CurrentCell);
 				int MaxResults = RowWidth * CurrentCell;
-				string tagNone = GetStr(tagStr, LabAttribute.TagType, "");
+				string tagNone = GetStr(tagStr, LabAttribute.None, "");
 				string sql = LabAnnounce.SelectA + MaxResults + LabAnnounce.OrderA;
 				AnnounceModel[] Models = andal.GetList(sql);
 				if (Models.Length <= 0)
@@ -692,10 +692,10 @@ namespace SELVEVAN.BLL
 				string tagOld = m.Groups[0].Value.ToString();
 				string tagStr = m.Groups["attr"].ToString();
 				string ItemTemplate = m.Groups["inner"].ToString();
-				int tagId = GetInt(tagStr, LabAttribute.InstallDir, 0);
-				string tagNone = GetStr(tagStr, LabAttribute.TagType, "");
-				int CurrentRow = GetInt(tagStr, LabAttribute.CurrentRow, 10);
-				int CurrentCell = GetInt(tagStr, LabAttribute.Cell, 1);
+				int tagId = GetInt(tagStr, LabAttribute.InfoID, 0);
+				string tagNone = GetStr(tagStr, LabAttribute.None, "");
+				int CurrentRow = GetInt(tagStr, LabAttribute.Size, 10);
+				int CurrentCell = GetInt(tagStr, LabAttribute.Cols, 1);
 				string Width = GetWidth(LabAttribute.Width, CurrentCell);
 				int Items = CurrentRow * CurrentCell;
 				object[] obj = cmdal.GetList(LabComment.WhereA + tagId, 1, Items);
@@ -752,8 +752,8 @@ namespace SELVEVAN.BLL
                 tagInner = m.Groups["inner"].ToString();
                 ItemTemplate = GetItemTemplate(tagInner, LabAttribute.ItemTemplate, tagInner);
                 ItemTemplateA = GetItemTemplate(tagInner, LabAttribute.ItemTemplateA, ItemTemplate);
-                tr = GetInt(tagStr, LabAttribute.RowWidth, 2);
-                CurrentCell = GetInt(tagStr, LabAttribute.CurrentRow, 6);
+                tr = GetInt(tagStr, LabAttribute.Rows, 2);
+                CurrentCell = GetInt(tagStr, LabAttribute.Size, 6);
                 Width = GetWidth(LabAttribute.Width, CurrentCell);
                 MaxResults = tr * CurrentCell;
                 tagType = TagVal(tagStr, LabLink.bl);
@@ -816,7 +816,7 @@ namespace SELVEVAN.BLL
 				{
 					ItemTemplate = m2.Groups["inner"].ToString();
 				}
-				tagType = GetStr(tagStr, LabAttribute.TagType, LabMenu.TypeDefault);
+				tagType = GetStr(tagStr, LabAttribute.None, LabMenu.TypeDefault);
 				tagNone = GetStr(tagStr, LabMenu.None, "");
 				tagType = tagType.ToLower();
 				if (tagType == LabMenu.TypeList)
@@ -909,7 +909,7 @@ namespace SELVEVAN.BLL
                 tagStr = m.Groups["attr"].ToString();
                 tagInner = m.Groups["inner"].ToString();
                 ShowMode = GetStr(tagStr, LabAttribute.Show, LabPage.ShowAuto);
-                PageStep = GetInt(tagStr, LabAttribute.ModelPage, 10);
+                PageStep = GetInt(tagStr, LabAttribute.Step, 10);
                 if ((PageCount <= 1) && (ShowMode != LabPage.ShowAlways))
                 {
                     Template = Template.Replace(tagOld, "");
@@ -1016,7 +1016,7 @@ namespace SELVEVAN.BLL
             {
                 return Filter;
             }
-            if (ClassID == LabAttribute.InstallDir)
+            if (ClassID == LabAttribute.InfoID)
             {
                 return Filter;
             }

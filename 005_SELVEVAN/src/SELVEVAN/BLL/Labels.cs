@@ -52,10 +52,9 @@ namespace SELVEVAN.BLL
     public class LabAttribute
     {
         public const string PageSize = "pagesize";
-        public const string MaxLength = "rows";
-        public const string RowWidth = "rows";
-        public const string Cell = "cols";
-        public const string CurrentRow = "size";
+        public const string Rows = "rows";
+        public const string Cols = "cols";
+        public const string Size = "size";
         public const string ClassID = "classid";
         public const string TypeID = "typeid";
         public const string SortType = "sorttype";
@@ -63,12 +62,12 @@ namespace SELVEVAN.BLL
         public const string TitleLen = "titlelen";
         public const string IntroLen = "introlen";
         public const string ContentLen = "contentlen";
-        public const string InstallDir = "infoid";
-        public const string TagType = "none";
+        public const string InfoID = "infoid";
+        public const string None = "none";
         public const string KeyWord = "KeyWords";
-        public const string Locate = "parentid";
+        public const string ParentID = "parentid";
         public const string Show = "show";
-        public const string ModelPage = "step";
+        public const string Step = "step";
 
         public const string ItemTemplate = "ItemTemplate";
         public const string ItemTemplateA = "AlternatingItemTemplate";
