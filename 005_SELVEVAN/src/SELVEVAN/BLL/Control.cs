@@ -490,22 +490,22 @@ namespace SELVEVAN.BLL
         /// </summary>
         public string Global(string Template)
         {
-            Template = Regex.Replace(Template, LabGlobal.GW, xml_WebSite_WebName, RegexOptions.IgnoreCase);
-            Template = Regex.Replace(Template, LabGlobal.GT, xml_WebSite_WebTitle, RegexOptions.IgnoreCase);
-            Template = Regex.Replace(Template, LabGlobal.GD, xml_WebSite_WebUrl, RegexOptions.IgnoreCase);
-            Template = Regex.Replace(Template, LabGlobal.GLogo, xml_WebSite_WebLogo, RegexOptions.IgnoreCase);
-            Template = Regex.Replace(Template, LabGlobal.GAuthor, xml_WebSite_WebMaster, RegexOptions.IgnoreCase);
-            Template = Regex.Replace(Template, LabGlobal.GMailto, xml_WebSite_WebMasterEmail, RegexOptions.IgnoreCase);
-            Template = Regex.Replace(Template, LabGlobal.GICP, xml_WebSite_ICP, RegexOptions.IgnoreCase);
-            Template = Regex.Replace(Template, LabGlobal.GICPWeb, xml_WebSite_ICPUrl, RegexOptions.IgnoreCase);
-            Template = Regex.Replace(Template, LabGlobal.GInstall, xml_Folder_Install, RegexOptions.IgnoreCase);
-            Template = Regex.Replace(Template, LabGlobal.GDefault, xml_Folder_IndexName, RegexOptions.IgnoreCase);
-            Template = Regex.Replace(Template, LabGlobal.GEnvi, xml_Folder_Install + LabGlobal.GPDefault, RegexOptions.IgnoreCase);
-            Template = Regex.Replace(Template, LabGlobal.GHHome, xml_Folder_Install + LabGlobal.GPReply, RegexOptions.IgnoreCase);
-            Template = Regex.Replace(Template, LabGlobal.GHSearch, xml_Folder_Install + LabGlobal.GPSearch, RegexOptions.IgnoreCase);
-            Template = Regex.Replace(Template, LabGlobal.GGuest, xml_Folder_Install + LabGlobal.GPGuest, RegexOptions.IgnoreCase);
-            Template = Regex.Replace(Template, LabGlobal.GhDetail, xml_Folder_Install + LabGlobal.GPDetail, RegexOptions.IgnoreCase);
-            Template = Regex.Replace(Template, LabGlobal.GhHTML, LabAttribute.split + xml_Folder_html + LabAttribute.split, RegexOptions.IgnoreCase);
+            Template = Regex.Replace(Template, LabGlobal.WebName, xml_WebSite_WebName, RegexOptions.IgnoreCase);
+            Template = Regex.Replace(Template, LabGlobal.WebTitle, xml_WebSite_WebTitle, RegexOptions.IgnoreCase);
+            Template = Regex.Replace(Template, LabGlobal.WebUrl, xml_WebSite_WebUrl, RegexOptions.IgnoreCase);
+            Template = Regex.Replace(Template, LabGlobal.WebLogo, xml_WebSite_WebLogo, RegexOptions.IgnoreCase);
+            Template = Regex.Replace(Template, LabGlobal.WebMaster, xml_WebSite_WebMaster, RegexOptions.IgnoreCase);
+            Template = Regex.Replace(Template, LabGlobal.WebMasterEmail, xml_WebSite_WebMasterEmail, RegexOptions.IgnoreCase);
+            Template = Regex.Replace(Template, LabGlobal.ICP, xml_WebSite_ICP, RegexOptions.IgnoreCase);
+            Template = Regex.Replace(Template, LabGlobal.ICPUrl, xml_WebSite_ICPUrl, RegexOptions.IgnoreCase);
+            Template = Regex.Replace(Template, LabGlobal.Install, xml_Folder_Install, RegexOptions.IgnoreCase);
+            Template = Regex.Replace(Template, LabGlobal.IndexName, xml_Folder_IndexName, RegexOptions.IgnoreCase);
+            Template = Regex.Replace(Template, LabGlobal.RssUrl, xml_Folder_Install + LabGlobal.RssPage, RegexOptions.IgnoreCase);
+            Template = Regex.Replace(Template, LabGlobal.GuestbookWriteUrl, xml_Folder_Install + LabGlobal.GuestbookWritePage, RegexOptions.IgnoreCase);
+            Template = Regex.Replace(Template, LabGlobal.SearchUrl, xml_Folder_Install + LabGlobal.SearchPage, RegexOptions.IgnoreCase);
+            Template = Regex.Replace(Template, LabGlobal.GuestbookUrl, xml_Folder_Install + LabGlobal.GuestbookPage, RegexOptions.IgnoreCase);
+            Template = Regex.Replace(Template, LabGlobal.FriendLinksUrl, xml_Folder_Install + LabGlobal.FriendLinksPage, RegexOptions.IgnoreCase);
+            Template = Regex.Replace(Template, LabGlobal.HtmlPath, LabAttribute.split + xml_Folder_html + LabAttribute.split, RegexOptions.IgnoreCase);
 			return Template;
 		}
 

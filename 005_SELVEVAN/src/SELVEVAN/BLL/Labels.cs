@@ -149,28 +149,28 @@ namespace SELVEVAN.BLL
     /// </summary>
     public class LabGlobal
     {
-        public const string GW = @"\{\$WebName\}";
-        public const string GT = @"\{\$WebTitle\}";
-        public const string GD = @"\{\$WebUrl\}";
-        public const string GLogo = @"\{\$WebLogo\}";
-        public const string GAuthor = @"\{\$WebMaster\}";
-        public const string GMailto = @"\{\$WebMasterEmail\}";
-        public const string GICP = @"\{\$ICP\}";
-        public const string GICPWeb = @"\{\$ICPUrl\}";
-        public const string GInstall = @"\{\$Install\}";
-        public const string GDefault = @"\{\$IndexName\}";
-        public const string GEnvi = @"\{\$RssUrl\}";
-        public const string GHHome = @"\{\$GuestbookWriteUrl\}";
-        public const string GHSearch = @"\{\$SearchUrl\}";
-        public const string GGuest = @"\{\$GuestbookUrl\}";
-        public const string GhDetail = @"\{\$FriendLinksUrl\}";
-        public const string GhHTML = @"\{\$HtmlPath\}";
+        public const string WebName = @"\{\$WebName\}";
+        public const string WebTitle = @"\{\$WebTitle\}";
+        public const string WebUrl = @"\{\$WebUrl\}";
+        public const string WebLogo = @"\{\$WebLogo\}";
+        public const string WebMaster = @"\{\$WebMaster\}";
+        public const string WebMasterEmail = @"\{\$WebMasterEmail\}";
+        public const string ICP = @"\{\$ICP\}";
+        public const string ICPUrl = @"\{\$ICPUrl\}";
+        public const string Install = @"\{\$Install\}";
+        public const string IndexName = @"\{\$IndexName\}";
+        public const string RssUrl = @"\{\$RssUrl\}";
+        public const string GuestbookWriteUrl = @"\{\$GuestbookWriteUrl\}";
+        public const string SearchUrl = @"\{\$SearchUrl\}";
+        public const string GuestbookUrl = @"\{\$GuestbookUrl\}";
+        public const string FriendLinksUrl = @"\{\$FriendLinksUrl\}";
+        public const string HtmlPath = @"\{\$HtmlPath\}";
 
-        public const string GPDefault = "Rss.aspx";
-        public const string GPReply = "BBS_Write.aspx";
-        public const string GPSearch = "Search.aspx";
-        public const string GPGuest = "BBS.aspx";
-        public const string GPDetail = "Link.aspx";
+        public const string RssPage = "Rss.aspx";
+        public const string GuestbookWritePage = "BBS_Write.aspx";
+        public const string SearchPage = "Search.aspx";
+        public const string GuestbookPage = "BBS.aspx";
+        public const string FriendLinksPage = "Link.aspx";
     }
 
     /// <summary>
