@@ -756,7 +756,7 @@ namespace SELVEVAN.BLL
                 CurrentCell = GetInt(tagStr, LabAttribute.Size, 6);
                 Width = GetWidth(LabAttribute.Width, CurrentCell);
                 MaxResults = tr * CurrentCell;
-                tagType = TagVal(tagStr, LabLink.bl);
+                tagType = TagVal(tagStr, LabLink.LinkType);
                 switch (tagType)
                 {
                     case "1":
@@ -805,14 +805,14 @@ namespace SELVEVAN.BLL
 				return Template;
 			}
 			string ItemTemplate = string.Empty;
-			Regex rex = new Regex(LabMenu.RM, RegexOptions.IgnoreCase | RegexOptions.Compiled);
+			Regex rex = new Regex(LabMenu.Pattern, RegexOptions.IgnoreCase | RegexOptions.Compiled);
 			for (Match m = rex.Match(Template); m.Success; m = m.NextMatch())
 			{
 				tagHtml = string.Empty;
 				tagOld = m.Groups[0].Value.ToString();
 				tagStr = m.Groups["attr"].ToString();
 				tagInner = m.Groups["inner"].ToString();
-				for (Match m2 = new Regex(LabMenu.rc, RegexOptions.IgnoreCase | RegexOptions.Compiled).Match(tagInner); m2.Success; m2 = m2.NextMatch())
+				for (Match m2 = new Regex(LabMenu.ItemPattern, RegexOptions.IgnoreCase | RegexOptions.Compiled).Match(tagInner); m2.Success; m2 = m2.NextMatch())
 				{
 					ItemTemplate = m2.Groups["inner"].ToString();
 				}
@@ -827,7 +827,7 @@ namespace SELVEVAN.BLL
 						foreach (DataRow dr in ds.Tables[0].Rows)
 						{
 							s = ItemTemplate;
-							s = Regex.Replace(s, LabMenu.FC, DoClass(dr[Col.ClassDir].ToString(), dr[Col.ClassID].ToString()) + dr[1] + LabMenu.LinkEnd, RegexOptions.IgnoreCase);
+							s = Regex.Replace(s, LabMenu.MenuLink, DoClass(dr[Col.ClassDir].ToString(), dr[Col.ClassID].ToString()) + dr[1] + LabMenu.LinkEnd, RegexOptions.IgnoreCase);
 							tagHtml += s;
 						}
 					}
@@ -856,11 +856,11 @@ namespace SELVEVAN.BLL
 									sb.Append(LabMenu.ItemA + ID.ToString() + LabMenu.ItemB + Index + LabMenu.ItemC + drChild[Col.ClassName].ToString() + LabMenu.ItemD + drChild[Col.ClassID].ToString() + LabMenu.ItemE);
 									Index++;
 								}
-								s = Regex.Replace(s, LabMenu.FC, DoClass(dr[Col.ClassDir].ToString(), dr[Col.ClassID].ToString()) + dr[Col.ClassName] + LabMenu.DropEnd, RegexOptions.IgnoreCase);
+								s = Regex.Replace(s, LabMenu.MenuLink, DoClass(dr[Col.ClassDir].ToString(), dr[Col.ClassID].ToString()) + dr[Col.ClassName] + LabMenu.DropEnd, RegexOptions.IgnoreCase);
 							}
 							else
 							{
-								s = Regex.Replace(s, LabMenu.FC, DoClass(dr[Col.ClassDir].ToString(), dr[Col.ClassID].ToString()) + dr[Col.ClassName] + LabMenu.LinkEnd, RegexOptions.IgnoreCase);
+								s = Regex.Replace(s, LabMenu.MenuLink, DoClass(dr[Col.ClassDir].ToString(), dr[Col.ClassID].ToString()) + dr[Col.ClassName] + LabMenu.LinkEnd, RegexOptions.IgnoreCase);
 							}
 							tagHtml += s;
 							dsChild.Clear();
@@ -885,7 +885,7 @@ namespace SELVEVAN.BLL
 
 		public string DoClass(string ClassDir, string ClassID)
 		{
-			return (LabModel.LabADC + ClassDir + Loc.SelectB + ClassID + LabAttribute.spra);
+			return (LabModel.LinkStart + ClassDir + Loc.ClassIDQuery + ClassID + LabAttribute.LinkMiddle);
 		}
 
 
@@ -902,7 +902,7 @@ namespace SELVEVAN.BLL
             {
                 return Template;
             }
-            Regex rex = new Regex(LabPage.CR, RegexOptions.IgnoreCase | RegexOptions.Compiled);
+            Regex rex = new Regex(LabPage.Pattern, RegexOptions.IgnoreCase | RegexOptions.Compiled);
             for (Match m = rex.Match(Template); m.Success; m = m.NextMatch())
             {
                 tagOld = m.Groups[0].Value.ToString();
@@ -944,7 +944,7 @@ namespace SELVEVAN.BLL
                     PageStr = Regex.Replace(PageStr, LabPage.Next, LabPage.NextNone, RegexOptions.IgnoreCase);
                     PageStr = Regex.Replace(PageStr, LabPage.Last, LabPage.LastNone, RegexOptions.IgnoreCase);
                 }
-                PageStr = Regex.Replace(PageStr, LabPage.CP, CurrentPage.ToString(), RegexOptions.IgnoreCase);
+                PageStr = Regex.Replace(PageStr, LabPage.CurrentPage, CurrentPage.ToString(), RegexOptions.IgnoreCase);
 
                 #region "页码下拉框"
                 Options = LabPage.SelectStart;
@@ -960,7 +960,7 @@ namespace SELVEVAN.BLL
                     }
                 }
                 Options += LabPage.SelectEnd;
-                PageStr = Regex.Replace(PageStr, LabPage.TI, Options.ToString(), RegexOptions.IgnoreCase);
+                PageStr = Regex.Replace(PageStr, LabPage.PageSelect, Options.ToString(), RegexOptions.IgnoreCase);
                 #endregion
 
                 #region "页码列表"
@@ -1001,7 +1001,7 @@ namespace SELVEVAN.BLL
                         GroupStr = GroupStr + LabPage.NextGroup + GetFileName(ClassPath, i + 1) + LabPage.NextGroupEnd;
                     }
                 }
-                PageStr = Regex.Replace(PageStr, LabPage.PB, GroupStr.ToString(), RegexOptions.IgnoreCase);
+                PageStr = Regex.Replace(PageStr, LabPage.PageList, GroupStr.ToString(), RegexOptions.IgnoreCase);
                 #endregion
 
                 Template = Template.Replace(tagOld, PageStr);

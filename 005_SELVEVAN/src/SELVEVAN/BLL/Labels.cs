@@ -78,7 +78,7 @@ namespace SELVEVAN.BLL
         public const string whpp = " * from Cms_Link";
         public const string nmdz = " where ";
         public const string split = "";
-        public const string spra = "\">";
+        public const string LinkMiddle = "\">";
 
         public const string LabLL = @"<cms:link\b(?<attr>[^>]*)>(?<inner>[\s\S]*?)</cms:link>";
     }
@@ -137,7 +137,7 @@ namespace SELVEVAN.BLL
     /// </summary>
     public class LabLink
     {
-        public const string bl = "linktype";
+        public const string LinkType = "linktype";
         public const string Where = "IsPass=1";
         public const string TypeA = " and LinkType=1";
         public const string TypeB = " and LinkType=2";
@@ -219,13 +219,13 @@ namespace SELVEVAN.BLL
     /// </summary>
     public class LabMenu
     {
-        public const string RM = @"<cms:menu\b(?<attr>[^>]*)>(?<inner>[\s\S]*?)</cms:menu>";
-        public const string rc = @"<cms:menuitem\s*>(?<inner>[\s\S]*?)</cms:menuitem>";
+        public const string Pattern = @"<cms:menu\b(?<attr>[^>]*)>(?<inner>[\s\S]*?)</cms:menu>";
+        public const string ItemPattern = @"<cms:menuitem\s*>(?<inner>[\s\S]*?)</cms:menuitem>";
         public const string None = "empty";
         public const string TypeDefault = "list";
         public const string TypeList = "list";
         public const string TypeDrop = "drop";
-        public const string FC = @"\{\$MenuLink\}";
+        public const string MenuLink = @"\{\$MenuLink\}";
         public const string LinkEnd = "</a>";
         public const string DropEnd = "</a>";
 
@@ -245,7 +245,7 @@ namespace SELVEVAN.BLL
     /// </summary>
     public class LabModel
     {
-        public const string LabADC = "<a href=\"";
+        public const string LinkStart = "<a href=\"";
     }
 
     /// <summary>
@@ -253,7 +253,7 @@ namespace SELVEVAN.BLL
     /// </summary>
     public class LabPage
     {
-        public const string CR = @"<cms:pagebar\b(?<attr>[^>]*)>(?<inner>[\s\S]*?)</cms:pagebar>";
+        public const string Pattern = @"<cms:pagebar\b(?<attr>[^>]*)>(?<inner>[\s\S]*?)</cms:pagebar>";
         public const string ShowAuto = "auto";
         public const string ShowAlways = "always";
 
@@ -265,9 +265,9 @@ namespace SELVEVAN.BLL
         public const string PrevNone = "#";
         public const string NextNone = "#";
         public const string LastNone = "#";
-        public const string CP = @"\{\$CurrentPage\}";
+        public const string CurrentPage = @"\{\$CurrentPage\}";
 
-        public const string TI = @"\{\$PageSelect\}";
+        public const string PageSelect = @"\{\$PageSelect\}";
         public const string SelectStart = "<select onchange=\"location.href=this.value\">";
         public const string Option = "<option value=\"";
         public const string OptionSelected = "<option selected=\"selected\" value=\"";
@@ -275,7 +275,7 @@ namespace SELVEVAN.BLL
         public const string OptionEnd = "</option>";
         public const string SelectEnd = "</select>";
 
-        public const string PB = @"\{\$PageList\}";
+        public const string PageList = @"\{\$PageList\}";
         public const string PrevGroup = "<a href=\"";
         public const string PrevGroupEnd = "\">...</a> ";
         public const string CurStart = "<strong>";
@@ -299,7 +299,7 @@ namespace SELVEVAN.BLL
         public const string LabTableEnd = "</table>";
         public const string Where = " where ";
         public const string keys = "ID<>";
-        public const string SelectB = "?ClassID=";
+        public const string ClassIDQuery = "?ClassID=";
     }
 
     /// <summary>
