@@ -240,7 +240,7 @@ namespace SELVEVAN.BLL
                 ht.Add(Col.TitleLen, GetInt(tagStr, LabAttribute.TitleLen, 0));
                 ht.Add(Col.IntroLen, GetInt(tagStr, LabAttribute.IntroLen, 0));
                 ht.Add(Col.ContentLen, GetInt(tagStr, LabAttribute.ContentLen, 0));
-                tagSql = dt.GetKeyWordSql(LabAttribute.KeyWord, KeyWord, Loc.keys + tagId + "");
+                tagSql = dt.GetKeyWordSql(LabAttribute.KeyWord, KeyWord, Loc.IDNotEqual + tagId + "");
                 tagVal = "";
                 if ((KeyWord.Length >= 1) && (MaxResults > 0))
                 {
@@ -404,7 +404,7 @@ namespace SELVEVAN.BLL
             Regex rex = new Regex(LabClass.LabClassList, RegexOptions.IgnoreCase | RegexOptions.Compiled);
             for (Match m = rex.Match(Template); m.Success; m = m.NextMatch())
             {
-                sql = LabClass.SelectA;
+                sql = LabClass.Select;
                 tagVal = "";
                 tagOld = m.Groups[0].Value.ToString();
                 tagStr = m.Groups["attr"].ToString();
@@ -413,8 +413,8 @@ namespace SELVEVAN.BLL
                 Width = GetWidth(LabAttribute.Width, CurrentCell);
                 tagClassID = GetInt(tagStr, LabAttribute.ParentID, 0);
                 tagNone = GetStr(tagStr, LabAttribute.None, "");
-                sql = sql + LabClass.WhereE + tagClassID;
-                sql += LabClass.AscA;
+                sql = sql + LabClass.WhereParentID + tagClassID;
+                sql += LabClass.OrderBy;
                 Models = dal.GetList(sql);
                 #region "生成列表字符串"
                 if (Models.Length <= 0)
@@ -644,7 +644,7 @@ namespace SELVEVAN.BLL
 				string Width = GetWidth(LabAttribute.Width, CurrentCell);
 				int MaxResults = RowWidth * CurrentCell;
 				string tagNone = GetStr(tagStr, LabAttribute.None, "");
-				string sql = LabAnnounce.SelectA + MaxResults + LabAnnounce.OrderA;
+				string sql = LabAnnounce.SelectTop + MaxResults + LabAnnounce.SelectFrom;
 				AnnounceModel[] Models = andal.GetList(sql);
 				if (Models.Length <= 0)
 				{
@@ -698,7 +698,7 @@ namespace SELVEVAN.BLL
 				int CurrentCell = GetInt(tagStr, LabAttribute.Cols, 1);
 				string Width = GetWidth(LabAttribute.Width, CurrentCell);
 				int Items = CurrentRow * CurrentCell;
-				object[] obj = cmdal.GetList(LabComment.WhereA + tagId, 1, Items);
+				object[] obj = cmdal.GetList(LabComment.Where + tagId, 1, Items);
 				CommentModel[] Models = (CommentModel[])obj[0];
 				if (Models.Length <= 0)
 				{
@@ -766,7 +766,7 @@ namespace SELVEVAN.BLL
                         tagWhere += LabLink.TypeB;
                         break;
                 }
-                Models = link.GetList(LabAttribute.SelectTop + MaxResults + LabAttribute.whpp + LabAttribute.nmdz + tagWhere + LabLink.Order);
+                Models = link.GetList(LabAttribute.SelectTop + MaxResults + LabAttribute.LinkSelectFrom + LabAttribute.Where + tagWhere + LabLink.Order);
 
                 if (CurrentCell <= 1)
                 {

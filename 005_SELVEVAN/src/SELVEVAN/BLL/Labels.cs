@@ -75,8 +75,8 @@ namespace SELVEVAN.BLL
 
         public const string Width = "100%";
         public const string SelectTop = "select top ";
-        public const string whpp = " * from Cms_Link";
-        public const string nmdz = " where ";
+        public const string LinkSelectFrom = " * from Cms_Link";
+        public const string Where = " where ";
         public const string split = "";
         public const string LinkMiddle = "\">";
 
@@ -108,9 +108,9 @@ namespace SELVEVAN.BLL
     public class LabClass
     {
         public const string LabClassList = @"<cms:classlist\b(?<attr>[^>]*)>(?<inner>[\s\S]*?)</cms:classlist>";
-        public const string SelectA = "select * from AY_Class";
-        public const string WhereE = " where ParentID=";
-        public const string AscA = " order by [Order]";
+        public const string Select = "select * from AY_Class";
+        public const string WhereParentID = " where ParentID=";
+        public const string OrderBy = " order by [Order]";
     }
 
     /// <summary>
@@ -119,8 +119,8 @@ namespace SELVEVAN.BLL
     public class LabAnnounce
     {
         public const string LabAL = @"<cms:announce\b(?<attr>[^>]*)>(?<inner>[\s\S]*?)</cms:announce>";
-        public const string SelectA = "select top ";
-        public const string OrderA = " * from tb_Announce where IsPass=1 order by ID desc";
+        public const string SelectTop = "select top ";
+        public const string SelectFrom = " * from tb_Announce where IsPass=1 order by ID desc";
     }
 
     /// <summary>
@@ -129,7 +129,7 @@ namespace SELVEVAN.BLL
     public class LabComment
     {
         public const string LabCL = @"<cms:comment\b(?<attr>[^>]*)>(?<inner>[\s\S]*?)</cms:comment>";
-        public const string WhereA = "IsPass=1 and InfoID=";
+        public const string Where = "IsPass=1 and InfoID=";
     }
 
     /// <summary>
@@ -298,7 +298,7 @@ namespace SELVEVAN.BLL
         public const string LabTableSart = "<table width=\"100%\">";
         public const string LabTableEnd = "</table>";
         public const string Where = " where ";
-        public const string keys = "ID<>";
+        public const string IDNotEqual = "ID<>";
         public const string ClassIDQuery = "?ClassID=";
     }
 
