@@ -1025,7 +1025,7 @@ namespace SELVEVAN.BLL
             string[] ClassIDArr = ClassID.Split('|');
             for (int i = 0; i < ClassIDArr.Length; i++)
             {
-                ClassIDNew = dal.ClassIDByParentID(Evratia.Common.StrHelper.ToNum(((string)ClassIDArr[i])));
+                ClassIDNew = dal.ClassIDByParentID(Evratia.Common.StrHelper.ToNum(ClassIDArr[i]));
                 if (ClassIDNew != "")
                 {
                     ClassIDs = ClassIDs + "','" + ClassIDNew.Trim(',').Replace(",", "','");
