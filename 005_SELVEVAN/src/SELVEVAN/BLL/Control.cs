@@ -885,7 +885,7 @@ namespace SELVEVAN.BLL
 
 		public string DoClass(string ClassDir, string ClassID)
 		{
-			return (LabModel.LinkStart + ClassDir + Loc.ClassIDQuery + ClassID + LabAttribute.LinkMiddle);
+			return LabModel.LinkStart + ClassDir + Loc.ClassIDQuery + ClassID + LabAttribute.LinkMiddle;
 		}
 
 
