@@ -20,7 +20,6 @@ namespace SELVEVAN.BLL
            if (oldText != null && !oldText.Equals(DBNull.Value))
            {
                string[] alistTag = oldText.Split(',');
-               string result = "";
                for (int i = 0; i < alistTag.Length; i++)
                {
                    Regex r;
@@ -31,8 +30,7 @@ namespace SELVEVAN.BLL
                    {
                        if (m.Groups[1].ToString().ToLower().IndexOf(TagName.ToLower()) != -1)
                        {
-                           result = m.Groups[3].ToString().ToLower();
-                           return result;
+                           return m.Groups[3].ToString().ToLower();
                        }
                        else
                        {
@@ -40,7 +38,7 @@ namespace SELVEVAN.BLL
                        }
                    }
                }
-               return result;
+               return "";
            }
            else
            {
@@ -289,16 +287,13 @@ namespace SELVEVAN.BLL
        /// <param name="cols">多少列</param>
        public string GetWidth(string w, int cols)
        {
-           string str = "";
            if (w.EndsWith("px"))
            {
                w = w.Replace("px", "");
-               str = Convert.ToString(Convert.ToInt32(w) / cols) + "px";
-               return str;
+               return Convert.ToString(Convert.ToInt32(w) / cols) + "px";
            }
            w = w.Replace("%", "");
-           str = Convert.ToString(Convert.ToInt32(w) / cols) + "%";
-           return str;
+           return Convert.ToString(Convert.ToInt32(w) / cols) + "%";
        }
        #endregion
 
@@ -411,12 +406,10 @@ namespace SELVEVAN.BLL
        /// <returns></returns>
        public string GetItem(int j, string str1, string str2)
        {
-           string result;
            if ((j + 1) % 2 == 0)
-               result = str2;
+               return str2;
            else
-               result = str1;
-           return result;
+               return str1;
        }
 
        #endregion
@@ -445,9 +438,7 @@ namespace SELVEVAN.BLL
        /// <returns></returns>
        public string GetFileIcon(string FileExt)
        {
-           string icon = "<img border='0' src='" + xml_Folder_Install + "/Images/ext/" + FileExt + ".gif'>";
-
-           return icon;
+           return "<img border='0' src='" + xml_Folder_Install + "/Images/ext/" + FileExt + ".gif'>";
        }
        #endregion
 
