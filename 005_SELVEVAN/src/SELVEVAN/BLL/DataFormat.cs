@@ -47,7 +47,7 @@ namespace SELVEVAN.BLL
         protected readonly string lbl_upfile_pic_listview = @"\{\$SmallPic\}";
         protected readonly string lbl_upfile_filename = @"\{\$FileName\}";
         protected readonly string lbl_upfile_complete_address = @"\{\$FileUrl\}";
-        protected readonly string lbl_download_sever_address = @"\{\$FileType\}";
+        protected readonly string lbl_upfile_filetype = @"\{\$FileType\}";
         protected readonly string lbl_filesize = @"\{\$FileSize\}";
         protected readonly string lbl_position = @"\{\$FilePosition\}";
         protected readonly string lbl_upfile_num_jishu = @"\{\$FileNum\}";
@@ -223,16 +223,16 @@ namespace SELVEVAN.BLL
             input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_upfile_pic_listview, UpfileMM[j].SmallPic, System.Text.RegularExpressions.RegexOptions.IgnoreCase);//小图
             input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_upfile_filename, UpfileMM[j].Filename, System.Text.RegularExpressions.RegexOptions.IgnoreCase);//文件名
 
-            string lbl_upfile_complete_address = xml_Folder_Install + "DownFile.aspx?ID=" + UpfileMM[j].FID;
-            input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_upfile_complete_address, lbl_upfile_complete_address, System.Text.RegularExpressions.RegexOptions.IgnoreCase);//图片的真实路径，动态路径
-            input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_download_sever_address, UpfileMM[j].FileType, System.Text.RegularExpressions.RegexOptions.IgnoreCase);//文件类型
+            string fileUrl = xml_Folder_Install + "DownFile.aspx?ID=" + UpfileMM[j].FID;
+            input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_upfile_complete_address, fileUrl, System.Text.RegularExpressions.RegexOptions.IgnoreCase);//图片的真实路径，动态路径
+            input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_upfile_filetype, UpfileMM[j].FileType, System.Text.RegularExpressions.RegexOptions.IgnoreCase);//文件类型
             input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_filesize, UpfileMM[j].FileSize.ToString(), System.Text.RegularExpressions.RegexOptions.IgnoreCase);//文件大小
 
-            string lbl_position = "<a name=\"Position" + j + "\">";
-            lbl_position += "</a>";
-            lbl_position += "<img src=\"" + xml_Folder_Install + "DownFile.aspx?ID=" + UpfileMM[j].FID + "\"";
-            lbl_position += " />";
-            input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_position, lbl_position, System.Text.RegularExpressions.RegexOptions.IgnoreCase);//图片定位
+            string position = "<a name=\"Position" + j + "\">";
+            position += "</a>";
+            position += "<img src=\"" + xml_Folder_Install + "DownFile.aspx?ID=" + UpfileMM[j].FID + "\"";
+            position += " />";
+            input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_position, position, System.Text.RegularExpressions.RegexOptions.IgnoreCase);//图片定位
 
             input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_upfile_num_jishu, (j+1).ToString(), System.Text.RegularExpressions.RegexOptions.IgnoreCase);//第几张图片
             input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_upfile_num_total, UpfileMM.Length.ToString(), System.Text.RegularExpressions.RegexOptions.IgnoreCase);//图片总数
@@ -359,28 +359,28 @@ namespace SELVEVAN.BLL
         public string GetData(int j, string input, CommentModel[] CommentMM)
         {
             bool B_IP;
-            string pagination;
+            string ip;
             input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_comment_id, CommentMM[j].ID.ToString(), System.Text.RegularExpressions.RegexOptions.IgnoreCase);//评论ID
             input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_comment_info_id, CommentMM[j].InfoID.ToString(), System.Text.RegularExpressions.RegexOptions.IgnoreCase);//评论出处，ID
             input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_comment_name, HttpUtility.HtmlEncode(CommentMM[j].Name), System.Text.RegularExpressions.RegexOptions.IgnoreCase);//谁评论的
             input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_comment_face, CommentMM[j].Face.ToString(), System.Text.RegularExpressions.RegexOptions.IgnoreCase);//评论头像
             input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_comment_content, HttpUtility.HtmlEncode(CommentMM[j].Content), System.Text.RegularExpressions.RegexOptions.IgnoreCase);//评论内容
             #region IP显示xxx
-            pagination = CommentMM[j].IP;
-            B_IP = Evratia.Common.ValidateHelper.IsBlank(pagination);
+            ip = CommentMM[j].IP;
+            B_IP = Evratia.Common.ValidateHelper.IsBlank(ip);
             if (!B_IP)
             {
-                int Dot = pagination.LastIndexOf(".");
+                int Dot = ip.LastIndexOf(".");
                 if (Dot >= 0)
                 {
-                    pagination = pagination.Substring(0, Dot) + ".xxx";
+                    ip = ip.Substring(0, Dot) + ".xxx";
                 }
             }
             else
             {
-                pagination = "";
+                ip = "";
             }
-            input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_comment_ip, pagination, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_comment_ip, ip, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             #endregion
 
             input = GetDateTime(input, CommentMM[j].AddTime);//替换日期及时间
