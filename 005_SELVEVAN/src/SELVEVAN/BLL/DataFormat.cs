@@ -358,7 +358,6 @@ namespace SELVEVAN.BLL
         #region 批量获取评论
         public string GetData(int j, string input, CommentModel[] CommentMM)
         {
-            bool B_IP;
             string ip;
             input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_comment_id, CommentMM[j].ID.ToString(), System.Text.RegularExpressions.RegexOptions.IgnoreCase);//评论ID
             input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_comment_info_id, CommentMM[j].InfoID.ToString(), System.Text.RegularExpressions.RegexOptions.IgnoreCase);//评论出处，ID
@@ -367,8 +366,7 @@ namespace SELVEVAN.BLL
             input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_comment_content, HttpUtility.HtmlEncode(CommentMM[j].Content), System.Text.RegularExpressions.RegexOptions.IgnoreCase);//评论内容
             #region IP显示xxx
             ip = CommentMM[j].IP;
-            B_IP = Evratia.Common.ValidateHelper.IsBlank(ip);
-            if (!B_IP)
+            if (!Evratia.Common.ValidateHelper.IsBlank(ip))
             {
                 int Dot = ip.LastIndexOf(".");
                 if (Dot >= 0)
