@@ -296,10 +296,7 @@ namespace SELVEVAN.BLL
             input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_keywords, ApplyValue, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
             #region 跳转地址
-            #region
-            string url_show = "";
-            #endregion
-            url_show = this.xml_Folder_Announce + AnnounceMM[j].FilePath + this.xml_Folder_FileExt;//跳转地址
+            string url_show = this.xml_Folder_Announce + AnnounceMM[j].FilePath + this.xml_Folder_FileExt;//跳转地址
             input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_announce_url, url_show, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             #endregion
 
@@ -327,19 +324,14 @@ namespace SELVEVAN.BLL
             input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_author, AnnounceM.Author, System.Text.RegularExpressions.RegexOptions.IgnoreCase);//作者
             input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_hits, AnnounceM.Hits.ToString(), System.Text.RegularExpressions.RegexOptions.IgnoreCase);//访问次数
 
-            #region
             string KeyValue = "";
-            #endregion
             KeyValue += "<script type=\"text/javascript\" src=\"";
             KeyValue += this.xml_Folder_Install + "AjaxPost.aspx?t=addaccess&id=" + AnnounceM.ID + "\"";
             KeyValue += "></script>";
             input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_keywords, KeyValue, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
             #region 跳转地址
-            #region
-            string url_show = "";
-            #endregion
-            url_show = this.xml_Folder_Announce + AnnounceM.FilePath + this.xml_Folder_FileExt;//跳转地址
+            string url_show = this.xml_Folder_Announce + AnnounceM.FilePath + this.xml_Folder_FileExt;//跳转地址
             input = System.Text.RegularExpressions.Regex.Replace(input, this.lbl_announce_url, url_show, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             #endregion
             input = GetDateTime(input, AnnounceM.AddTime);//替换日期及时间
