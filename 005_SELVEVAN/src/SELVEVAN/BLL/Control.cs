@@ -30,7 +30,7 @@ namespace SELVEVAN.BLL
         {
             string tagOld, tagVal, tagStr, tagInner, tag, stWhere, ClassID, stTypeID, stType, stSord, stOrder, st, Width;
             string ItemTemplate, ItemTemplateA, ItemTemplateB;
-            int Rows, pSize, MaxResults;
+            int Rows, Cols, MaxResults;
             Hashtable ht;
             ArticleModel[] Models;
             if (ValidateHelper.IsBlank(Template) || (Template.ToLower().IndexOf(LabRule.ArticleListBegin) <= 0) || (Template.ToLower().IndexOf(LabRule.ArticleListEnd) <= 0))
@@ -55,9 +55,9 @@ namespace SELVEVAN.BLL
                 ItemTemplateA = GetItemTemplate(tagInner, LabAttribute.ItemTemplateA, ItemTemplate);
                 ItemTemplateB = GetItemTemplate(tagInner, LabAttribute.ItemTemplateB, "");
                 Rows = GetInt(tagStr, LabAttribute.Rows, 10);
-                pSize = GetInt(tagStr, LabAttribute.Cols, 1);
-                Width = GetWidth(LabAttribute.Width, pSize);
-                MaxResults = Rows * pSize;
+                Cols = GetInt(tagStr, LabAttribute.Cols, 1);
+                Width = GetWidth(LabAttribute.Width, Cols);
+                MaxResults = Rows * Cols;
 
                 ClassID = GetStr(tagStr, LabAttribute.ClassID);
                 stWhere = GetClassIDSql(ClassID, stWhere);
@@ -73,7 +73,7 @@ namespace SELVEVAN.BLL
                 st = LabAttribute.SelectTop + MaxResults + LabArticle.SelectFrom + Loc.Where + stWhere + LabArticle.Filter + stOrder;
                 Models = aldal.GetList(st);
 
-                if (pSize <= 1)
+                if (Cols <= 1)
                 {
                     if (Models.Length <= 0)
                     {
@@ -102,7 +102,7 @@ namespace SELVEVAN.BLL
                     {
                         for (int i = 0; i < MaxResults; i++)
                         {
-                            tagVal += GetRows(i, pSize, Width, ItemTemplateB);
+                            tagVal += GetRows(i, Cols, Width, ItemTemplateB);
                         }
                     }
                     else
@@ -111,11 +111,11 @@ namespace SELVEVAN.BLL
                         {
                             st = GetItem(i, ItemTemplate, ItemTemplateA);
                             st = dt.GetData(i, st, Models, ht);
-                            tagVal += GetRows(i, pSize, Width, st);
+                            tagVal += GetRows(i, Cols, Width, st);
                         }
                         for (int i = 0; i < MaxResults - Models.Length; i++)
                         {
-                            tagVal += GetRows(Models.Length + i, pSize, Width, ItemTemplateB);
+                            tagVal += GetRows(Models.Length + i, Cols, Width, ItemTemplateB);
                         }
                     }
                     tagVal = Loc.LabTableSart + tagVal + Loc.LabTableEnd;
@@ -140,7 +140,7 @@ namespace SELVEVAN.BLL
             string ItemTemplateB = ht[HtKey.ItemTemplateB].ToString();
             string ItemTemplate = ht[HtKey.ItemTemplate].ToString();
             string ItemTemplateA = ht[HtKey.ItemTemplateA].ToString();
-            int pSize = Evratia.Common.StrHelper.ToNum(ht[HtKey.pSize].ToString());
+            int Cols = Evratia.Common.StrHelper.ToNum(ht[HtKey.Cols].ToString());
             string Width = ht[HtKey.Width].ToString();
             int tagId = Evratia.Common.StrHelper.ToNum(ht[HtKey.tagId].ToString());
             int n_Start = Evratia.Common.StrHelper.ToNum(ht[HtKey.n_Start].ToString());
@@ -149,7 +149,7 @@ namespace SELVEVAN.BLL
             ArticleModel[] Models = aldal.GetList(cmdText);
             string tagVal = "";
             string s;
-            if (pSize <= 1)
+            if (Cols <= 1)
             {
                 if (Models.Length <= 0)
                 {
@@ -178,7 +178,7 @@ namespace SELVEVAN.BLL
                 {
                     for (int i = 0; i < MaxResults; i++)
                     {
-                        tagVal += GetRows(i, pSize, Width, ItemTemplateB);
+                        tagVal += GetRows(i, Cols, Width, ItemTemplateB);
                     }
                 }
                 else
@@ -187,11 +187,11 @@ namespace SELVEVAN.BLL
                     {
                         s = GetItem(i, ItemTemplate, ItemTemplateA);
                         s = dt.GetData(i, s, Models, ht);
-                        tagVal += GetRows(i, pSize, Width, s);
+                        tagVal += GetRows(i, Cols, Width, s);
                     }
                     for (int i = 0; i < MaxResults - Models.Length; i++)
                     {
-                        tagVal += GetRows(Models.Length + i, pSize, Width, ItemTemplateB);
+                        tagVal += GetRows(Models.Length + i, Cols, Width, ItemTemplateB);
                     }
                 }
                 tagVal = Loc.LabTableSart + tagVal + Loc.LabTableEnd;
@@ -210,7 +210,7 @@ namespace SELVEVAN.BLL
         public string ArticleRelated(string Template)
         {
             string tagOld, tagVal, tagStr, tagInner, tagType, tagSort, tagSql, KeyWord, Width, ItemTemplate, ItemTemplateA, ItemTemplateB;
-            int tagId, CurrentRow, pSize, MaxResults;
+            int tagId, CurrentRow, Cols, MaxResults;
             string SortStr, s;
             Hashtable ht;
             ArticleModel[] Models;
@@ -230,9 +230,9 @@ namespace SELVEVAN.BLL
                 tagId = GetInt(tagStr, LabAttribute.InfoID, 0);
                 KeyWord = TagVal(tagStr, LabAttribute.KeyWord);
                 CurrentRow = GetInt(tagStr, LabAttribute.Rows, 10);
-                pSize = GetInt(tagStr, LabAttribute.Cols, 1);
-                Width = GetWidth(LabAttribute.Width, pSize);
-                MaxResults = CurrentRow * pSize;
+                Cols = GetInt(tagStr, LabAttribute.Cols, 1);
+                Width = GetWidth(LabAttribute.Width, Cols);
+                MaxResults = CurrentRow * Cols;
                 tagType = TagVal(tagStr, LabAttribute.SortType);
                 tagSort = TagVal(tagStr, LabAttribute.OrderBy);
                 SortStr = GetOrderBy(tagType, tagSort);
@@ -246,7 +246,7 @@ namespace SELVEVAN.BLL
                 {
                     tagSql = LabAttribute.SelectTop + MaxResults + LabRelated.SelectFrom + tagSql + LabRelated.OrderBy + SortStr;
                     Models = aldal.GetList(tagSql);
-                    if (pSize <= 1)
+                    if (Cols <= 1)
                     {
                         if (Models.Length <= 0)
                         {
@@ -271,7 +271,7 @@ namespace SELVEVAN.BLL
                         {
                             for (int i = 0; i < MaxResults; i++)
                             {
-                                tagVal += GetRows(i, pSize, Width, ItemTemplateB);
+                                tagVal += GetRows(i, Cols, Width, ItemTemplateB);
                             }
                         }
                         else
@@ -280,11 +280,11 @@ namespace SELVEVAN.BLL
                             {
                                 s = GetItem(i, ItemTemplate, ItemTemplateA);
                                 s = dt.GetData(i, s, Models, ht);
-                                tagVal += GetRows(i, pSize, Width, s);
+                                tagVal += GetRows(i, Cols, Width, s);
                             }
                             for (int i = 0; i < MaxResults - Models.Length; i++)
                             {
-                                tagVal += GetRows(Models.Length + i, pSize, Width, ItemTemplateB);
+                                tagVal += GetRows(Models.Length + i, Cols, Width, ItemTemplateB);
                             }
                         }
                         tagVal = Loc.LabTableSart + tagVal + Loc.LabTableEnd;
@@ -515,7 +515,7 @@ namespace SELVEVAN.BLL
         /// </summary>
         public string Vote(string Template)
         {
-            string tagOld, tagAll, tagStr, tagVal, NoneText, Css, Skins, ImgWidth, Img, Items, s;
+            string tagOld, tagStr, tagInner, tagVal, NoneText, Css, Skins, ImgWidth, Img, Items, s;
             int tagId;
 
             string[] Arr_op, Arr_count;
@@ -532,20 +532,20 @@ namespace SELVEVAN.BLL
             {
                 Items = "";
                 tagOld = m.Groups[0].Value.ToString();
-                tagAll = m.Groups["attr"].ToString();
-                tagStr = m.Groups["inner"].ToString();
-                for (Match mm = new Regex(LabRule.VoteItem, RegexOptions.IgnoreCase | RegexOptions.Compiled).Match(tagStr); mm.Success; mm = mm.NextMatch())
+                tagStr = m.Groups["attr"].ToString();
+                tagInner = m.Groups["inner"].ToString();
+                for (Match mm = new Regex(LabRule.VoteItem, RegexOptions.IgnoreCase | RegexOptions.Compiled).Match(tagInner); mm.Success; mm = mm.NextMatch())
                 {
                     tagItemAll = mm.Groups[0].Value.ToString();
                     tagItem = mm.Groups["inner"].ToString();
                 }
 
-                tagId = GetInt(tagAll, LabAttribute.InfoID, 0);
-                NoneText = GetStr(tagAll, LabAttribute.None, "");
-                Css = GetStr(tagAll, LabVote.Css, "");
-                Skins = GetStr(tagAll, LabVote.Skins, "");
-                ImgWidth = GetStr(tagAll, LabVote.ImgWidth, "");
-                Img = GetStr(tagAll, LabVote.Img, "");
+                tagId = GetInt(tagStr, LabAttribute.InfoID, 0);
+                NoneText = GetStr(tagStr, LabAttribute.None, "");
+                Css = GetStr(tagStr, LabVote.Css, "");
+                Skins = GetStr(tagStr, LabVote.Skins, "");
+                ImgWidth = GetStr(tagStr, LabVote.ImgWidth, "");
+                Img = GetStr(tagStr, LabVote.Img, "");
 
                 model = new VoteModel();
                 bll = new VoteBLL();
@@ -556,7 +556,7 @@ namespace SELVEVAN.BLL
                 }
                 else
                 {
-                    tagVal = LabVote.FormStart + xml_Folder_Install + LabVote.FormAction + tagId + LabVote.FormMiddle + tagStr + LabVote.FormEnd;
+                    tagVal = LabVote.FormStart + xml_Folder_Install + LabVote.FormAction + tagId + LabVote.FormMiddle + tagInner + LabVote.FormEnd;
                     tagVal = Regex.Replace(tagVal, LabVote.Title, model.VoteTitle, RegexOptions.IgnoreCase);
                     tagVal = Regex.Replace(tagVal, LabVote.StartDate, model.StartDate.ToString(), RegexOptions.IgnoreCase);
                     tagVal = Regex.Replace(tagVal, LabVote.ExpiresDate, model.ExpiresDate.ToString(), RegexOptions.IgnoreCase);
@@ -639,10 +639,10 @@ namespace SELVEVAN.BLL
 				string tagOld = m.Groups[0].Value.ToString();
 				string tagStr = m.Groups["attr"].ToString();
 				string ItemTemplate = m.Groups["inner"].ToString();
-				int RowWidth = GetInt(tagStr, LabAttribute.Rows, 5);
+				int Rows = GetInt(tagStr, LabAttribute.Rows, 5);
 				int CurrentCell = GetInt(tagStr, LabAttribute.Cols, 1);
 				string Width = GetWidth(LabAttribute.Width, CurrentCell);
-				int MaxResults = RowWidth * CurrentCell;
+				int MaxResults = Rows * CurrentCell;
 				string tagNone = GetStr(tagStr, LabAttribute.None, "");
 				string sql = LabAnnounce.SelectTop + MaxResults + LabAnnounce.SelectFrom;
 				AnnounceModel[] Models = andal.GetList(sql);

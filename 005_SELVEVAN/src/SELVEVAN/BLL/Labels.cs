@@ -326,7 +326,7 @@ namespace SELVEVAN.BLL
         public const string ItemTemplateB = "HeadT";
         public const string ItemTemplate = "LoopTemplateStart";
         public const string ItemTemplateA = "ItemT";
-        public const string pSize = "PageCount";
+        public const string Cols = "PageCount";
         public const string Width = "sCssClass";
         public const string tagId = "PageMaxRows";
         public const string n_Start = "PageNumerals";
