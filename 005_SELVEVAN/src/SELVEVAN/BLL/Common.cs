@@ -424,8 +424,8 @@ namespace SELVEVAN.BLL
        public static string GetLastStr(string strOriginal, string strSymbol)
        {
            strOriginal = strOriginal.ToLower();
-           int issplit = strOriginal.LastIndexOf(strSymbol) + strSymbol.Length;
-           strOriginal = strOriginal.Substring(issplit);
+           int start = strOriginal.LastIndexOf(strSymbol) + strSymbol.Length;
+           strOriginal = strOriginal.Substring(start);
            return strOriginal;
        }
        #endregion
