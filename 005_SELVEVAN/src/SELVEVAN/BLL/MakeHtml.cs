@@ -157,8 +157,8 @@ namespace SELVEVAN.BLL
                 int PerPages = GetInt(innerString, "PerPages", 10);
                 //获取分页比例数
                 int PageCount = GetInt(innerString, "PageCount", 1);
-                //获取分页样式
-                string sCssClass = GetWidth(LabAttribute.Width, PageCount);
+                //获取列宽
+                string Width = GetWidth(LabAttribute.Width, PageCount);
                 //每页记录数
                 int PageRowNum = PerPages * PageCount;
                 //排序字段
@@ -173,7 +173,7 @@ namespace SELVEVAN.BLL
                 ht.Add("LoopTemplateStart", LoopT);
                 ht.Add("ItemT", ItemT);
                 ht.Add("PageCount", PageCount);
-                ht.Add("sCssClass", sCssClass);
+                ht.Add("sCssClass", Width);
                 ht.Add("PageMaxRows", GetInt(innerString, "PageMaxRows", 0));
                 ht.Add("PageNumerals", GetInt(innerString, "PageNumerals", 0));
                 ht.Add("PageNumbers", GetInt(innerString, "PageNumbers", 0));
@@ -304,31 +304,31 @@ namespace SELVEVAN.BLL
         public string LastNext(string input, int ID, int ClassID)
         {
             //获取后一篇
-            SELVEVAN.Model.ArticleModel trd = ArticleBLL.GetModel("select top 1 * from Article where ID>" + ID + " And ClassID=" + ClassID + " order by AddTime desc");
+            SELVEVAN.Model.ArticleModel article = ArticleBLL.GetModel("select top 1 * from Article where ID>" + ID + " And ClassID=" + ClassID + " order by AddTime desc");
             string filename;
-            if (trd == null)
+            if (article == null)
             {
                 input = Regex.Replace(input, "\\[@LNextTitle\\]", "没有了", RegexOptions.IgnoreCase);
                 input = Regex.Replace(input, "\\[@LNextLink\\]", "", RegexOptions.IgnoreCase);
             }
             else
             {
-                filename = GetFileName(trd.FilePath, 0);
-                input = Regex.Replace(input, "\\[@LNextTitle\\]", trd.Title, RegexOptions.IgnoreCase);
+                filename = GetFileName(article.FilePath, 0);
+                input = Regex.Replace(input, "\\[@LNextTitle\\]", article.Title, RegexOptions.IgnoreCase);
                 input = Regex.Replace(input, "\\[@LNextLink\\]", filename, RegexOptions.IgnoreCase);
             }
 
             //获取前一篇
-            trd = ArticleBLL.GetModel("select top 1 * from Article where ID<" + ID + " And ClassID=" + ClassID.ToString() + " order by AddTime desc");
-            if (trd == null)
+            article = ArticleBLL.GetModel("select top 1 * from Article where ID<" + ID + " And ClassID=" + ClassID.ToString() + " order by AddTime desc");
+            if (article == null)
             {
                 input = Regex.Replace(input, "\\[@PNextTitle\\]", "没有了", RegexOptions.IgnoreCase);
                 input = Regex.Replace(input, "\\[@PNextLink\\]", "", RegexOptions.IgnoreCase);
             }
             else
             {
-                filename = GetFileName(trd.FilePath, 0);
-                input = Regex.Replace(input, "\\[@PNextTitle\\]", trd.Title, RegexOptions.IgnoreCase);
+                filename = GetFileName(article.FilePath, 0);
+                input = Regex.Replace(input, "\\[@PNextTitle\\]", article.Title, RegexOptions.IgnoreCase);
                 input = Regex.Replace(input, "\\[@PNextLink\\]", filename, RegexOptions.IgnoreCase);
             }
 
