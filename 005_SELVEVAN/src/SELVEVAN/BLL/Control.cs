@@ -210,7 +210,7 @@ namespace SELVEVAN.BLL
         public string ArticleRelated(string Template)
         {
             string tagOld, tagVal, tagStr, tagInner, tagType, tagSort, tagSql, KeyWord, Width, ItemTemplate, ItemTemplateA, ItemTemplateB;
-            int tagId, CurrentRow, Cols, MaxResults;
+            int tagId, Rows, Cols, MaxResults;
             string SortStr, s;
             Hashtable ht;
             ArticleModel[] Models;
@@ -229,10 +229,10 @@ namespace SELVEVAN.BLL
                 ItemTemplateB = GetItemTemplate(tagInner, LabAttribute.ItemTemplateB, "");
                 tagId = GetInt(tagStr, LabAttribute.InfoID, 0);
                 KeyWord = TagVal(tagStr, LabAttribute.KeyWord);
-                CurrentRow = GetInt(tagStr, LabAttribute.Rows, 10);
+                Rows = GetInt(tagStr, LabAttribute.Rows, 10);
                 Cols = GetInt(tagStr, LabAttribute.Cols, 1);
                 Width = GetWidth(LabAttribute.Width, Cols);
-                MaxResults = CurrentRow * Cols;
+                MaxResults = Rows * Cols;
                 tagType = TagVal(tagStr, LabAttribute.SortType);
                 tagSort = TagVal(tagStr, LabAttribute.OrderBy);
                 SortStr = GetOrderBy(tagType, tagSort);
@@ -338,7 +338,7 @@ namespace SELVEVAN.BLL
         public string ArticleFile(string Template)
         {
             string tagOld, tagVal, tagStr, tagNone, tagInner, Width, s;
-            int tagId, CurrentRow, CurrentCell, MaxResults;
+            int tagId, Rows, Cols, MaxResults;
             if ((Template.Length == 0) || (Template.ToLower().IndexOf(LabRule.ArticleFileBegin) <= 0) || (Template.ToLower().IndexOf(LabRule.ArticleFileEnd) <= 0))
             {
                 return Template;
@@ -352,16 +352,16 @@ namespace SELVEVAN.BLL
                 tagInner = m.Groups["inner"].ToString();
                 tagId = GetInt(tagStr, LabAttribute.InfoID, 0);
                 tagNone = GetStr(tagStr, LabAttribute.None, "");
-                CurrentRow = GetInt(tagStr, LabAttribute.Rows, 10);
-                CurrentCell = GetInt(tagStr, LabAttribute.Cols, 1);
-                Width = GetWidth(LabAttribute.Width, CurrentCell);
-                MaxResults = CurrentRow * CurrentCell;
+                Rows = GetInt(tagStr, LabAttribute.Rows, 10);
+                Cols = GetInt(tagStr, LabAttribute.Cols, 1);
+                Width = GetWidth(LabAttribute.Width, Cols);
+                MaxResults = Rows * Cols;
                 UpfileModel[] Models = updal.GetList(tagId);
                 if (Models.Length <= 0)
                 {
                     tagVal = tagNone;
                 }
-                else if (CurrentCell <= 1)
+                else if (Cols <= 1)
                 {
                     for (int i = 0; (i < Models.Length) && (i < MaxResults); i++)
                     {
@@ -376,7 +376,7 @@ namespace SELVEVAN.BLL
                     {
                         s = tagInner;
                         s = dt.GetData(i, s, Models);
-                        tagVal += GetRows(i, CurrentCell, Width, s);
+                        tagVal += GetRows(i, Cols, Width, s);
                     }
                     tagVal = Loc.LabTableSart + tagVal + Loc.LabTableEnd;
                 }
@@ -393,7 +393,7 @@ namespace SELVEVAN.BLL
         {
             string tagVal, tagOld, tagStr, tagNone, ItemTemplate, Width, s;
             string sql;
-            int CurrentCell;
+            int Cols;
             int tagClassID;
 
             ClassModel[] Models = null;
@@ -409,8 +409,8 @@ namespace SELVEVAN.BLL
                 tagOld = m.Groups[0].Value.ToString();
                 tagStr = m.Groups["attr"].ToString();
                 ItemTemplate = m.Groups["inner"].ToString();
-                CurrentCell = GetInt(tagStr, LabAttribute.Cols, 1);
-                Width = GetWidth(LabAttribute.Width, CurrentCell);
+                Cols = GetInt(tagStr, LabAttribute.Cols, 1);
+                Width = GetWidth(LabAttribute.Width, Cols);
                 tagClassID = GetInt(tagStr, LabAttribute.ParentID, 0);
                 tagNone = GetStr(tagStr, LabAttribute.None, "");
                 sql = sql + LabClass.WhereParentID + tagClassID;
@@ -421,7 +421,7 @@ namespace SELVEVAN.BLL
                 {
                     tagVal = tagNone;
                 }
-                else if (CurrentCell <= 1)
+                else if (Cols <= 1)
                 {
                     for (int i = 0; i < Models.Length; i++)
                     {
@@ -436,7 +436,7 @@ namespace SELVEVAN.BLL
                     {
                         s = ItemTemplate;
                         s = dt.GetData(i, s, Models);
-                        tagVal += GetRows(i, CurrentCell, Width, s);
+                        tagVal += GetRows(i, Cols, Width, s);
                     }
                     tagVal = Loc.LabTableSart + tagVal + Loc.LabTableEnd;
                 }
@@ -640,9 +640,9 @@ namespace SELVEVAN.BLL
 				string tagStr = m.Groups["attr"].ToString();
 				string ItemTemplate = m.Groups["inner"].ToString();
 				int Rows = GetInt(tagStr, LabAttribute.Rows, 5);
-				int CurrentCell = GetInt(tagStr, LabAttribute.Cols, 1);
-				string Width = GetWidth(LabAttribute.Width, CurrentCell);
-				int MaxResults = Rows * CurrentCell;
+				int Cols = GetInt(tagStr, LabAttribute.Cols, 1);
+				string Width = GetWidth(LabAttribute.Width, Cols);
+				int MaxResults = Rows * Cols;
 				string tagNone = GetStr(tagStr, LabAttribute.None, "");
 				string sql = LabAnnounce.SelectTop + MaxResults + LabAnnounce.SelectFrom;
 				AnnounceModel[] Models = andal.GetList(sql);
@@ -650,7 +650,7 @@ namespace SELVEVAN.BLL
 				{
 					tagVal = tagNone;
 				}
-				else if (CurrentCell <= 1)
+				else if (Cols <= 1)
 				{
 					for (int i = 0; (i < Models.Length) && (i < MaxResults); i++)
 					{
@@ -665,7 +665,7 @@ namespace SELVEVAN.BLL
 					{
                         string s = ItemTemplate;
                         s = dt.GetData(i, s, Models);
-                        tagVal += GetRows(i, CurrentCell, Width, s);
+                        tagVal += GetRows(i, Cols, Width, s);
 					}
 					tagVal = Loc.LabTableSart + tagVal + Loc.LabTableEnd;
 				}
@@ -694,17 +694,17 @@ namespace SELVEVAN.BLL
 				string ItemTemplate = m.Groups["inner"].ToString();
 				int tagId = GetInt(tagStr, LabAttribute.InfoID, 0);
 				string tagNone = GetStr(tagStr, LabAttribute.None, "");
-				int CurrentRow = GetInt(tagStr, LabAttribute.Size, 10);
-				int CurrentCell = GetInt(tagStr, LabAttribute.Cols, 1);
-				string Width = GetWidth(LabAttribute.Width, CurrentCell);
-				int Items = CurrentRow * CurrentCell;
+				int Rows = GetInt(tagStr, LabAttribute.Size, 10);
+				int Cols = GetInt(tagStr, LabAttribute.Cols, 1);
+				string Width = GetWidth(LabAttribute.Width, Cols);
+				int Items = Rows * Cols;
 				object[] obj = cmdal.GetList(LabComment.Where + tagId, 1, Items);
 				CommentModel[] Models = (CommentModel[])obj[0];
 				if (Models.Length <= 0)
 				{
 					tagVal = tagNone;
 				}
-				else if (CurrentCell <= 1)
+				else if (Cols <= 1)
 				{
 					for (int i = 0; (i < Models.Length) && (i < Items); i++)
 					{
@@ -719,7 +719,7 @@ namespace SELVEVAN.BLL
 					{
                         string s = ItemTemplate;
                         s = dt.GetData(i, s, Models);
-                        tagVal += GetRows(i, CurrentCell, Width, s);
+                        tagVal += GetRows(i, Cols, Width, s);
 					}
 					tagVal = Loc.LabTableSart + tagVal + Loc.LabTableEnd;
 				}
@@ -736,7 +736,7 @@ namespace SELVEVAN.BLL
         public string LinkList(string Template)
         {
             string tagOld, tagStr, tagInner, tagVal, tagType, tagWhere, ItemTemplate, ItemTemplateA, Width, s;
-            int tr, CurrentCell, MaxResults;
+            int Rows, Cols, MaxResults;
             LinkModel[] Models = null;
             if ((Template.Length == 0) || (Template.ToLower().IndexOf(LabRule.LinkBegin) <= 0) || (Template.ToLower().IndexOf(LabRule.LinkEnd) <= 0))
             {
@@ -752,10 +752,10 @@ namespace SELVEVAN.BLL
                 tagInner = m.Groups["inner"].ToString();
                 ItemTemplate = GetItemTemplate(tagInner, LabAttribute.ItemTemplate, tagInner);
                 ItemTemplateA = GetItemTemplate(tagInner, LabAttribute.ItemTemplateA, ItemTemplate);
-                tr = GetInt(tagStr, LabAttribute.Rows, 2);
-                CurrentCell = GetInt(tagStr, LabAttribute.Size, 6);
-                Width = GetWidth(LabAttribute.Width, CurrentCell);
-                MaxResults = tr * CurrentCell;
+                Rows = GetInt(tagStr, LabAttribute.Rows, 2);
+                Cols = GetInt(tagStr, LabAttribute.Size, 6);
+                Width = GetWidth(LabAttribute.Width, Cols);
+                MaxResults = Rows * Cols;
                 tagType = TagVal(tagStr, LabLink.LinkType);
                 switch (tagType)
                 {
@@ -768,7 +768,7 @@ namespace SELVEVAN.BLL
                 }
                 Models = link.GetList(LabAttribute.SelectTop + MaxResults + LabAttribute.LinkSelectFrom + LabAttribute.Where + tagWhere + LabLink.Order);
 
-                if (CurrentCell <= 1)
+                if (Cols <= 1)
                 {
                     for (int i = 0; (i < Models.Length) && (i < MaxResults); i++)
                     {
@@ -783,7 +783,7 @@ namespace SELVEVAN.BLL
                     {
                         s = GetItem(i, ItemTemplate, ItemTemplateA);
                         s = dt.GetData(i, s, Models);
-                        tagVal += GetRows(i, CurrentCell, Width, s);
+                        tagVal += GetRows(i, Cols, Width, s);
                     }
                     tagVal = Loc.LabTableSart + tagVal + Loc.LabTableEnd;
                 }
