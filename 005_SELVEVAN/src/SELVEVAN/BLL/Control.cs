@@ -42,7 +42,7 @@ namespace SELVEVAN.BLL
             {
                 stWhere = LabArticle.Where;
                 tagVal = "";
-                tagOld = m.Groups[0].Value.ToString();
+                tagOld = m.Groups[0].Value;
                 tagStr = m.Groups["attr"].ToString();
                 tagInner = m.Groups["inner"].ToString();
                 tag = TagVal(tagStr, LabAttribute.PageSize);
@@ -221,7 +221,7 @@ namespace SELVEVAN.BLL
             Regex rex = new Regex(LabRule.LabRelated, RegexOptions.IgnoreCase | RegexOptions.Compiled);
             for (Match m = rex.Match(Template); m.Success; m = m.NextMatch())
             {
-                tagOld = m.Groups[0].Value.ToString();
+                tagOld = m.Groups[0].Value;
                 tagStr = m.Groups["attr"].ToString();
                 tagInner = m.Groups["inner"].ToString();
                 ItemTemplate = GetItemTemplate(tagInner, LabAttribute.ItemTemplate, tagInner);
@@ -312,7 +312,7 @@ namespace SELVEVAN.BLL
             Regex rex = new Regex(Loc.LabArticleInfo, RegexOptions.IgnoreCase | RegexOptions.Compiled);
             for (Match m = rex.Match(Template); m.Success; m = m.NextMatch())
             {
-                tagOld = m.Groups[0].Value.ToString();
+                tagOld = m.Groups[0].Value;
                 tagStr = m.Groups["attr"].ToString();
                 tagInner = m.Groups["inner"].ToString();
                 tagId = GetInt(tagStr, LabAttribute.InfoID, 0);
@@ -347,7 +347,7 @@ namespace SELVEVAN.BLL
             for (Match m = rex.Match(Template); m.Success; m = m.NextMatch())
             {
                 tagVal = "";
-                tagOld = m.Groups[0].Value.ToString();
+                tagOld = m.Groups[0].Value;
                 tagStr = m.Groups["attr"].ToString();
                 tagInner = m.Groups["inner"].ToString();
                 tagId = GetInt(tagStr, LabAttribute.InfoID, 0);
@@ -406,7 +406,7 @@ namespace SELVEVAN.BLL
             {
                 sql = LabClass.Select;
                 tagVal = "";
-                tagOld = m.Groups[0].Value.ToString();
+                tagOld = m.Groups[0].Value;
                 tagStr = m.Groups["attr"].ToString();
                 ItemTemplate = m.Groups["inner"].ToString();
                 Cols = GetInt(tagStr, LabAttribute.Cols, 1);
@@ -464,7 +464,7 @@ namespace SELVEVAN.BLL
             Regex rex = new Regex(Loc.LabClassInfo, RegexOptions.IgnoreCase | RegexOptions.Compiled);
             for (Match m = rex.Match(Template); m.Success; m = m.NextMatch())
             {
-                tagOld = m.Groups[0].Value.ToString();
+                tagOld = m.Groups[0].Value;
                 tagStr = m.Groups["attr"].ToString();
                 tagVal = m.Groups["inner"].ToString();
                 tagId = GetInt(tagStr, LabAttribute.InfoID, 0);
@@ -531,12 +531,12 @@ namespace SELVEVAN.BLL
             for (Match m = rex.Match(Template); m.Success; m = m.NextMatch())
             {
                 Items = "";
-                tagOld = m.Groups[0].Value.ToString();
+                tagOld = m.Groups[0].Value;
                 tagStr = m.Groups["attr"].ToString();
                 tagInner = m.Groups["inner"].ToString();
                 for (Match mm = new Regex(LabRule.VoteItem, RegexOptions.IgnoreCase | RegexOptions.Compiled).Match(tagInner); mm.Success; mm = mm.NextMatch())
                 {
-                    tagItemAll = mm.Groups[0].Value.ToString();
+                    tagItemAll = mm.Groups[0].Value;
                     tagItem = mm.Groups["inner"].ToString();
                 }
 
@@ -588,11 +588,11 @@ namespace SELVEVAN.BLL
                             s = tagItem;
                             if (i != Arr_op.Length - 1)
                             {
-                                s = Regex.Replace(s, LabVote.Item, LabVote.CheckBoxStart + i + LabVote.CheckBoxEnd + Evratia.Common.StrHelper.NoHTML(Arr_op[i].ToString()) + LabVote.CheckBoxClose, RegexOptions.IgnoreCase);
+                                s = Regex.Replace(s, LabVote.Item, LabVote.CheckBoxStart + i + LabVote.CheckBoxEnd + Evratia.Common.StrHelper.NoHTML(Arr_op[i]) + LabVote.CheckBoxClose, RegexOptions.IgnoreCase);
                             }
                             else
                             {
-                                s = Regex.Replace(s, LabVote.ItemLast, LabVote.CheckBoxLastStart + i + LabVote.CheckBoxLastEnd + Evratia.Common.StrHelper.NoHTML(Arr_op[i].ToString()) + LabVote.CheckBoxLastClose, RegexOptions.IgnoreCase);
+                                s = Regex.Replace(s, LabVote.ItemLast, LabVote.CheckBoxLastStart + i + LabVote.CheckBoxLastEnd + Evratia.Common.StrHelper.NoHTML(Arr_op[i]) + LabVote.CheckBoxLastClose, RegexOptions.IgnoreCase);
                             }
                             Items += s;
                         }
@@ -604,11 +604,11 @@ namespace SELVEVAN.BLL
                             s = tagItem;
                             if (i != Arr_op.Length - 1)
                             {
-                                s = Regex.Replace(s, LabVote.Item, LabVote.RadioStart + i + LabVote.RadioEnd + Evratia.Common.StrHelper.NoHTML(Arr_op[i].ToString()), RegexOptions.IgnoreCase);
+                                s = Regex.Replace(s, LabVote.Item, LabVote.RadioStart + i + LabVote.RadioEnd + Evratia.Common.StrHelper.NoHTML(Arr_op[i]), RegexOptions.IgnoreCase);
                             }
                             else
                             {
-                                s = Regex.Replace(s, LabVote.ItemLast, LabVote.RadioLastStart + i + LabVote.RadioLastEnd + Evratia.Common.StrHelper.NoHTML(Arr_op[i].ToString()), RegexOptions.IgnoreCase);
+                                s = Regex.Replace(s, LabVote.ItemLast, LabVote.RadioLastStart + i + LabVote.RadioLastEnd + Evratia.Common.StrHelper.NoHTML(Arr_op[i]), RegexOptions.IgnoreCase);
                             }
                             Items += s;
                         }
@@ -636,7 +636,7 @@ namespace SELVEVAN.BLL
 			for (Match m = rex.Match(Template); m.Success; m = m.NextMatch())
 			{
 				string tagVal = "";
-				string tagOld = m.Groups[0].Value.ToString();
+				string tagOld = m.Groups[0].Value;
 				string tagStr = m.Groups["attr"].ToString();
 				string ItemTemplate = m.Groups["inner"].ToString();
 				int Rows = GetInt(tagStr, LabAttribute.Rows, 5);
@@ -689,7 +689,7 @@ namespace SELVEVAN.BLL
 			for (Match m = rex.Match(Template); m.Success; m = m.NextMatch())
 			{
 				string tagVal = "";
-				string tagOld = m.Groups[0].Value.ToString();
+				string tagOld = m.Groups[0].Value;
 				string tagStr = m.Groups["attr"].ToString();
 				string ItemTemplate = m.Groups["inner"].ToString();
 				int tagId = GetInt(tagStr, LabAttribute.InfoID, 0);
@@ -747,7 +747,7 @@ namespace SELVEVAN.BLL
             {
                 tagVal = "";
                 tagWhere = LabLink.Where;
-                tagOld = m.Groups[0].Value.ToString();
+                tagOld = m.Groups[0].Value;
                 tagStr = m.Groups["attr"].ToString();
                 tagInner = m.Groups["inner"].ToString();
                 ItemTemplate = GetItemTemplate(tagInner, LabAttribute.ItemTemplate, tagInner);
@@ -809,7 +809,7 @@ namespace SELVEVAN.BLL
 			for (Match m = rex.Match(Template); m.Success; m = m.NextMatch())
 			{
 				tagHtml = string.Empty;
-				tagOld = m.Groups[0].Value.ToString();
+				tagOld = m.Groups[0].Value;
 				tagStr = m.Groups["attr"].ToString();
 				tagInner = m.Groups["inner"].ToString();
 				for (Match m2 = new Regex(LabMenu.ItemPattern, RegexOptions.IgnoreCase | RegexOptions.Compiled).Match(tagInner); m2.Success; m2 = m2.NextMatch())
@@ -833,7 +833,7 @@ namespace SELVEVAN.BLL
 					}
 					ds.Clear();
 					ds.Dispose();
-					tagVal = tagHtml.ToString();
+					tagVal = tagHtml;
 				}
 				else if (tagType == LabMenu.TypeDrop)
 				{
@@ -853,7 +853,7 @@ namespace SELVEVAN.BLL
 								sb.Append(LabMenu.ArrayStart + dr[0].ToString() + LabMenu.ArrayEnd);
 								foreach (DataRow drChild in dsChild.Tables[0].Rows)
 								{
-									sb.Append(LabMenu.ItemA + ID.ToString() + LabMenu.ItemB + Index + LabMenu.ItemC + drChild[Col.ClassName].ToString() + LabMenu.ItemD + drChild[Col.ClassID].ToString() + LabMenu.ItemE);
+									sb.Append(LabMenu.ItemA + ID + LabMenu.ItemB + Index + LabMenu.ItemC + drChild[Col.ClassName].ToString() + LabMenu.ItemD + drChild[Col.ClassID].ToString() + LabMenu.ItemE);
 									Index++;
 								}
 								s = Regex.Replace(s, LabMenu.MenuLink, DoClass(dr[Col.ClassDir].ToString(), dr[Col.ClassID].ToString()) + dr[Col.ClassName] + LabMenu.DropEnd, RegexOptions.IgnoreCase);
@@ -870,7 +870,7 @@ namespace SELVEVAN.BLL
 						ds.Clear();
 						ds.Dispose();
 					}
-					tagVal = sb.ToString() + tagHtml.ToString();
+					tagVal = sb.ToString() + tagHtml;
 				}
 				else
 				{
@@ -905,7 +905,7 @@ namespace SELVEVAN.BLL
             Regex rex = new Regex(LabPage.Pattern, RegexOptions.IgnoreCase | RegexOptions.Compiled);
             for (Match m = rex.Match(Template); m.Success; m = m.NextMatch())
             {
-                tagOld = m.Groups[0].Value.ToString();
+                tagOld = m.Groups[0].Value;
                 tagStr = m.Groups["attr"].ToString();
                 tagInner = m.Groups["inner"].ToString();
                 ShowMode = GetStr(tagStr, LabAttribute.Show, LabPage.ShowAuto);
@@ -960,7 +960,7 @@ namespace SELVEVAN.BLL
                     }
                 }
                 Options += LabPage.SelectEnd;
-                PageStr = Regex.Replace(PageStr, LabPage.PageSelect, Options.ToString(), RegexOptions.IgnoreCase);
+                PageStr = Regex.Replace(PageStr, LabPage.PageSelect, Options, RegexOptions.IgnoreCase);
                 #endregion
 
                 #region "页码列表"
@@ -1001,7 +1001,7 @@ namespace SELVEVAN.BLL
                         GroupStr = GroupStr + LabPage.NextGroup + GetFileName(ClassPath, i + 1) + LabPage.NextGroupEnd;
                     }
                 }
-                PageStr = Regex.Replace(PageStr, LabPage.PageList, GroupStr.ToString(), RegexOptions.IgnoreCase);
+                PageStr = Regex.Replace(PageStr, LabPage.PageList, GroupStr, RegexOptions.IgnoreCase);
                 #endregion
 
                 Template = Template.Replace(tagOld, PageStr);

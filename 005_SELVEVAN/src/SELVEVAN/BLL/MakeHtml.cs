@@ -139,7 +139,7 @@ namespace SELVEVAN.BLL
             string innerString = null;
             while (m.Success)
             {
-                Match0 = m.Groups[0].Value.ToString();
+                Match0 = m.Groups[0].Value;
                 innerString = m.Groups["innerString"].ToString();
                 TmpStr = m.Groups["originalString"].ToString();
 
