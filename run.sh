@@ -5,7 +5,7 @@
 # ./run.sh serve ROOT PORT   serves an already built web root (used by start and by the tests)
 set -euo pipefail
 top=$(cd "$(dirname "$0")" && pwd)
-web="$top/004_SELVEVANWebUI/src"
+web="$top/SELVEVAN.WebUI/src"
 
 install() {
     local missing=()

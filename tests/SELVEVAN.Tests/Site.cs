@@ -31,7 +31,7 @@ namespace SELVEVAN.Tests
                 top = Path.GetDirectoryName(top);
             }
             Root = Path.Combine(Path.GetTempPath(), "selvevan-" + Guid.NewGuid().ToString("N"));
-            Copy(Path.Combine(top, "004_SELVEVANWebUI", "src"), Root);
+            Copy(Path.Combine(top, "SELVEVAN.WebUI", "src"), Root);
             string db = Path.Combine(Root, "App_Data", "SELVEVAN.db");
             File.Delete(db);
             Run("sqlite3", "\"" + db + "\" \".read '" + Path.Combine(Root, "App_Data", "SELVEVAN.sql") + "'\"");
